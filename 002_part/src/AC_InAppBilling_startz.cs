@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class AC_InAppBilling_startz : MonoBehaviour {
+}

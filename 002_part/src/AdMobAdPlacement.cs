@@ -1,0 +1,14 @@
+[UnityEngine.SerializeField]
+public enum AdMobAdPlacement
+{
+	/// <summary>
+	/// Ad banner screen positions.
+	/// </summary>
+	TopLeft,
+	TopCenter,
+	TopRight,
+	Centered,
+	BottomLeft,
+	BottomCenter,
+	BottomRight
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class GUIRollingStartSkillSelectFree : MonoBehaviour 
+{
+	private GUIRollingStartSkillAtlas m_atlas;
+	
+	void Update () 
+	{
+		if(m_atlas == null)
+			m_atlas = GetComponentInChildren<GUIRollingStartSkillAtlas>();
+	
+		// Any nonzero count shows the enabled picture.
+		if(G.V.PlayerSkillManager.skillFreeTurn == 0)
+		{
+			m_atlas.SetPicture(GUIRollingStartSkillAtlas.ID.FREE_DISABLE);
+		}
+		else
+		{
+			m_atlas.SetPicture(GUIRollingStartSkillAtlas.ID.FREE_ENABLE);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Input schemes.
+/// </summary>
+public enum inputMethods {
+    Digital,
+    Digital_2,
+    None
+}
