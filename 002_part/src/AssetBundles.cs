@@ -60,7 +60,7 @@ public class AssetBundles : MonoBehaviour { // 全端末共通同じ動きをす
 	private static HashSet<string> s_purchasedList;
 	private static string s_emergencyBackupPurchasedList;
 
-	public static URLMODE s_urlMode = URLMODE.PUBLISHED; // Default Is publshed URLMODE
+	public static URLMODE s_urlMode = URLMODE.AUTO; // Default Is publshed URLMODE
 
 	// ------------------------------------------------------------------------------------
 	void Awake()

@@ -13,7 +13,7 @@ public class AssetBundles3D : MonoBehaviour
 		{
 			Instantiate( m_assetBundles_prefab);
 
-			S.TimerAction(5, ()=>{
+			ca.TimerAction(5, ()=>{
 				G.AdInterstital_Code.SetUp();
 			}, this);
 		}

@@ -1,10 +1,12 @@
 using UnityEngine;
 
+/* In patternEnum.cs.
 public enum patternEnum {
 	LOOKAT,
 	SMOOTH_1,
 	SMOOTH_2,
 }
+*/
 
 
 public class CameraFollow_o : MonoBehaviour {

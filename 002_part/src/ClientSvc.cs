@@ -140,9 +140,7 @@ public class ClientSvc : MonoBehaviour {
         yield return download;
         if (download.error != null)
         {
-            // This branch clears the user info, not the ranking list, so any earlier m_toplists
-            // stays readable.
-            m_userInfo = null;
+            m_toplists = null;
             m_latestErrorMessage = "[CS100] Download Error=" + download.error;
             yield break;
         }
@@ -435,7 +433,7 @@ public class ClientSvc : MonoBehaviour {
         yield return download;
         if (download.error != null)
         {
-            m_userInfo = null;
+            m_positionList = null;
             m_latestErrorMessage = "[CS200] Download Error=" + download.error;
             yield break;
         }

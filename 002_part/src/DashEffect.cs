@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DashEffect : MonoBehaviour
 {
-    GameObject m_effect;
+    public GameObject m_effect;
     public bool isForce;
     public bool isDashMode;
 

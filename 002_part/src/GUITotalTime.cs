@@ -5,7 +5,7 @@ public class GUITotalTime : MonoBehaviour
 {
 	void OnEnable()
 	{
-		if(G.gameMode == GameMode.TimeAttack)
+		if(G.gameMode == gameMode.RUN_TO_GOAL)
 		{
 			StartCoroutine(Flow());
 		}

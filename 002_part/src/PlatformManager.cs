@@ -5,7 +5,7 @@ public class PlatformManager : MonoBehaviour {
 
 	public LevelData m_levelData;
 
-	CloneManager[] m_clones = new CloneManager[(int)LevelCmn.partEnum.NUM_OF_PART];
+	CloneManager[] m_clones = new CloneManager[(int)LevelCmn.partEnum.NUM];
 
 	CloneManager m_clonePlatform {
 		get {return m_clones[(int)LevelCmn.partEnum.PLATFORM];}

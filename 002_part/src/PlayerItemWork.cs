@@ -63,23 +63,23 @@ public class PlayerItemWork : MonoBehaviour
 	{
 		switch(idata.order)
 		{
-		case ItemCmn.itemAffectOrder.RUN :
+		case transitOrderEnum.GOTO_RUN_MODE :
 			G.V.PlayerManager.RequestBehavior(playerBehavior.RUN);
 			break;
 
-		case ItemCmn.itemAffectOrder.DASH :
+		case transitOrderEnum.GOTO_DASH_MODE :
 			G.V.PlayerManager.RequestBehavior(playerBehavior.DASH);
 			G.V.DeathCount -= 1;
 			// DeathCount never goes below zero.
 			if (G.V.DeathCount < 0)	G.V.DeathCount = 0;
 			break;
 
-		case ItemCmn.itemAffectOrder.DEAD :
+		case transitOrderEnum.GOTO_DEATH_MODE :
 			G.V.CauseOfDeath = "Milk";
 			G.V.PlayerManager.RequestBehavior(playerBehavior.DEATH);
 			break;
 
-		case ItemCmn.itemAffectOrder.WEAKEN :
+		case transitOrderEnum.GOTO_WEAKEN_MODE :
 			// While the player is invincible, a weaken pickup is ignored.
 			if (G.V.PlayerManager.m_invincibleTime > 0) break;
 
@@ -100,9 +100,9 @@ public class PlayerItemWork : MonoBehaviour
 			}
 			break;
 
-		case ItemCmn.itemAffectOrder.UPGRADE :
+		case transitOrderEnum.GOTO_A_MODE_TO_UPGRADE :
 			// This relies on the playerBehavior enum order. The next value is taken, and the
-			// behavior only changes if that value is JUMP or DROWN.
+			// behavior only changes if that value is JUMP (playerBehavior has no DROWN).
 			int prg = (int)G.V.CurrentBehviorType;
 
 			//スライディング中の取得はSlideSaveBehaviorで明示的にやっていく
@@ -111,7 +111,7 @@ public class PlayerItemWork : MonoBehaviour
 				prg = (int)playerSlide.Get_SlideSaveBehavior();			
 			}
 			prg += 1;
-			if (prg == (int)playerBehavior.JUMP || prg == (int)playerBehavior.DROWN)
+			if (prg == (int)playerBehavior.JUMP /* || prg == (int)playerBehavior.DROWN */)
 			{
 				G.V.PlayerManager.RequestBehavior((playerBehavior)prg);
 				S.Log("GOTO_A_MODE_TO_UPGRADE = " + prg);

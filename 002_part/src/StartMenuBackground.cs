@@ -21,8 +21,8 @@ public class StartMenuBackground : MonoBehaviour
 	public bool m_isRandom;
 	// Use this for initialization
 	void Awake () {
-		back = BugFix.Find(this.gameObject,"Back");
-		front = BugFix.Find(this.gameObject,"Front");
+		back = ca.Find(this.gameObject,"Back");
+		front = ca.Find(this.gameObject,"Front");
 	}
 	
 	void OnEnable()

@@ -6,7 +6,7 @@ public class StartMenuButtonCntrol : MonoBehaviour {
 	GameObject m_onObj;
 	void Start () {
 		// The pressed image is the sibling named with "_ON" and is placed over this button.
-		m_onObj = BugFix.Find(this.transform.parent.gameObject,this.name + "_ON");
+		m_onObj = ca.Find(this.transform.parent.gameObject,this.name + "_ON");
 		exViewportPosition u1 = this.GetComponent<exViewportPosition>();
 		exViewportPosition u2 = m_onObj.GetComponent<exViewportPosition>();
 
@@ -18,7 +18,7 @@ public class StartMenuButtonCntrol : MonoBehaviour {
 	void Update () {
 
 		// Each touched frame starts another Pushed coroutine.
-		if(BugFix.IsTouch(this.renderer, true))
+		if(ca.IsTouch(this.renderer, true))
 		{
 			StartCoroutine( "Pushed" );
 		}

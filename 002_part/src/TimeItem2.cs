@@ -147,7 +147,7 @@ public class TimeItem2 : MonoBehaviour {
 			return ;
 		}
 		
-		if( G.V.CurrentBehviorType == playerBehavior.DEAD ) {
+		if( G.V.CurrentBehviorType == playerBehavior.DEATH ) {
 			return ;
 		}
 		
@@ -195,7 +195,7 @@ public class TimeItem2 : MonoBehaviour {
 	}
 	
 	void Update () {
-		if( G.V.CurrentBehviorType == playerBehavior.DEAD ) {
+		if( G.V.CurrentBehviorType == playerBehavior.DEATH ) {
 			// On death all flights stop and labels return to the pool, once, while any is running.
 			if( m_corouine_count > 0 )  {
 				Reset() ;

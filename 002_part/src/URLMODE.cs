@@ -8,6 +8,7 @@ public enum URLMODE {
     RELEASE, // 本番
     DROPBOX, // 社内確認用
     DEBUG,   // 社内デバック用
+    AUTO,
 }
 
 /// <summary>

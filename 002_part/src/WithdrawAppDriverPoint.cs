@@ -62,8 +62,8 @@ public class WithdrawAppDriverPoint : HutongGames.PlayMaker.FsmStateAction
 		yield return Fsm.Owner.StartCoroutine(G.AClient.UpdateServer(UserKey.ADD_APPDRIVER_POINT, add_point.ToString()));
 
 		string latest_val = G.AClient.GetUserVal(UserKey.APPDRIVER_POINT);
-		// Success requires the value read back after the update to equal the add_point string.
-		if (latest_val != add_point.ToString()) {
+		// Success requires the value read back after the update to equal the remaining balance.
+		if (latest_val != (curPoint + add_point).ToString()) {
 			Faild("DB was not match as rest");
 			yield break;
 		}

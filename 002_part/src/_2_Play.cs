@@ -52,7 +52,7 @@ public class _2_Play : MonoBehaviour {
 
 		while (true) {
 			//--------------------------------------------------------------------------------
-			if (G.V.CurrentBehviorType == playerBehavior.DONE) {
+			if (G.V.CurrentBehviorType == playerBehavior.DEATH) {
 				// On death, time is stopped and input paused until the continue dialog closes.
 				Time.timeScale = 0f;
 				G.V.InputGame.Pause ();
@@ -120,7 +120,7 @@ public class _2_Play : MonoBehaviour {
 				if(G.V.RunningDistance < G.V.GoalDistance)
 					bestTime = 99999f;
 				else
-					bestTime = Mathf.Min(bestTime,time);
+					bestTime = (bestTime <= 0f) ? time : Mathf.Min(bestTime,time);
 				
 				Debug.LogError("CP 161757e4-05a4-4d08-8034-451a5c305905 IN SET COURSE BEST TIME");
 				G.UserInfoManager.SetCourseBestTime(G.CurrentCourseID,bestTime);

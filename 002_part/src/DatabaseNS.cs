@@ -1,0 +1,2 @@
+// Imported by FadeEffect.cs; nothing in it is used by name.
+namespace DatabaseNS {}

@@ -1,0 +1,99 @@
+// Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour (Unity is not rebuilt): the component's object and
+// its shortcuts, enabled (OnEnable/OnDisable on change), coroutines, Invoke and print. The engine calls the message
+// methods (Awake, Start, Update...) from Host.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		internal GameObject m_gameObject;
+		internal bool m_awoken;
+		internal bool m_on;
+
+		public GameObject gameObject { get { return m_gameObject; } }
+		public Transform transform { get { return m_gameObject.transform; } }
+		public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
+		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
+
+		public Renderer renderer { get { return m_gameObject.renderer; } }
+		public Animation animation { get { return m_gameObject.animation; } }
+		public Collider collider { get { return m_gameObject.collider; } }
+		public Rigidbody rigidbody { get { return m_gameObject.rigidbody; } }
+		public AudioSource audio { get { return m_gameObject.audio; } }
+		public Camera camera { get { return m_gameObject.camera; } }
+
+		public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
+		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
+		public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
+		public T[] GetComponents<T>() where T : Component { return m_gameObject.GetComponents<T>(); }
+		public T GetComponentInChildren<T>() where T : Component { return m_gameObject.GetComponentInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>() where T : Component { return m_gameObject.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
+
+		public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
+		public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
+		public void SendMessageUpwards(string methodName) { m_gameObject.SendMessageUpwards(methodName); }
+		public void SendMessageUpwards(string methodName, object value) { m_gameObject.SendMessageUpwards(methodName, value); }
+		public void SendMessageUpwards(string methodName, SendMessageOptions options) { m_gameObject.SendMessageUpwards(methodName, options); }
+		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessageUpwards(methodName, value, options); }
+		public void BroadcastMessage(string methodName) { m_gameObject.BroadcastMessage(methodName); }
+		public void BroadcastMessage(string methodName, object value) { m_gameObject.BroadcastMessage(methodName, value); }
+		public void BroadcastMessage(string methodName, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, options); }
+		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, value, options); }
+
+		// Called by the engine when the component turns on (active object, enabled).
+		internal virtual void OnEngineEnable() {}
+	}
+
+	public class Behaviour : Component
+	{
+		internal bool m_enabled = true;
+
+		public bool enabled
+		{
+			get { return m_enabled; }
+			set
+			{
+				if (m_enabled == value) return;
+				m_enabled = value;
+				Host.SyncComponent(this);
+			}
+		}
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		[NonSerialized] internal bool m_started;
+
+		public static void print(object message) { Debug.Log(message); }
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			MethodInfo m = Host.Method(GetType(), methodName, value != null);
+			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) {
+				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				return null;
+			}
+			return Host.StartCoroutine(this, (IEnumerator)m.Invoke(this, Host.Args(m, value)), methodName);
+		}
+
+		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName, null); }
+		public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, null, routine); }
+		public void StopAllCoroutines() { Host.StopCoroutines(this, null, null); }
+
+		public void Invoke(string methodName, float time) { Host.s_invokes.Add(new Host.Invocation { m_target = this, m_method = methodName, m_time = Time.time + time }); }
+		public void CancelInvoke() { CancelInvoke(null); }
+		public void CancelInvoke(string methodName) { Host.s_invokes.RemoveAll(i => i.m_target == (object)this && (methodName == null || i.m_method == methodName)); }
+		public bool IsInvoking() { return IsInvoking(null); }
+		public bool IsInvoking(string methodName) { return Host.s_invokes.Exists(i => i.m_target == (object)this && (methodName == null || i.m_method == methodName)); }
+	}
+}

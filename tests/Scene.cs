@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts on an empty engine with its own PlayerPrefs file.
+public abstract class Scene : IDisposable
+{
+	protected readonly string m_prefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
+
+	protected Scene()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", m_prefsFile);
+		PlayerPrefs.Reload();
+		Host.Reset();
+	}
+
+	public virtual void Dispose()
+	{
+		Host.Reset();
+		File.Delete(m_prefsFile);
+	}
+}
