@@ -105,7 +105,8 @@ namespace UnityEngine
 
 		public Component GetComponentInChildren(Type type)
 		{
-			foreach (GameObject g in Tree(false)) {
+			foreach (GameObject g in Tree(true)) {
+				if (!g.m_activeSelf) continue;
 				Component c = g.GetComponent(type);
 				if (c != null) return c;
 			}
@@ -113,7 +114,7 @@ namespace UnityEngine
 		}
 
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return Collect<T>(Tree(includeInactive)); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return Collect<T>(Tree(true).FindAll(g => includeInactive || g.m_activeSelf)); }
 
 		static T[] Collect<T>(List<GameObject> objects) where T : Component
 		{

@@ -14,16 +14,10 @@ namespace UnityEngine
 
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
-		public static Vector2 up { get { return new Vector2(0f, 1f); } }
-		public static Vector2 right { get { return new Vector2(1f, 0f); } }
 
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-		public Vector2 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
 
-		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
-		public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
@@ -55,9 +49,7 @@ namespace UnityEngine
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
 		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 
 		public float this[int i] { get { return i == 0 ? x : (i == 1 ? y : z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
@@ -74,7 +66,6 @@ namespace UnityEngine
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
 		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }
-		public static float Angle(Vector3 a, Vector3 b) { return (float)Math.Acos(Mathf.Clamp(Dot(a.normalized, b.normalized), -1f, 1f)) * Mathf.Rad2Deg; }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -202,7 +193,6 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public static readonly float Epsilon = float.Epsilon;
@@ -264,19 +254,7 @@ namespace UnityEngine
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
 		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
-		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
-		public static Color Lerp(Color x, Color y, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-		}
-
-		public static Color operator *(Color c, float d) { return new Color(c.r * d, c.g * d, c.b * d, c.a * d); }
-		public static Color operator *(Color x, Color y) { return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a); }
-		public static Color operator +(Color x, Color y) { return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
 		public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
 		public static bool operator !=(Color x, Color y) { return !(x == y); }
 
@@ -298,7 +276,6 @@ namespace UnityEngine
 		public float yMin { get { return y; } }
 		public float xMax { get { return x + width; } }
 		public float yMax { get { return y + height; } }
-		public Vector2 center { get { return new Vector2(x + width * 0.5f, y + height * 0.5f); } }
 
 		public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
 		public bool Contains(Vector3 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }

@@ -38,14 +38,6 @@ namespace UnityEngine
 
 		internal virtual Object CloneAsset() { return (Object)MemberwiseClone(); }
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Instantiate(original);
-			Transform t = o is GameObject ? ((GameObject)o).transform : (o is Component ? ((Component)o).transform : null);
-			if (t != null) { t.position = position; t.rotation = rotation; }
-			return o;
-		}
-
 		public static Object Instantiate(Object original)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");

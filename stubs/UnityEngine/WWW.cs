@@ -25,6 +25,7 @@ namespace UnityEngine
 		byte[] m_bytes;
 		string m_error;
 		volatile bool m_isDone;
+		Task m_fetch;
 		AssetBundle m_assetBundle;
 		bool m_bundleRead;
 
@@ -33,7 +34,7 @@ namespace UnityEngine
 		public WWW(string url, WWWForm form)
 		{
 			m_url = url;
-			Task.Run(() => Fetch(form == null ? null : form.data, null));
+			m_fetch = Task.Run(() => Fetch(form == null ? null : form.data, null));
 		}
 
 		WWW(string url, byte[] cached, string cacheKey)
@@ -43,7 +44,7 @@ namespace UnityEngine
 				m_bytes = cached;
 				m_isDone = true;
 			} else {
-				Task.Run(() => Fetch(null, cacheKey));
+				m_fetch = Task.Run(() => Fetch(null, cacheKey));
 			}
 		}
 
@@ -92,7 +93,8 @@ namespace UnityEngine
 		}
 
 		public string url { get { return m_url; } }
-		public bool isDone { get { return m_isDone; } }
+		// Simulated time stands still while a request is in flight, so a run is the same on every machine.
+		public bool isDone { get { if (m_fetch != null) m_fetch.Wait(30000); return m_isDone; } }
 		public string error { get { return m_error; } }
 		public byte[] bytes { get { return m_bytes; } }
 		public string text { get { return m_bytes == null ? "" : Encoding.UTF8.GetString(m_bytes); } }
