@@ -128,7 +128,7 @@ public class ClientSvcManager : MonoBehaviour
             // If the stored value is missing or not a number, Parse throws and curPoint stays at
             // -1, so nothing is added.
             int curPoint = -1;
-            string val = GetUserVal(UserKey.APPDRIVER_POINT);
+            string val = m_clientSvc.GetUserInfo(UserKey.APPDRIVER_POINT);
             try{
                 curPoint = int.Parse(val);
             }

@@ -47,7 +47,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		internal static float s_time;
+		internal static double s_time;
 		internal static float s_deltaTime = 1f / 60f;
 		internal static float s_unscaledDeltaTime = 1f / 60f;
 		internal static float s_realtime;
@@ -55,7 +55,7 @@ namespace UnityEngine
 
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
-		public static float time { get { return s_time; } }
+		public static float time { get { return (float)s_time; } }
 		public static float deltaTime { get { return s_deltaTime; } }
 		public static float unscaledDeltaTime { get { return s_unscaledDeltaTime; } }
 		public static float realtimeSinceStartup { get { return s_realtime; } }
