@@ -1,0 +1,369 @@
+// The scenes the game's code loads, as Unity would load them from the build: each builder creates the objects the
+// scripts look up, with the game's own components and the Inspector values they need (the engine wakes them once the
+// builder returns, in creation order, so S comes first). Art is blank placeholders.
+using UnityEngine;
+
+public static class Scenes
+{
+	public const string Course = "Town";
+
+	public static void Register()
+	{
+		Host.RegisterScene(0, "boot", Boot);
+		Host.RegisterScene(1, "startz", Startz);
+		Host.RegisterScene(2, Course, Game);
+		Host.RegisterScene(3, "Goal", Goal);
+	}
+
+	// The services that live across scenes (ClientSvcManager keeps its object on load).
+	static void Boot()
+	{
+		GameObject svc = Go("ClientSvc", null);
+		svc.AddComponent<ClientSvcManager>();
+		svc.AddComponent<ClientSvc>();
+		svc.AddComponent<UserInfoManager>();
+	}
+
+	// The start screen: startzInit, and the FSM that syncs with the server and starts the course.
+	static void Startz()
+	{
+		GameObject init = Go("_startzInit", null);
+		init.AddComponent<startzInit>();
+		init.AddComponent<PlayMakerFSM>();
+	}
+
+	static void Goal()
+	{
+		GameObject sns = Go("SNS", null);
+		SNS s = sns.AddComponent<SNS>();
+		s.m_iOS = Go("iOS", sns);
+		s.m_tw = Go("TwitterWaiting", sns, false).AddComponent<TwitterWaiting>();
+		Go("AndroidTwitter", sns).AddComponent<AndroidTwitter>().m_SNS = s;
+		Go("Camera", Go("Result_Screen_Goal", Go("OFF", Go("Game Over Screen Goal", null)))).AddComponent<Camera>();
+		Go("GoalPlay", null).AddComponent<GoalPlay>();
+	}
+
+	// The course scene.
+	static void Game()
+	{
+		S s = Go("_3D", null).AddComponent<S>();
+		Go("BugFix", null).AddComponent<BugFix>();
+		Go("RenderingQueueDefines", null).AddComponent<RenderingQueueDefines>();
+		Go("AdInterstitial", null).AddComponent<AdInterstitial_Code>();
+
+		GameObject cams = Go("Cameras", null);
+		cams.AddComponent<CameraManager>();
+		GameObject audio = Go("Audio", cams);
+		audio.AddComponent<AudioSource>().volume = 0.8f;
+		audio.AddComponent<AudioOnOff>();
+		GameObject followZ = Go("FollowZ", cams);
+		followZ.AddComponent<CameraController>();
+		followZ.AddComponent<CameraFollow>();
+		Go("Camera Main", followZ).AddComponent<Camera>();
+		GameObject followXYZ = Go("FollowXYZ", cams);
+		followXYZ.AddComponent<CameraController>();
+		followXYZ.AddComponent<CameraFollowXYZ>();
+		Go("Camera XYZ", followXYZ).AddComponent<Camera>();
+		GameObject guiCam = Go("GUICamera", cams, 0, 0, -100);
+		Camera gc = guiCam.AddComponent<Camera>();
+		gc.isOrthoGraphic = true;
+		gc.farClipPlane = 200;
+		guiCam.AddComponent<GUICamera>();
+
+		ItemCmn items = Go("Item", null).AddComponent<ItemCmn>();
+		items.m_idata = new ItemCmn.itemDataClass[] {
+			Item(itemEnum.CAPSULE, transitOrderEnum.NONE, 1), Item(itemEnum.FIRSTAIDKIT, transitOrderEnum.GOTO_RUN_MODE, 0),
+			Item(itemEnum.MILK, transitOrderEnum.GOTO_WEAKEN_MODE, 0), Item(itemEnum.MILKHALF, transitOrderEnum.GOTO_WEAKEN_MODE, 0),
+			Item(itemEnum.TABLET, transitOrderEnum.GOTO_A_MODE_TO_UPGRADE, 0), Item(itemEnum.TOILETPAPER, transitOrderEnum.GOTO_DASH_MODE, 3) };
+		// The window in which pooled items and obstacles are switched on: the whole course.
+		Box("ItemValidRange", null, Vector3.zero, new Vector3(100, 100, 100000), null);
+
+		// The course: platform, obstacle and item prefabs, and the table of what is placed.
+		GameObject road = Go("Road", null);
+		PlatformBase pb = road.AddComponent<PlatformBase>();
+		pb.m_headAnchor = new PlatformBase.anchorData { enabled = true, pos = new Vector3(0, 0, 21) };
+		pb.m_tailAnchor = new PlatformBase.anchorData { enabled = true, pos = new Vector3(0, 0, -21) };
+		Box("Ground", road, new Vector3(0, -0.5f, 0), new Vector3(16, 1, 42), null);
+		Box("Wall_L", road, new Vector3(-9, 5, 0), new Vector3(1, 10, 42), null);
+		Box("Wall_R", road, new Vector3(9, 5, 0), new Vector3(1, 10, 42), null);
+		Host.MakePrefab(road);
+		GameObject cars = Go("Cars", null);
+		Box("Car", cars, new Vector3(0, 0.5f, 10), new Vector3(2, 1, 1), "Death_Car");
+		Host.MakePrefab(cars);
+		GameObject caps = Go("Capsules", null);
+		GameObject cap = Go("C_", caps, 0, 0.5f, -10);
+		cap.AddComponent<Capsule>();
+		Box("Hit", cap, Vector3.zero, Vector3.one, "Item");
+		Host.MakePrefab(caps);
+
+		GameObject cdm = Go("CourseData", null);
+		cdm.AddComponent<CourseDataManager>();
+		CourseData cd = Go("CourseData_" + Course, cdm, false).AddComponent<CourseData>();
+		cd.m_startingObjs_Platform = new GameObject[] { road, road, road };
+		LevelCmn.featureSet[] features = new LevelCmn.featureSet[(int)LevelCmn.partEnum.NUM];
+		for (int i = 0; i < features.Length; i++) features[i] = new LevelCmn.featureSet();
+		features[(int)LevelCmn.partEnum.PLATFORM] = Feature(road);
+		features[(int)LevelCmn.partEnum.NPC] = Feature(cars);
+		features[(int)LevelCmn.partEnum.ITEM] = Feature(caps);
+		cd.m_courses = new LevelCmn.courseSet[] { new LevelCmn.courseSet { courseName = Course, length = 1000, features = features } };
+
+		GameObject platforms = Go("Platforms", null, false);
+		platforms.AddComponent<PlatformManager>();
+		platforms.AddComponent<PlatformCmn>();
+		platforms.AddComponent<CourseManager>();
+		platforms.AddComponent<PlatformWatchPlayer>();
+		platforms.AddComponent<PlatformCheckInBounds>();
+		platforms.AddComponent<PlatformManagerCmn>();
+		Go("Stage", platforms).AddComponent<PlatformStage>();
+		GameObject clones = Go("Clones", platforms);
+		foreach (string n in new string[] { "ClonePlatform", "CloneItem", "CloneNPC", "CloneGround_r", "CloneGround_l", "CloneGroundItem_r", "CloneGroundItem_l" })
+			Go(n, clones).AddComponent<CloneManager>();
+		s.Platforms = platforms;
+
+		// The player: the model prefab and its motion and behaviour tables.
+		GameObject man = Go("ExitMan", null);
+		man.AddComponent<ExitMan>();
+		CharacterController cc = Need<CharacterController>(man);
+		cc.center = new Vector3(0, 1, 0);
+		cc.height = 2;
+		Animation anim = man.AddComponent<Animation>();
+		man.AddComponent<ExitManAttachItem>();
+		GameObject arm = Go("Armature", man);
+		Box("Collider", arm, new Vector3(0, 1, 0), new Vector3(1, 2, 1), null);
+		Go("Pelvis_Ori", arm).AddComponent<SkinnedMeshRenderer>();
+		float[] speeds = { 0, 0, 7, 10, 15, 10, 0, 0, 10, 0 };
+		PlayerCmn.animationDataClass[] ad = new PlayerCmn.animationDataClass[speeds.Length];
+		for (int i = 0; i < ad.Length; i++) {
+			AnimationClip clip = new AnimationClip();
+			clip.name = ((playerMotion)i).ToString();
+			anim.AddClip(clip, clip.name);
+			ad[i] = new PlayerCmn.animationDataClass { motion = (playerMotion)i, clip = clip, speed = speeds[i], motionSpeed = 1 };
+		}
+		Host.MakePrefab(man);
+
+		GameObject player = Go("Player", null);
+		PlayerCmn pc = player.AddComponent<PlayerCmn>();
+		pc.m_playerModelPrefab = man;
+		pc.m_3D_playerPosition = new Vector3(0, 0.5f, 0);
+		pc.m_motionData = new PlayerCmn.motionDataClass { crossfade_time_default = 0.1f, ad = ad };
+		PlayerCmn.hitData hit = new PlayerCmn.hitData { force_vector = new Vector3(0, 0, -0.2f), force_time = 0.2f, bump_time = 0.5f, invincible_time = 1 };
+		pc.m_behaviorData = new PlayerCmn.behaviorDataClass {
+			hitNpc = new PlayerCmn.hitNpcDataClass { hd = hit },
+			jump = new PlayerCmn.jumpDataClass { up_force = 8, force_time = 0.4f, crossfade_time = 0.1f },
+			dash = new PlayerCmn.dashDataClass { timeLimitSec = 3 },
+			hitTrshcanWeaken = new PlayerCmn.hitTrashCanAtWeakenDataClass { hd = hit },
+			slide = new PlayerCmn.slideDataClass { minimum_time = 0.5f, maxmum_time = 1 },
+			cont = new PlayerCmn.continueDataClass() };
+		pc.m_inputDefines = new PlayerCmn.inputDefinesClass { m_trackInfo = new InputTrackInfo(), m_sideSpeedInfo = new SideSpeedInfo() };
+		pc.m_cheatDefines = new PlayerCmn.cheatClass();
+		player.AddComponent<PlayerMotionController>();
+		player.AddComponent<PlayerManager>();
+		player.AddComponent<PlayerItemWork>();
+		player.AddComponent<ExitManChangeManager>();
+		s.PlayerSkillManager = player.AddComponent<PlayerSkillManager>();
+
+		// Touch controls: jump and slide buttons, the left and right areas.
+		GameObject input = Go("InputGame", null);
+		InputGame ig = input.AddComponent<InputGame>();
+		Go("Analog", input, false);
+		GameObject digital = Go("Digital", input, false);
+		Go("Digital2", input, false);
+		Quad("Jump_r", Go("Jump", digital).AddComponent<InputDigitalJump>().gameObject, 300, 40, 160, 120);
+		Quad("Slide_r", Go("Slide", digital).AddComponent<InputDigitalSlide>().gameObject, -300, 40, 160, 120);
+		GUIArea_LR lr = Go("Area", digital).AddComponent<GUIArea_LR>();
+		lr.Area_L = Quad("Area_L", lr.gameObject, -300, -160, 200, 160).AddComponent<GUI2DAdjustScreen>();
+		lr.Area_L.m_anchor = GUI2DAdjustScreen.Anchor.BotLeft;
+		lr.Area_R = Quad("Area_R", lr.gameObject, 300, -160, 200, 160).AddComponent<GUI2DAdjustScreen>();
+		lr.Area_R.m_anchor = GUI2DAdjustScreen.Anchor.BotRight;
+		Go("Left", digital).AddComponent<InputDigitalLeft>().area_lr = lr;
+		Go("Right", digital).AddComponent<InputDigitalRight>().area_lr = lr;
+
+		// The GUI: buttons, countdown signs, continue dialog, result screen.
+		GameObject guiRoot = Go("GUI", null);
+		guiRoot.AddComponent<GUIParent>();
+		guiRoot.AddComponent<GUIButtonManager>();
+		Go("GUICursor", Go("etc", guiRoot)).AddComponent<GUICursor>();
+		GameObject fadeObj = Go("FadeEffect", guiRoot, 0, 0, 10);
+		fadeObj.AddComponent<GUILabel>();
+		FadeEffect fade = fadeObj.AddComponent<FadeEffect>();
+		GUIButton pause = Button("Pause", guiRoot, 360, 200);
+		GUIButton resume = Button("Resume", guiRoot, 0, 60);
+		GUIButton restart = Button("Restart", guiRoot, 0, -20);
+		GUIButton exit = Button("Exit", guiRoot, 0, -100);
+		GUIButton adIcon = Button("AdIcon", guiRoot, -360, 200);
+		GUIAdIcomShowUp adShow = adIcon.gameObject.AddComponent<GUIAdIcomShowUp>();
+		GameObject skillBtn = Go("Skill", guiRoot, false);
+		GUISkillButton skill = skillBtn.AddComponent<GUISkillButton>();
+		skill.m_default = new Material(Shader.Find("ex2D/Alpha Blended"));
+		skill.m_slow = new Material(Shader.Find("ex2D/Alpha Blended"));
+		GUIButton skillButton = Button("SkillButton", skillBtn, 0, -200);
+		skillButton.gameObject.active = true;
+		GameObject[] count = { Quad("3", guiRoot, 0, 0, 100, 100), Quad("2", guiRoot, 0, 0, 100, 100), Quad("1", guiRoot, 0, 0, 100, 100), Quad("Dash", guiRoot, 0, 0, 200, 100) };
+		count[3].active = false;
+		GameObject statics = Quad("Statics", guiRoot, 0, 200, 300, 60);
+		GameObject selectItems = Go("SelectItems", guiRoot, false);
+		GameObject cont = Go("Continue", guiRoot, false);
+		GUIContinue2 continue2 = cont.AddComponent<GUIContinue2>();
+		Go("Yes", cont).AddComponent<GUIContinue2Yes>();
+		Go("No", cont).AddComponent<GUIContinue2No>();
+		GameObject peep = Quad("PeepHole", guiRoot, 0, 0, 800, 480);
+		peep.GetComponent<Renderer>().enabled = false;
+		peep.AddComponent<Animation>();
+		PeepHole peepHole = peep.AddComponent<PeepHole>();
+		peepHole.m_scale = 3;
+		GameObject gameOver = Go("GameOver", guiRoot, false);
+		ResultScreenControl result = gameOver.AddComponent<ResultScreenControl>();
+		result.m_obj = Go("Result", gameOver);
+		result.m_reffer = Go("ResultLayout", gameOver);
+		result.m_mat = new Material(Shader.Find("ex2D/Alpha Blended"));
+		result.m_resultScreenTextures = new ResultScreenControl.deathPanelSet[0];
+		TimeItem2 timeItem = Go("TimeItem", guiRoot).AddComponent<TimeItem2>();
+		timeItem.m_plusOne = Quad("+1", timeItem.gameObject, -300, -100, 60, 40);
+		timeItem.m_plusThree = Quad("+3", timeItem.gameObject, -300, 200, 60, 40);
+		timeItem.m_numberOfClones = 2;
+		timeItem.m_speed_a2b = timeItem.m_speed_b2d = 400;
+		s.TimeItem2 = timeItem;
+
+		// The game: flows, HUD, the GUI's slide-ins, warning.
+		GameObject game = Go("Game", null);
+		GameCmn gameCmn = game.AddComponent<GameCmn>();
+		GameScore score = game.AddComponent<GameScore>();
+		s.AppleGameCenter_3D = game.AddComponent<AppleGameCenter_3D>();
+		GameObject parts = Go("GUIParts", game);
+		Go("Time", Go("GameInfo", parts, false)).AddComponent<GUITimer>();
+		InputGUIControl igc = Go("InputGUIControl", parts).AddComponent<InputGUIControl>();
+		igc.m_InputGameObj = input;
+		igc.m_InputGame = ig;
+		GUIPauseRollingStartMove pauseMove = Go("PauseMove", parts).AddComponent<GUIPauseRollingStartMove>();
+		pauseMove.m_pauseObj = pause.gameObject;
+		pauseMove.m_button = pause;
+		pauseMove.m_startX = 480;
+		GUISkillRollingStartMove skillMove = Go("SkillMove", parts).AddComponent<GUISkillRollingStartMove>();
+		skillMove.m_skillBtnObj = skillBtn;
+		skillMove.m_button = skillButton;
+		skillMove.m_startY = -300;
+		GUIStaticsRollingStartMove staticsMove = Go("StaticsMove", parts).AddComponent<GUIStaticsRollingStartMove>();
+		staticsMove.m_staticsObj = statics;
+		staticsMove.m_startY = 300;
+		GameObject warn = Go("Warning", parts);
+		WarningManager warning = warn.AddComponent<WarningManager>();
+		warning.m_warningWText = Quad("WarningText", warn, 0, 100, 400, 60).AddComponent<WarningUV>();
+		warning.m_warning = Quad("WarningBand", warn, 0, 0, 800, 480).AddComponent<WarningUV>();
+
+		GameObject f0 = Go("_0_Initialize", game, false), f1 = Go("_1_Start", game, false), f2 = Go("_2_Play", game, false);
+		GameObject f2a = Go("_2a_Pause", f2, false), f3 = Go("_3_GameOver", game, false), f4 = Go("_4_ResetStart", game, false);
+		_1_RollingStart rolling = Go("_1_RollingStart", game).AddComponent<_1_RollingStart>();
+		gameCmn.m_StartFlow = f0;
+		f0.AddComponent<_0_Initialize>().m_nextObject = f1;
+		f1.AddComponent<_1_Start>().m_nextObject = f2;
+		_2_Play play = f2.AddComponent<_2_Play>();
+		play.m_nextObject = f3;
+		play.m_pauseObject = f2a;
+		play.m_skillBtn = skillBtn;
+		play.m_rollingStart = rolling;
+		play.m_warningManager = warning;
+		play.m_peepHole = peepHole;
+		play.m_continue = continue2;
+		play.m_pauseButton = pause;
+		play.m_skillButton = skillButton;
+		_2a_Pause pauseFlow = f2a.AddComponent<_2a_Pause>();
+		pauseFlow.m_reStartObject = f4;
+		pauseFlow.m_pause = pause;
+		pauseFlow.m_resume = resume;
+		pauseFlow.m_restart = restart;
+		pauseFlow.m_exit = exit;
+		pauseFlow.m_adIcon = adIcon;
+		s.PlayerSkillManager.m_pause = pauseFlow;
+		skill.m_pause = pauseFlow;
+		rolling.m_3sec = count[0];
+		rolling.m_2sec = count[1];
+		rolling.m_1sec = count[2];
+		rolling.m_Dash = count[3];
+		rolling.m_skillButton = skill;
+		rolling.m_inputGuiControl = igc;
+		rolling.m_PauseRollingStartMove = pauseMove;
+		rolling.m_SkillRollingStartMove = skillMove;
+		rolling.m_StaticsRollingStartMove = staticsMove;
+		rolling.m_AdIconShowUp = adShow;
+		rolling.m_GameScore = score;
+		rolling.m_SelecItems = selectItems;
+		_3_GameOver over = f3.AddComponent<_3_GameOver>();
+		over.m_restartObj = f4;
+		over.m_gameOverGUI = gameOver;
+		result.m_callingObject = over;
+		_4_ResetStart reset = f4.AddComponent<_4_ResetStart>();
+		reset.m_nextObject = f1;
+		reset.m_fadeEffect = fade;
+		reset.m_inputGUIControl = igc;
+		reset.m_pauseRollingStartMove = pauseMove;
+		reset.m_skillRollingStartMove = skillMove;
+		reset.m_staticsRollingStartMove = staticsMove;
+		reset.m_GUIAdIcon = adShow;
+		reset.m_warningManager = warning;
+
+		Go("Effects", null).AddComponent<EffectsManager>();
+		Go("Events", null).AddComponent<EventManager>();
+	}
+
+	static GameObject Go(string name, GameObject parent, bool active = true)
+	{
+		return Go(name, parent, 0, 0, 0, active);
+	}
+
+	static GameObject Go(string name, GameObject parent, float x, float y, float z, bool active = true)
+	{
+		GameObject go = new GameObject(name);
+		go.active = active;
+		if (parent != null) go.transform.parent = parent.transform;
+		go.transform.localPosition = new Vector3(x, y, z);
+		return go;
+	}
+
+	static T Need<T>(GameObject go) where T : Component
+	{
+		T c = go.GetComponent<T>();
+		return (c != null) ? c : go.AddComponent<T>();
+	}
+
+	// A blank sprite: a renderer of w x h pixels at (x, y) from the screen centre.
+	static GameObject Quad(string name, GameObject parent, float x, float y, float w, float h)
+	{
+		GameObject go = Go(name, parent);
+		go.transform.position = new Vector3(x, y, 0);
+		go.transform.localScale = new Vector3(w, h, 1);
+		go.AddComponent<MeshFilter>();
+		go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("ex2D/Alpha Blended"));
+		return go;
+	}
+
+	static GUIButton Button(string name, GameObject parent, float x, float y)
+	{
+		GameObject go = Go(name, parent, false);
+		GUIButton b = go.AddComponent<GUIButton>();
+		Quad(name + "_r", go, x, y, 80, 60);
+		return b;
+	}
+
+	static BoxCollider Box(string name, GameObject parent, Vector3 pos, Vector3 size, string tag)
+	{
+		GameObject go = Go(name, parent, pos.x, pos.y, pos.z);
+		BoxCollider b = go.AddComponent<BoxCollider>();
+		b.size = size;
+		if (tag != null) go.tag = tag;
+		b.isTrigger = tag != null;
+		return b;
+	}
+
+	static ItemCmn.itemDataClass Item(itemEnum id, transitOrderEnum order, float addTime)
+	{
+		return new ItemCmn.itemDataClass { name = id.ToString(), id = id, order = order, addTime = addTime };
+	}
+
+	static LevelCmn.featureSet Feature(GameObject prefab)
+	{
+		LevelCmn.percentage p = new LevelCmn.percentage();
+		p.prefab.prefab = prefab;
+		p.percent = 100;
+		return new LevelCmn.featureSet { id = prefab.name, list = new LevelCmn.percentage[] { p }, isNothingToBePlaced = false };
+	}
+}
