@@ -1,0 +1,311 @@
+// The project's own classes (ca, Extensions, UserMesh, Move, Analytics, MonoSingleton/ZDatabase, Utility,
+// CGameVersionCheck) doing their jobs for the game's code that calls them, and the mended slips of GAPS G
+// (WithdrawAppDriverPoint's check fails RankingTests' withdrawal test when put back).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using HutongGames.PlayMaker;
+using UnityEngine;
+using Xunit;
+
+public class ProjectClassTests : Course
+{
+	public override void Dispose()
+	{
+		GameServer.Stop();
+		base.Dispose();
+	}
+
+	static void Serve()
+	{
+		GameServer.Start(0, null);
+		Environment.SetEnvironmentVariable("http_proxy", GameServer.ProxyUrl);
+	}
+
+	// HTTP completes in the background: frames with a short pause between them.
+	static void Wait(Func<bool> done) { RunUntil(() => { Thread.Sleep(1); return done(); }, 5000); }
+
+	static void StartCourse()
+	{
+		LoadCourse();
+		RunUntil(() => Flow("_1_Start").active);
+	}
+
+	// The item select screen's OK, which its FSM gave: the screen closes itself.
+	static bool CloseItemSelect()
+	{
+		GameObject select = GameObject.Find("/Game/_1_RollingStart").GetComponent<_1_RollingStart>().m_SelecItems;
+		if (select.active) select.SetActiveRecursively(false);
+		return true;
+	}
+
+	// ---- ca
+	[Fact]
+	public void SAwakeResolvesItsPathsToInactiveObjectsToo()
+	{
+		LoadCourse();
+		GameObject info = GameObject.Find("/Game").transform.Find("GUIParts/GameInfo").gameObject;
+		Assert.False(info.active);
+		Assert.Same(info, G.V.GUIGameInfo);
+		Assert.Same(info.transform.Find("Time").GetComponent<GUITimer>(), G.V.GUITimer);
+		Assert.Same(G.V.Platforms.transform.Find("Stage").GetComponent<PlatformStage>(), G.V.PlatformStage);
+		Assert.Same(GameObject.Find("/Cameras/Audio").GetComponent<AudioOnOff>(), G.V.AudioOnOff);
+		Host.Frame();
+		Assert.Same(GameObject.Find("/Cameras/FollowZ").GetComponent<CameraController>(), G.V.CameraManager.m_followzCamera);
+	}
+
+	[Fact]
+	public void StartFlowTurnsShadowsOffOnEveryRendererActiveOrNot()
+	{
+		StartCourse();
+		Renderer[] all = GameObject.Find("/GUI").GetComponentsInChildren<Renderer>(true);
+		Assert.Contains(all, r => !r.gameObject.activeInHierarchy);
+		Assert.All(all, r => Assert.False(r.castShadows || r.receiveShadows));
+	}
+
+	[Fact]
+	public void TouchBeganOnNextPageTurnsTheDebugScreenPage()
+	{
+		GameObject screen = Go("DebugStartScreen", null, false);
+		GameObject cam = Go("Camera", screen);
+		cam.transform.position = new Vector3(0, 0, -10);
+		Camera c = cam.AddComponent<Camera>();
+		c.isOrthoGraphic = true;
+		c.orthographicSize = 240;
+		GameObject page0 = Go("Page0", screen), page1 = Go("Page1", screen, false);
+		Quad("Next", page0, 200, 0, 100, 60).AddComponent<NextPage>();
+		screen.AddComponent<DebugStartScreen>();
+		screen.active = true;
+		Host.Frame();
+		Host.Touch(new Vector2(600, 240), TouchPhase.Stationary);
+		Host.Frame();
+		Host.Touch(new Vector2(480, 240), TouchPhase.Began);
+		Host.Frame();
+		Assert.True(page0.active);
+		Host.Touch(new Vector2(600, 240), TouchPhase.Began);
+		Host.Frame();
+		Assert.False(page0.active);
+		Assert.True(page1.active);
+	}
+
+	[Fact]
+	public void PeepHoleHidesOneSecondAfterItsAnimationEnds()
+	{
+		Go("BugFix", null).AddComponent<BugFix>();
+		GameObject peep = Quad("PeepHole", null, 0, 0, 800, 480);
+		peep.AddComponent<Animation>();
+		PeepHole hole = peep.AddComponent<PeepHole>();
+		Host.Frame();
+		hole.KickOff();
+		peep.SendMessage("EndOFAnimation");
+		Host.Frames(55);
+		Assert.True(peep.GetComponent<Renderer>().enabled);
+		Host.Frames(10);
+		Assert.False(peep.GetComponent<Renderer>().enabled);
+	}
+
+	[Fact]
+	public void RollingStartSlidesTheHiddenControlsBackInAndThenEnablesThem()
+	{
+		LoadCourse();
+		GUIButton pause = GameObject.Find("/GUI/Pause").GetComponent<GUIButton>();
+		Vector3 place = pause.transform.position;
+		RunUntil(() => G.V.IsInRollingStart);
+		Assert.Equal(LayerMask.NameToLayer("NoDisplay"), pause.transform.GetChild(0).gameObject.layer);
+		Assert.False(pause.m_valid || G.V.InputGame.m_valid);
+		RunUntil(() => CloseItemSelect() && !G.V.IsInRollingStart);
+		Assert.Equal(place, pause.transform.position);
+		Assert.Equal(LayerMask.NameToLayer("GUI"), pause.transform.GetChild(0).gameObject.layer);
+		Assert.True(pause.m_valid && G.V.InputGame.m_valid);
+		RunUntil(() => !G.V.GUITimer.GetPause(), 31);
+	}
+
+	// ---- Extensions, UserMesh, Move, Analytics
+	[Fact]
+	public void PlatformsActivateTheCourseBackgroundWithItsChildren()
+	{
+		StartCourse();
+		GameObject bg = G.V.CourseDataManager.m_CourseData.m_backGroundObj;
+		Assert.True(bg.active && bg.transform.Find("Sky").gameObject.active);
+	}
+
+	[Fact]
+	public void FadeCurtainCoversTheScreenAndShowsTheOpaqueRampOnEveryTile()
+	{
+		LoadCourse();
+		Host.Frame();
+		FadeEffect fade = G.V.GUI.GetLabel("FadeEffect").GetComponent<FadeEffect>();
+		Bounds b = fade.GetComponent<Renderer>().bounds;
+		Assert.Equal(-404f, b.min.x, 2);
+		Assert.Equal(242.4f, b.max.y, 2);
+		fade.FadeInImmediately();
+		Vector2[] uv = fade.GetComponent<MeshFilter>().mesh.uv;
+		Assert.Equal(15 * 10 * 4, uv.Length);
+		Assert.All(uv, v => Assert.InRange(v.x, 447f / 512f, 509f / 512f));
+	}
+
+	[Fact]
+	public void PlusOneLabelFliesIntoItsSlotThenOnToThePlusThreeSlotTurningFlat()
+	{
+		LoadCourse();
+		Host.Frame();
+		TimeItem2 item = G.V.TimeItem2;
+		Vector3 b = item.transform.Find("Point_B").localPosition, d = item.transform.Find("Point_D").localPosition;
+		GameObject label = item.m_plusOne;
+		List<Vector3> path = new List<Vector3>();
+		float atB = 0;
+		item.GetTimePlusOne();
+		RunUntil(() => {
+			if (label.transform.localPosition == b) atB = Time.time;
+			path.Add(label.transform.localPosition);
+			return !label.active;
+		}, 300);
+		Assert.True(path[0].x < -400);
+		Assert.Contains(b, path);
+		Assert.Equal(d, label.transform.localPosition);
+		Assert.Equal(90f, label.transform.localEulerAngles.x, 1);
+		Assert.InRange(Time.time - atB, 0.7f, 0.85f);
+	}
+
+	[Fact]
+	public void StartStepReportsTheCourseViewToAnalytics()
+	{
+		StartCourse();
+		RunUntil(() => Flow("_2_Play").active);
+		Assert.Equal(new[] { Id }, G.Analytics.m_views);
+	}
+
+	// ---- MonoSingleton/ZDatabase through ZDBUtil
+	[Fact]
+	public void BestsSavedByUserInfoManagerAreReadBackAfterTheStoreReloads()
+	{
+		new GameObject("Services").AddComponent<UserInfoManager>();
+		Assert.True(G.UserInfoManager.SetCourseBestLen("Town", 812.6f));
+		Assert.True(G.UserInfoManager.SetCourseBestTime("AP 1", 41.25f));
+		Host.Reset();
+		PlayerPrefs.Reload();
+		new GameObject("Services").AddComponent<UserInfoManager>();
+		Assert.Equal(812f, G.UserInfoManager.GetCourseBestLen("Town"));
+		Assert.Equal(41.25f, G.UserInfoManager.GetCourseBestTime("AP 1"));
+		string file = File.ReadAllText(m_prefsFile);
+		Assert.DoesNotContain("812", file);
+		Assert.DoesNotContain("41.25", file);
+	}
+
+	[Fact]
+	public void BestKeptInPlainPlayerPrefsIsReadUntilTheStoreHoldsABetterOne()
+	{
+		PlayerPrefs.SetInt("TownHigh Score", 500);
+		PlayerPrefs.SetFloat("TownBest Time", 50f);
+		new GameObject("Services").AddComponent<UserInfoManager>();
+		Assert.Equal(500f, G.UserInfoManager.GetCourseBestLen("Town"));
+		Assert.Equal(50f, G.UserInfoManager.GetCourseBestTime("Town"));
+		Assert.False(G.UserInfoManager.SetCourseBestLen("Town", 400f));
+		Assert.True(G.UserInfoManager.SetCourseBestLen("Town", 650f));
+		Assert.Equal(650f, G.UserInfoManager.GetCourseBestLen("Town"));
+	}
+
+	// ---- Utility
+	[Fact]
+	public void OwnedProductListIsCreatedOnFirstRunAndSurvivesAReload()
+	{
+		AssetBundles.DiscardAllPurchasedProduct();
+		AssetBundles.ForceToClearPurchasedList();
+		Assert.False(AssetBundles.HasPurchasedProductList_and_Created());
+		Assert.True(AssetBundles.HasPurchasedProductList());
+		AssetBundles.SaveDlcStatus("dlc_ninja", true);
+		AssetBundles.SaveDlcStatus("dlc_gothiclady", true);
+		PlayerPrefs.Reload();
+		AssetBundles.EmergencyBackupPurchaseList(true);
+		AssetBundles.EmergencyBackupPurchaseList(false);
+		Assert.True(AssetBundles.GetDlcStatus("dlc_ninja") && AssetBundles.GetDlcStatus("dlc_gothiclady"));
+		Assert.False(AssetBundles.GetDlcStatus("dlc_otaku"));
+	}
+
+	// ---- CGameVersionCheck
+	[Fact]
+	public void AssetBundlesAsksForAnUpdateOnlyWhenTheServersVersionIsNewer()
+	{
+		Serve();
+		string file = Path.Combine(AppContext.BaseDirectory, "data", "Info", "Version.txt");
+		string kept = File.ReadAllText(file);
+		try {
+			foreach (string ver in new[] { "10.00", "3.00" }) {
+				File.WriteAllText(file, "{\"CacheVersion\":\"1\",\"AndroidLatestVersion\":\"" + ver + "\"}");
+				G.VersionCheckingDone = false;
+				GameObject o = Go("AssetBundles", null, false);
+				o.AddComponent<AssetBundles>().m_items = new AssetBundles.Data[0];
+				o.active = true;
+				Wait(() => G.VersionCheckingDone);
+				Assert.Equal(ver == "10.00", G.NeedUpdate);
+				UnityEngine.Object.Destroy(o);
+			}
+		} finally {
+			File.WriteAllText(file, kept);
+		}
+	}
+
+	// ---- Slips (GAPS G)
+	[Fact]
+	public void FirstRunToTheGoalRecordsItsTime()
+	{
+		new GameObject("FSM").AddComponent<PlayMakerFSM>().RunAction(new SetGameMode { gameMode = gameMode.RUN_TO_GOAL });
+		LoadCourse();
+		Assert.Equal(0f, G.UserInfoManager.GetCourseBestTime(Id));
+		PeepHole hole = Flow("_2_Play").GetComponent<_2_Play>().m_peepHole;
+		RunUntil(() => {
+			if (hole.IsWorking()) hole.SendMessage("EndOFAnimation");
+			return CloseItemSelect() && Flow("_2_Play").active == false && G.V.TimeTotalResult > 0;
+		}, 1500);
+		G.gameMode = gameMode.RUN_FOREVER;
+		Assert.True(G.V.RunningDistance >= G.V.GoalDistance);
+		Assert.Equal(G.V.TimeTotalResult, G.UserInfoManager.GetCourseBestTime(Id));
+		Assert.Equal((int)G.V.TimeTotalResult, SetDigitNumber.s_hiScore);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void FailedRankingOrPositionFetchDropsThatListAndKeepsTheUser()
+	{
+		Serve();
+		GameObject svcObj = Go("ClientSvc", null);
+		svcObj.AddComponent<ClientSvcManager>();
+		ClientSvc svc = svcObj.AddComponent<ClientSvc>();
+		svcObj.AddComponent<UserInfoManager>();
+		PlayMakerFSM fsm = Go("FSM", null).AddComponent<PlayMakerFSM>();
+		Host.Frame();
+		fsm.RunAction(new SyncDB { NumberOfRetry = 1, OkEvent = new FsmEvent("OK"), NGEvent = new FsmEvent("NG") });
+		Wait(() => !fsm.IsRunning);
+		Assert.True(G.AClient.isAllDBData());
+		GameServer.Stop();
+
+		svc.StartCoroutine(svc.StartGetRankingAll());
+		Wait(() => !svc.IsExistRanking() || !svc.IsExistUserInfo());
+		Assert.True(svc.IsExistUserInfo() && !svc.IsExistRanking());
+		svc.StartCoroutine(svc.StartGetPositionAll(G.AClient.GetUserID()));
+		Wait(() => !svc.IsExistPositionList() || !svc.IsExistUserInfo());
+		Assert.True(svc.IsExistUserInfo() && !svc.IsExistPositionList());
+	}
+
+	[Fact]
+	public void DashEffectSetOnThePrefabShowsItsEffectOnlyWhileDashing()
+	{
+		LoadCourse();
+		GameObject prefab = Host.MakePrefab(() => {
+			GameObject o = Go("DashEffect", null);
+			o.AddComponent<DashEffect>().m_effect = Go("Effect", o, false);
+			return o;
+		});
+		GameObject effect = ((GameObject)UnityEngine.Object.Instantiate(prefab)).transform.Find("Effect").gameObject;
+		G.V.CurrentBehviorType = playerBehavior.RUN;
+		Host.Frame();
+		Assert.False(effect.active);
+		G.V.CurrentBehviorType = playerBehavior.DASH;
+		Host.Frame();
+		Assert.True(effect.active);
+		G.V.CurrentBehviorType = playerBehavior.RUN;
+		Host.Frame();
+		Assert.False(effect.active);
+	}
+}
