@@ -49,6 +49,7 @@ public static class Scenes
 		S s = Go("_3D", null).AddComponent<S>();
 		Go("BugFix", null).AddComponent<BugFix>();
 		Go("RenderingQueueDefines", null).AddComponent<RenderingQueueDefines>();
+		Go("start3D", null).AddComponent<start3D>();
 		Go("AdInterstitial", null).AddComponent<AdInterstitial_Code>();
 
 		GameObject cams = Go("Cameras", null);
@@ -100,6 +101,8 @@ public static class Scenes
 		cdm.AddComponent<CourseDataManager>();
 		CourseData cd = Go("CourseData_" + Course, cdm, false).AddComponent<CourseData>();
 		cd.m_startingObjs_Platform = new GameObject[] { road, road, road };
+		cd.m_backGroundObj = Go("Background", null, false);
+		Go("Sky", cd.m_backGroundObj, false);
 		LevelCmn.featureSet[] features = new LevelCmn.featureSet[(int)LevelCmn.partEnum.NUM];
 		for (int i = 0; i < features.Length; i++) features[i] = new LevelCmn.featureSet();
 		features[(int)LevelCmn.partEnum.PLATFORM] = Feature(road);

@@ -74,7 +74,11 @@ public class ProjectClassTests : Course
 		c.isOrthoGraphic = true;
 		c.orthographicSize = 240;
 		GameObject page0 = Go("Page0", screen), page1 = Go("Page1", screen, false);
-		Quad("Next", page0, 200, 0, 100, 60).AddComponent<NextPage>();
+		GameObject next = Go("Next", page0);
+		next.transform.position = new Vector3(200, 0, 0);
+		next.transform.localScale = new Vector3(100, 60, 1);
+		next.AddComponent<MeshRenderer>();
+		next.AddComponent<NextPage>();
 		screen.AddComponent<DebugStartScreen>();
 		screen.active = true;
 		Host.Frame();
@@ -92,16 +96,16 @@ public class ProjectClassTests : Course
 	[Fact]
 	public void PeepHoleHidesOneSecondAfterItsAnimationEnds()
 	{
-		Go("BugFix", null).AddComponent<BugFix>();
-		GameObject peep = Quad("PeepHole", null, 0, 0, 800, 480);
-		peep.AddComponent<Animation>();
-		PeepHole hole = peep.AddComponent<PeepHole>();
+		LoadCourse();
+		PeepHole hole = Flow("_2_Play").GetComponent<_2_Play>().m_peepHole;
+		GameObject peep = hole.gameObject;
 		Host.Frame();
 		hole.KickOff();
 		peep.SendMessage("EndOFAnimation");
-		Host.Frames(55);
+		float end = Time.time;
+		RunUntil(() => Time.time >= end + 0.9f);
 		Assert.True(peep.GetComponent<Renderer>().enabled);
-		Host.Frames(10);
+		RunUntil(() => Time.time >= end + 1.1f);
 		Assert.False(peep.GetComponent<Renderer>().enabled);
 	}
 
@@ -109,7 +113,7 @@ public class ProjectClassTests : Course
 	public void RollingStartSlidesTheHiddenControlsBackInAndThenEnablesThem()
 	{
 		LoadCourse();
-		GUIButton pause = GameObject.Find("/GUI/Pause").GetComponent<GUIButton>();
+		GUIButton pause = Flow("_2_Play").GetComponent<_2_Play>().m_pauseButton;
 		Vector3 place = pause.transform.position;
 		RunUntil(() => G.V.IsInRollingStart);
 		Assert.Equal(LayerMask.NameToLayer("NoDisplay"), pause.transform.GetChild(0).gameObject.layer);
@@ -171,7 +175,8 @@ public class ProjectClassTests : Course
 	[Fact]
 	public void StartStepReportsTheCourseViewToAnalytics()
 	{
-		StartCourse();
+		LoadCourse();
+		Go("Analytics", null).AddComponent<Analytics>();
 		RunUntil(() => Flow("_2_Play").active);
 		Assert.Equal(new[] { Id }, G.Analytics.m_views);
 	}
@@ -252,11 +257,14 @@ public class ProjectClassTests : Course
 	{
 		new GameObject("FSM").AddComponent<PlayMakerFSM>().RunAction(new SetGameMode { gameMode = gameMode.RUN_TO_GOAL });
 		LoadCourse();
+		G.V.GoalDistance = 15;
 		Assert.Equal(0f, G.UserInfoManager.GetCourseBestTime(Id));
 		PeepHole hole = Flow("_2_Play").GetComponent<_2_Play>().m_peepHole;
 		RunUntil(() => {
+			if (Application.loadedLevelName == "Goal") return G.V.TimeTotalResult > 0;
 			if (hole.IsWorking()) hole.SendMessage("EndOFAnimation");
-			return CloseItemSelect() && Flow("_2_Play").active == false && G.V.TimeTotalResult > 0;
+			CloseItemSelect();
+			return false;
 		}, 1500);
 		G.gameMode = gameMode.RUN_FOREVER;
 		Assert.True(G.V.RunningDistance >= G.V.GoalDistance);
@@ -269,10 +277,9 @@ public class ProjectClassTests : Course
 	public void FailedRankingOrPositionFetchDropsThatListAndKeepsTheUser()
 	{
 		Serve();
-		GameObject svcObj = Go("ClientSvc", null);
-		svcObj.AddComponent<ClientSvcManager>();
-		ClientSvc svc = svcObj.AddComponent<ClientSvc>();
-		svcObj.AddComponent<UserInfoManager>();
+		Scenes.Register();
+		Application.LoadLevel(0);
+		ClientSvc svc = GameObject.Find("ClientSvc").GetComponent<ClientSvc>();
 		PlayMakerFSM fsm = Go("FSM", null).AddComponent<PlayMakerFSM>();
 		Host.Frame();
 		fsm.RunAction(new SyncDB { NumberOfRetry = 1, OkEvent = new FsmEvent("OK"), NGEvent = new FsmEvent("NG") });
