@@ -385,6 +385,7 @@ public class PlayerManager : MonoBehaviour {
 					playerMotion.DASH,G.V.PlayerCmn.m_motionData.crossfade_time_default);
 				break;
 			case playerBehavior.JUMP:
+				m_jump_past_mode = G.V.CurrentBehviorType;
 				m_playerMotionCntr.SetMotion(
 					playerMotion.JUMP,G.V.PlayerCmn.m_behaviorData.jump.crossfade_time);
 				break;
