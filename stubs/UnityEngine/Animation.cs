@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public class AnimationClip : Object
 	{
@@ -73,7 +73,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void CrossFade(string animation) { Play(animation); }
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
 
 		public void Stop()

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform { OSXEditor = 0, OSXWebPlayer = 3, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 
-	public enum SystemLanguage { English = 10, Japanese = 22, Unknown = 42 }
+	public enum SystemLanguage { English = 10, Japanese = 22 }
 
 	public static class Application
 	{
@@ -49,7 +49,6 @@ namespace UnityEngine
 	{
 		internal static double s_time;
 		internal static float s_deltaTime = 1f / 60f;
-		internal static float s_unscaledDeltaTime = 1f / 60f;
 		internal static float s_realtime;
 		internal static int s_frameCount;
 
@@ -57,7 +56,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		public static float time { get { return (float)s_time; } }
 		public static float deltaTime { get { return s_deltaTime; } }
-		public static float unscaledDeltaTime { get { return s_unscaledDeltaTime; } }
 		public static float realtimeSinceStartup { get { return s_realtime; } }
 		public static int frameCount { get { return s_frameCount; } }
 	}
@@ -88,13 +86,7 @@ namespace UnityEngine
 	{
 		static readonly string[] s_names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "", "", "", "GUI", "GUIExtra", "NoDisplay" };
 
-		public int value;
-
-		public static implicit operator int(LayerMask mask) { return mask.value; }
-		public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
-
 		public static int NameToLayer(string layerName) { return layerName == "" ? -1 : Array.IndexOf(s_names, layerName); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < s_names.Length ? s_names[layer] : ""; }
 	}
 
 	public class AndroidJavaClass : IDisposable

@@ -1,9 +1,9 @@
-// Stand-in for UnityEngine.Camera (Unity is not rebuilt; nothing is drawn): holds its settings, finds the main and
-// all cameras, and maps points between world, viewport and screen (orthographic or perspective, full screen of Host's
+// Stand-in for UnityEngine.Camera (Unity is not rebuilt; nothing is drawn): holds its settings, finds all cameras,
+// and maps points between world, viewport and screen (orthographic or perspective, full screen of Host's
 // size) as Unity's projection does.
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { Skybox = 1 }
 
 	public class Camera : Behaviour
 	{
@@ -19,18 +19,7 @@ namespace UnityEngine
 
 		public bool isOrthoGraphic { get { return orthographic; } set { orthographic = value; } }
 		public float near { get { return nearClipPlane; } set { nearClipPlane = value; } }
-		public float far { get { return farClipPlane; } set { farClipPlane = value; } }
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
-
-		// The enabled camera of an active object tagged "MainCamera".
-		public static Camera main
-		{
-			get
-			{
-				foreach (Camera c in allCameras) if (c.tag == "MainCamera") return c;
-				return null;
-			}
-		}
 
 		public static Camera[] allCameras
 		{
@@ -66,20 +55,10 @@ namespace UnityEngine
 			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
 		}
 
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			return ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
-		}
-
 		public Ray ViewportPointToRay(Vector3 position)
 		{
 			Vector3 origin = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
 			return new Ray(origin, orthographic ? transform.forward : origin - transform.position);
-		}
-
-		public Ray ScreenPointToRay(Vector3 position)
-		{
-			return ViewportPointToRay(new Vector3(position.x / Screen.width, position.y / Screen.height, 0f));
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour (Unity is not rebuilt): the component's object and
-// its shortcuts, enabled (OnEnable/OnDisable on change), coroutines, Invoke and print. The engine calls the message
+// its shortcuts, enabled (OnEnable/OnDisable on change), coroutines and print. The engine calls the message
 // methods (Awake, Start, Update...) from Host.
 using System;
 using System.Collections;
@@ -24,11 +24,8 @@ namespace UnityEngine
 		public Collider collider { get { return m_gameObject.collider; } }
 		public Rigidbody rigidbody { get { return m_gameObject.rigidbody; } }
 		public AudioSource audio { get { return m_gameObject.audio; } }
-		public Camera camera { get { return m_gameObject.camera; } }
 
 		public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() where T : Component { return m_gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return m_gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return m_gameObject.GetComponentsInChildren<T>(); }
@@ -37,15 +34,9 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
 		public void SendMessageUpwards(string methodName) { m_gameObject.SendMessageUpwards(methodName); }
-		public void SendMessageUpwards(string methodName, object value) { m_gameObject.SendMessageUpwards(methodName, value); }
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) { m_gameObject.SendMessageUpwards(methodName, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessageUpwards(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { m_gameObject.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { m_gameObject.BroadcastMessage(methodName, value); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, value, options); }
 
 		// Called by the engine when the component turns on (active object, enabled).
 		internal virtual void OnEngineEnable() {}
@@ -87,13 +78,6 @@ namespace UnityEngine
 		}
 
 		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName, null); }
-		public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, null, routine); }
 		public void StopAllCoroutines() { Host.StopCoroutines(this, null, null); }
-
-		public void Invoke(string methodName, float time) { Host.s_invokes.Add(new Host.Invocation { m_target = this, m_method = methodName, m_time = Time.time + time }); }
-		public void CancelInvoke() { CancelInvoke(null); }
-		public void CancelInvoke(string methodName) { Host.s_invokes.RemoveAll(i => i.m_target == (object)this && (methodName == null || i.m_method == methodName)); }
-		public bool IsInvoking() { return IsInvoking(null); }
-		public bool IsInvoking(string methodName) { return Host.s_invokes.Exists(i => i.m_target == (object)this && (methodName == null || i.m_method == methodName)); }
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.GameObject (Unity is not rebuilt): components, activation (the old `active` and
-// SetActiveRecursively beside SetActive/activeSelf/activeInHierarchy), layer, tag, Find by name or path,
+// SetActiveRecursively beside SetActive/activeInHierarchy), layer, tag, Find by name or path,
 // CreatePrimitive, and SendMessage/SendMessageUpwards/BroadcastMessage by method name.
 using System;
 using System.Collections.Generic;
@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
-	public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4 }
+	public enum PrimitiveType { Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4 }
 
 	public sealed class GameObject : Object
 	{
@@ -32,7 +32,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return (Transform)m_components[0]; } }
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return m_activeSelf; } }
 
 		public bool activeInHierarchy
 		{
@@ -94,12 +93,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_components) if (c.GetType().Name == type) return c;
-			return null;
-		}
-
 		public T[] GetComponents<T>() where T : Component { return Collect<T>(new List<GameObject> { this }); }
 		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
 
@@ -128,7 +121,6 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		// Active objects only, as Unity. "A/B" matches B whose parent is A; a leading '/' anchors the path at a root.
 		public static GameObject Find(string name)
@@ -167,7 +159,6 @@ namespace UnityEngine
 		}
 
 		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
 
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
@@ -177,8 +168,6 @@ namespace UnityEngine
 			Deliver(list, methodName, value, options);
 		}
 
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)

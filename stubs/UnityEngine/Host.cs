@@ -1,6 +1,6 @@
 // The host's part: what Unity itself does and the game's scripts never call. Scenes registered by build index and
 // name (LoadLevel runs their builder), the frame loop (Awake/OnEnable/OnDisable as objects turn on and off, Start,
-// FixedUpdate, Update, coroutines, Invoke, animations, LateUpdate, end of frame, Destroy, level loads), simulated time,
+// FixedUpdate, Update, coroutines, animations, LateUpdate, end of frame, Destroy, level loads), simulated time,
 // input for the next frame, trigger callbacks and prefab assets. Used by the example and the tests.
 using System;
 using System.Collections;
@@ -21,12 +21,10 @@ namespace UnityEngine
 		// Exceptions thrown by the scripts' engine-called methods (logged and passed over, as Unity does).
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
-		internal class Invocation { internal MonoBehaviour m_target; internal string m_method; internal float m_time; }
 		class Scene { internal int m_index; internal string m_name; internal Action m_build; }
 
 		internal static readonly List<GameObject> s_objects = new List<GameObject>();
 		internal static readonly List<Object> s_destroy = new List<Object>();
-		internal static readonly List<Invocation> s_invokes = new List<Invocation>();
 		static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
 		static readonly List<Scene> s_scenes = new List<Scene>();
 		static readonly Dictionary<string, MethodInfo[]> s_methods = new Dictionary<string, MethodInfo[]>();
@@ -78,7 +76,6 @@ namespace UnityEngine
 			try {
 				float step = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
 				Time.s_frameCount++;
-				Time.s_unscaledDeltaTime = step;
 				Time.s_deltaTime = step * Time.timeScale;
 				Time.s_time += Time.s_deltaTime;
 				Time.s_realtime += step;
@@ -88,11 +85,6 @@ namespace UnityEngine
 				Resume(0);
 				CallAll("Update");
 				Resume(1);
-				foreach (Invocation i in s_invokes.ToArray()) {
-					if (i.m_time > Time.time) continue;
-					s_invokes.Remove(i);
-					if (!i.m_target.m_destroyed) Message(i.m_target, i.m_method, null, false);
-				}
 				foreach (Animation a in FindAll(typeof(Animation), false)) if (a.m_on) a.Advance(Time.deltaTime);
 				CallAll("LateUpdate");
 				Resume(2);
@@ -125,14 +117,13 @@ namespace UnityEngine
 			foreach (GameObject g in s_objects.ToArray()) if (g.transform.m_parent == null) DestroyNow(g);
 			s_objects.Clear();
 			s_destroy.Clear();
-			s_invokes.Clear();
 			s_coroutines.Clear();
 			s_scenes.Clear();
 			s_load = s_asyncScene = null;
 			s_async = null;
 			s_building = 0;
 			Time.s_time = Time.s_realtime = 0f;
-			Time.s_deltaTime = Time.s_unscaledDeltaTime = 1f / 60f;
+			Time.s_deltaTime = 1f / 60f;
 			Time.s_frameCount = 0;
 			Time.timeScale = 1f;
 			Time.fixedDeltaTime = 0.02f;
@@ -252,7 +243,6 @@ namespace UnityEngine
 				if (b != null && b.m_awoken) Message(b, "OnDestroy", null, false);
 				if (b != null) {
 					StopCoroutines(b, null, null);
-					b.CancelInvoke();
 				}
 				c.m_destroyed = true;
 			}

@@ -4,18 +4,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public enum TouchPhase { Began = 0, Stationary = 2, Ended = 3 }
 
-	public enum KeyCode { None = 0, Escape = 27, Space = 32, S = 115, W = 119, UpArrow = 273, DownArrow = 274, Menu = 319 }
+	public enum KeyCode { Escape = 27, Space = 32, S = 115, W = 119, UpArrow = 273, DownArrow = 274, Menu = 319 }
 
 	public struct Touch
 	{
-		internal int m_fingerId;
 		internal Vector2 m_position;
 		internal Vector2 m_deltaPosition;
 		internal TouchPhase m_phase;
 
-		public int fingerId { get { return m_fingerId; } }
 		public Vector2 position { get { return m_position; } }
 		public Vector2 deltaPosition { get { return m_deltaPosition; } }
 		public TouchPhase phase { get { return m_phase; } }
@@ -40,7 +38,6 @@ namespace UnityEngine
 			s_nextTouches.Clear();
 			for (int i = 0; i < s_touches.Length; i++) {
 				Vector2 last;
-				s_touches[i].m_fingerId = i;
 				if (s_touches[i].m_phase != TouchPhase.Began && s_lastPositions.TryGetValue(i, out last)) s_touches[i].m_deltaPosition = s_touches[i].m_position - last;
 				s_lastPositions[i] = s_touches[i].m_position;
 			}
@@ -78,7 +75,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchScreenKeyboardType { Default = 0, ASCIICapable = 1, NumbersAndPunctuation = 2, URL = 3, NumberPad = 4, PhonePad = 5, NamePhonePad = 6, EmailAddress = 7 }
+	public enum TouchScreenKeyboardType { URL = 3 }
 
 	public class TouchScreenKeyboard
 	{

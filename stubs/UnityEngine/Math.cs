@@ -15,20 +15,8 @@ namespace UnityEngine
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
 
-		public float sqrMagnitude { get { return x * x + y * y; } }
-		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-
-
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 
 		public override bool Equals(object o) { return o is Vector2 && x.Equals(((Vector2)o).x) && y.Equals(((Vector2)o).y); }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
@@ -42,7 +30,6 @@ namespace UnityEngine
 		public float z;
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
@@ -56,14 +43,10 @@ namespace UnityEngine
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public Vector3 normalized { get { return Normalize(this); } }
 		public void Normalize() { this = Normalize(this); }
-		public void Scale(Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
 
 		public static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > 1E-05f ? v / m : zero; }
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
 		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }
 
@@ -71,7 +54,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -192,30 +174,17 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI;
-		public const float Infinity = float.PositiveInfinity;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
-		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Tan(float f) { return (float)Math.Tan(f); }
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
-		public static float Round(float f) { return (float)Math.Round(f); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static int Max(int a, int b) { return a > b ? a : b; }
 
 		public static int Max(params int[] values)
 		{
@@ -231,12 +200,6 @@ namespace UnityEngine
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
-		public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
-
-		public static bool Approximately(float a, float b)
-		{
-			return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-		}
 	}
 
 	public struct Color
@@ -247,13 +210,8 @@ namespace UnityEngine
 		public float a;
 
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1f; }
 
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
 
 		public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
 		public static bool operator !=(Color x, Color y) { return !(x == y); }
@@ -307,8 +265,6 @@ namespace UnityEngine
 		public void Encapsulate(Vector3 p) { SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p)); }
 		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
 
-		public bool IntersectRay(Ray ray) { float d; return IntersectRay(ray, out d); }
-
 		public bool IntersectRay(Ray ray, out float distance)
 		{
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
@@ -339,7 +295,6 @@ namespace UnityEngine
 
 		public Vector3 origin { get { return m_origin; } set { m_origin = value; } }
 		public Vector3 direction { get { return m_direction; } set { m_direction = value.normalized; } }
-		public Vector3 GetPoint(float distance) { return m_origin + m_direction * distance; }
 
 		public override string ToString() { return "Origin: " + m_origin + ", Dir: " + m_direction; }
 	}
@@ -347,8 +302,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random s_rng = new System.Random(0);
-
-		public static int seed { set { s_rng = new System.Random(value); } }
 
 		public static float value { get { return (float)(s_rng.Next() / (double)(int.MaxValue - 1)); } }
 

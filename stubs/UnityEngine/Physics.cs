@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+	public enum CollisionFlags { None = 0, Below = 4 }
 
 	public class Collider : Component
 	{
@@ -87,13 +87,9 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		internal Collider m_collider;
-		internal Vector3 m_point;
 		internal float m_distance;
 
 		public Collider collider { get { return m_collider; } }
-		public Transform transform { get { return m_collider != null ? m_collider.transform : null; } }
-		public Vector3 point { get { return m_point; } }
-		public float distance { get { return m_distance; } }
 	}
 
 	public static class Physics
@@ -124,7 +120,7 @@ namespace UnityEngine
 				if (c.gameObject.layer == 2 || b.Contains(ray.origin) || !b.IntersectRay(ray, out d) || d > distance) continue;
 				if (hit && d >= hitInfo.m_distance) continue;
 				hit = true;
-				hitInfo = new RaycastHit { m_collider = c, m_point = ray.GetPoint(d), m_distance = d };
+				hitInfo = new RaycastHit { m_collider = c, m_distance = d };
 			}
 			return hit;
 		}

@@ -7,9 +7,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
+	public enum FogMode { ExponentialSquared = 3 }
 
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { ARGB32 = 5 }
 
 	public class Renderer : Component
 	{
@@ -111,15 +111,11 @@ namespace UnityEngine
 
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public void SetColor(string propertyName, Color color) { m_values[propertyName] = color; }
-		public Color GetColor(string propertyName) { return Get(propertyName, Color.white); }
 		public void SetFloat(string propertyName, float value) { m_values[propertyName] = value; }
-		public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
 		public void SetTexture(string propertyName, Texture texture) { m_values[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { m_values[propertyName + "_ST.offset"] = offset; }
-		public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "_ST.offset", Vector2.zero); }
 		public void SetTextureScale(string propertyName, Vector2 scale) { m_values[propertyName + "_ST.scale"] = scale; }
-		public Vector2 GetTextureScale(string propertyName) { return Get(propertyName + "_ST.scale", Vector2.one); }
 	}
 
 	public class Texture : Object
@@ -133,17 +129,13 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		Color[] m_pixels;
-
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 			m_width = width;
 			m_height = height;
-			m_pixels = new Color[width * height];
 		}
 
-		public void SetPixel(int x, int y, Color color) { m_pixels[y * m_width + x] = color; }
-		public Color GetPixel(int x, int y) { return m_pixels[y * m_width + x]; }
+		public void SetPixel(int x, int y, Color color) {}
 		public void Apply() {}
 	}
 
@@ -153,20 +145,14 @@ namespace UnityEngine
 		Vector3[] m_normals = new Vector3[0];
 		Vector2[] m_uv = new Vector2[0];
 		int[] m_triangles = new int[0];
-		Bounds m_bounds;
 
 		public Vector3[] vertices { get { return (Vector3[])m_vertices.Clone(); } set { m_vertices = (Vector3[])value.Clone(); } }
 		public Vector3[] normals { get { return (Vector3[])m_normals.Clone(); } set { m_normals = (Vector3[])value.Clone(); } }
 		public Vector2[] uv { get { return (Vector2[])m_uv.Clone(); } set { m_uv = (Vector2[])value.Clone(); } }
 		public int[] triangles { get { return (int[])m_triangles.Clone(); } set { m_triangles = (int[])value.Clone(); } }
 		public int vertexCount { get { return m_vertices.Length; } }
-		public Bounds bounds { get { return m_bounds; } set { m_bounds = value; } }
 
-		public void RecalculateBounds()
-		{
-			m_bounds = new Bounds(m_vertices.Length > 0 ? m_vertices[0] : Vector3.zero, Vector3.zero);
-			foreach (Vector3 v in m_vertices) m_bounds.Encapsulate(v);
-		}
+		public void RecalculateBounds() {}
 
 		internal override Object CloneAsset()
 		{

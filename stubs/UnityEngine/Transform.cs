@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Transform (Unity is not rebuilt): a real hierarchy (parent, ordered children, Find by name
-// or path), local and world position, rotation and scale, Translate/Rotate/LookAt, point and direction transforms,
+// or path), local and world position, rotation and scale, Translate/Rotate/LookAt, point transforms,
 // and `foreach (Transform child in transform)`.
 using System.Collections;
 using System.Collections.Generic;
@@ -31,11 +31,8 @@ namespace UnityEngine
 			set { m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		// Keeps the world position, rotation and scale, as Unity's parent setter does.
 		public Transform parent
@@ -76,25 +73,14 @@ namespace UnityEngine
 			return t;
 		}
 
-		public void DetachChildren() { foreach (Transform c in m_children.ToArray()) c.parent = null; }
-
 		public void Translate(Vector3 translation) { position += rotation * translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 eulerAngles) { m_localRotation = m_localRotation * Quaternion.Euler(eulerAngles); }
 		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
 		public void Rotate(Vector3 axis, float angle) { m_localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis); }
 		public void RotateAround(Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle, axis) * rotation; }
 		public void RotateAroundLocal(Vector3 axis, float angle) { Rotate(axis, angle); }
 
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
@@ -114,8 +100,6 @@ namespace UnityEngine
 			Vector3 v = m_parent == null ? p : m_parent.InverseTransformPoint(p);
 			return Divide(Quaternion.Inverse(m_localRotation) * (v - m_localPosition), m_localScale);
 		}
-
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		static Vector3 Divide(Vector3 a, Vector3 b)
 		{

@@ -92,11 +92,9 @@ namespace UnityEngine
 			m_isDone = true;
 		}
 
-		public string url { get { return m_url; } }
 		// Simulated time stands still while a request is in flight, so a run is the same on every machine.
 		public bool isDone { get { if (m_fetch != null) m_fetch.Wait(30000); return m_isDone; } }
 		public string error { get { return m_error; } }
-		public byte[] bytes { get { return m_bytes; } }
 		public string text { get { return m_bytes == null ? "" : Encoding.UTF8.GetString(m_bytes); } }
 
 		public AssetBundle assetBundle

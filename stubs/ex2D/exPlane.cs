@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class exPlane : MonoBehaviour
 {
-	public enum Anchor { TopLeft, TopCenter, TopRight, MidLeft, MidCenter, MidRight, BotLeft, BotCenter, BotRight }
+	public enum Anchor { TopLeft, TopRight, MidCenter, BotLeft, BotRight }
 
 	public Anchor anchor = Anchor.MidCenter;
 	public Camera renderCamera;
