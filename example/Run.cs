@@ -150,8 +150,10 @@ public static class Run
 				}
 			} else if (canPlay && run == 2 && step == 2) {
 				Touch("Area_R", TouchPhase.Stationary);
-				if (man.position.x >= 3) Say("  input: right lane, x = {0:0.0}", man.position.x);
-				if (man.position.x >= 3) step = 3;
+				if (man.position.x >= 3) {
+					Say("  input: right lane, x = {0:0.0}", man.position.x);
+					step = 3;
+				}
 			}
 
 			// The continue dialog's No button (the UI kit sent OnClick).
@@ -220,19 +222,20 @@ public static class Run
 	static float NextCar(float z)
 	{
 		float best = float.MaxValue;
-		foreach (Collider c in G.V.Platforms.GetComponentsInChildren<Collider>())
-			if (c.tag.Contains("Death") && c.bounds.min.z > z) best = Mathf.Min(best, c.bounds.min.z - z);
+		foreach (Collider c in G.V.Platforms.GetComponentsInChildren<Collider>()) {
+			if (!c.tag.Contains("Death")) continue;
+			float front = c.bounds.min.z;
+			if (front > z) best = Mathf.Min(best, front - z);
+		}
 		return best;
 	}
 
-	// A touch on a control, where its renderer is on the screen (GUI units are pixels from the centre); a tap ends
-	// on the next frame.
+	// A touch on a control, where the GUI camera shows its renderer; a tap ends on the next frame.
 	static void Touch(string name, TouchPhase phase)
 	{
 		GameObject go = GameObject.Find(name);
 		if (go == null) return;
-		Bounds b = go.GetComponent<Renderer>().bounds;
-		Vector2 p = new Vector2(b.center.x + Screen.width / 2f, b.center.y + Screen.height / 2f);
+		Vector2 p = G.V.GUI_CAMERA.WorldToScreenPoint(go.GetComponent<Renderer>().bounds.center);
 		Host.Touch(p, phase);
 		if (phase == TouchPhase.Began) s_ended.Add(p);
 	}

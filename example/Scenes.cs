@@ -126,7 +126,7 @@ public static class Scenes
 		// The player: the model prefab and its motion and behaviour tables.
 		GameObject man = Go("ExitMan", null);
 		man.AddComponent<ExitMan>();
-		CharacterController cc = Need<CharacterController>(man);
+		CharacterController cc = man.GetComponent<CharacterController>();
 		cc.center = new Vector3(0, 1, 0);
 		cc.height = 2;
 		Animation anim = man.AddComponent<Animation>();
@@ -320,12 +320,6 @@ public static class Scenes
 		if (parent != null) go.transform.parent = parent.transform;
 		go.transform.localPosition = new Vector3(x, y, z);
 		return go;
-	}
-
-	static T Need<T>(GameObject go) where T : Component
-	{
-		T c = go.GetComponent<T>();
-		return (c != null) ? c : go.AddComponent<T>();
 	}
 
 	// A blank sprite: a renderer of w x h pixels at (x, y) from the screen centre.

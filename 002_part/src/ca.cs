@@ -52,10 +52,10 @@ public static class ca {
 	/// </summary>
 	public static GameObject Find(string path){
 		GameObject obj = GameObject.Find(path);
+		if(obj != null){
+			return obj;
+		}
 		foreach(Transform root in Roots()){
-			if(obj != null){
-				break;
-			}
 			if(path.StartsWith("/")){
 				obj = Match(root, path.Substring(1));
 			}else{
@@ -64,8 +64,11 @@ public static class ca {
 					obj = FindBelow(root, path);
 				}
 			}
+			if(obj != null){
+				return obj;
+			}
 		}
-		return obj;
+		return null;
 	}
 
 	/// <summary>

@@ -220,14 +220,14 @@ public static class GameServer
 		{
 			try
 			{
-				Dictionary<string, string> user = m_users.FirstOrDefault(u => u["id"] == Get(query, "id"));
+				string id = Get(query, "id");
+				Dictionary<string, string> user = m_users.FirstOrDefault(u => u["id"] == id);
 				Dictionary<string, object> output = new Dictionary<string, object>();
 				switch (path)
 				{
 				case "/getuserinfo.php":
 					return user == null ? Error("no such user") : Ok(user);
 				case "/setuserinfo.php":
-					string id = Get(query, "id");
 					List<string[]> pairs = query.Where(p => p[0] != "id" && p[0] != "digest").ToList();
 					string input = string.Format("{0};{1};{2}", id == "na" ? "N/A" : id, pairs.Count > 0 ? pairs[0][1] : "na", digest_key);
 					if (Convert.ToHexStringLower(SHA256.HashData(Encoding.UTF8.GetBytes(input))) != Get(query, "digest"))

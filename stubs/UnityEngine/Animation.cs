@@ -87,7 +87,7 @@ namespace UnityEngine
 
 		internal void Advance(float deltaTime)
 		{
-			foreach (AnimationState s in m_states.ToArray()) {
+			foreach (AnimationState s in m_states) {
 				if (!s.enabled) continue;
 				s.time += deltaTime * s.speed;
 				WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : (s.clip != null && s.clip.wrapMode != WrapMode.Default ? s.clip.wrapMode : wrapMode);

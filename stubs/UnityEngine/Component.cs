@@ -77,7 +77,7 @@ namespace UnityEngine
 			return Host.StartCoroutine(this, (IEnumerator)m.Invoke(this, Host.Args(m, value)), methodName);
 		}
 
-		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName, null); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this, null, null); }
+		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
+		public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
 	}
 }

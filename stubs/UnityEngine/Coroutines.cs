@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour m_owner;
 		internal string m_name;
-		internal IEnumerator m_root;
 		internal Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
 		internal object m_wait;
 		internal int m_frame;

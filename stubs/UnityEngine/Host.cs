@@ -27,7 +27,7 @@ namespace UnityEngine
 		internal static readonly List<Object> s_destroy = new List<Object>();
 		static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
 		static readonly List<Scene> s_scenes = new List<Scene>();
-		static readonly Dictionary<string, MethodInfo[]> s_methods = new Dictionary<string, MethodInfo[]>();
+		static readonly Dictionary<(Type, string), MethodInfo[]> s_methods = new Dictionary<(Type, string), MethodInfo[]>();
 		internal static int s_building;
 		static bool s_inFrame;
 		static int s_pass;
@@ -145,9 +145,7 @@ namespace UnityEngine
 
 		public static void TriggerEnter(Collider self, Collider other)
 		{
-			if (!self.gameObject.activeInHierarchy) return;
-			foreach (Component c in self.gameObject.m_components.ToArray())
-				if (c is MonoBehaviour && !c.m_destroyed) Message((MonoBehaviour)c, "OnTriggerEnter", other, true);
+			self.gameObject.SendMessage("OnTriggerEnter", other, SendMessageOptions.DontRequireReceiver);
 		}
 
 		internal static void LoadLevel(int index, string name, AsyncOperation async)
@@ -216,7 +214,7 @@ namespace UnityEngine
 				if (on) c.OnEngineEnable();
 				if (b != null) Message(b, on ? "OnEnable" : "OnDisable", null, false);
 			}
-			if (b != null && !g.activeInHierarchy) StopCoroutines(b, null, null);
+			if (b != null && !g.activeInHierarchy) StopCoroutines(b, null);
 		}
 
 		internal static void DestroyNow(Object o)
@@ -242,7 +240,7 @@ namespace UnityEngine
 				MonoBehaviour b = c as MonoBehaviour;
 				if (b != null && b.m_awoken) Message(b, "OnDestroy", null, false);
 				if (b != null) {
-					StopCoroutines(b, null, null);
+					StopCoroutines(b, null);
 				}
 				c.m_destroyed = true;
 			}
@@ -279,14 +277,13 @@ namespace UnityEngine
 		// The method by that name (any access, up to MonoBehaviour), with a parameter when there is a value if it can.
 		internal static MethodInfo Method(Type type, string name, bool withValue)
 		{
-			string key = type.FullName + ":" + name;
 			MethodInfo[] found;
-			if (!s_methods.TryGetValue(key, out found)) {
+			if (!s_methods.TryGetValue((type, name), out found)) {
 				List<MethodInfo> list = new List<MethodInfo>();
 				for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition) list.Add(m);
-				s_methods[key] = found = list.ToArray();
+				s_methods[(type, name)] = found = list.ToArray();
 			}
 			foreach (MethodInfo m in found) if ((m.GetParameters().Length == 1) == withValue) return m;
 			return found.Length > 0 ? found[0] : null;
@@ -328,17 +325,17 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + b.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { m_owner = b, m_name = name, m_root = routine };
+			Coroutine c = new Coroutine { m_owner = b, m_name = name };
 			c.m_stack.Push(routine);
 			s_coroutines.Add(c);
 			Step(c);
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour b, string name, IEnumerator routine)
+		internal static void StopCoroutines(MonoBehaviour b, string name)
 		{
 			foreach (Coroutine c in s_coroutines.ToArray())
-				if (c.m_owner == (object)b && (name == null || c.m_name == name) && (routine == null || c.m_root == routine)) Finish(c);
+				if (c.m_owner == (object)b && (name == null || c.m_name == name)) Finish(c);
 		}
 
 		static void Finish(Coroutine c)

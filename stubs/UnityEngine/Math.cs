@@ -236,7 +236,7 @@ namespace UnityEngine
 		public float yMax { get { return y + height; } }
 
 		public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
-		public bool Contains(Vector3 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
+		public bool Contains(Vector3 p) { return Contains((Vector2)p); }
 
 		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
 	}
