@@ -23,6 +23,12 @@ namespace P31RestKit
 			s_instance.m_answers.Enqueue(answer);
 		}
 
+		// A test that raises an answer itself stands for the phone: the phone's own pending answers are withdrawn.
+		public static void Withdraw()
+		{
+			if (s_instance != null) s_instance.m_answers.Clear();
+		}
+
 		void Update()
 		{
 			while (m_answers.Count > 0) m_answers.Dequeue()();

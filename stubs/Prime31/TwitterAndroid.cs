@@ -42,7 +42,7 @@ public static class TwitterAndroidManager
 	public static event Action<string> requestFailedEvent;
 
 	public static void RaiseTwitterInitialized() { if (twitterInitializedEvent != null) twitterInitializedEvent(); }
-	public static void RaiseLoginDidSucceed(string user) { if (loginDidSucceedEvent != null) loginDidSucceedEvent(user); }
+	public static void RaiseLoginDidSucceed(string user) { PluginAnswers.Withdraw(); if (loginDidSucceedEvent != null) loginDidSucceedEvent(user); }
 	public static void RaiseLoginDidFail(string error) { if (loginDidFailEvent != null) loginDidFailEvent(error); }
 	public static void RaiseRequestSucceeded(object response) { if (requestSucceededEvent != null) requestSucceededEvent(response); }
 	public static void RaiseRequestFailed(string error) { if (requestFailedEvent != null) requestFailedEvent(error); }
