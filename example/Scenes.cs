@@ -13,23 +13,110 @@ public static class Scenes
 		Host.RegisterScene(1, "startz", Startz);
 		Host.RegisterScene(2, Course, Game);
 		Host.RegisterScene(3, "Goal", Goal);
+		Host.RegisterScene(4, "BlogWatcherOnOff", BlogWatcherOnOff);
 	}
 
-	// The services that live across scenes (ClientSvcManager keeps its object on load).
+	// The services that live across scenes (each keeps its object on load): the ranking client, billing, the offer
+	// wall, the help page check, the banner and the asset bundles the version check waits on; and the boot's FSM.
 	static void Boot()
 	{
 		GameObject svc = Go("ClientSvc", null);
 		svc.AddComponent<ClientSvcManager>();
 		svc.AddComponent<ClientSvc>();
 		svc.AddComponent<UserInfoManager>();
+		Go("AC_InAppBilling", null).AddComponent<AC_InAppBilling>().m_use = true;
+		Go("AppDriverApp", null).AddComponent<AppDriverApp>();
+		Go("ACheckHelpHtml", null).AddComponent<ACheckHelpHtml>();
+		GameObject admob = Go("AdMob", null);
+		admob.AddComponent<AdMob>().m_use = true;
+		Go("AdMobAndroidAdapterForTD", admob).AddComponent<AdMobAndroidAdapterForTD>();
+		Bundles();
+		Go("_boot", null).AddComponent<PlayMakerFSM>();
 	}
 
-	// The start screen: startzInit, and the FSM that syncs with the server and starts the course.
+	// The start screen: startzInit with the item stand, the FSM that syncs with the server and starts the course, the
+	// house ads, the banner, the loading bar, the door menu, and a developer's debug tools kept in the scene, off.
 	static void Startz()
 	{
 		GameObject init = Go("_startzInit", null);
-		init.AddComponent<startzInit>();
+		startzInit si = init.AddComponent<startzInit>();
 		init.AddComponent<PlayMakerFSM>();
+		sz_ItemStand stand = Go("ItemStand", null).AddComponent<sz_ItemStand>();
+		stand.m_product_list = new System.Collections.Generic.List<sz_ItemStand.Element>();
+		for (dlc_reservedProduct p = dlc_reservedProduct.DLC_SKILL_START + 1; p < dlc_reservedProduct.DLC_SKILL_END; p++) {
+			bool a = p.ToString().EndsWith("_a");
+			PlayerSkill skill = dlc_skillItemInfo.GetSkill(p);
+			stand.m_product_list.Add(new sz_ItemStand.Element { name = p.ToString(), product = p, skill = skill,
+				numOfSkills = a ? 10 : 25, Price_AppDriver = a ? 30 : 60, Price_DistancePoint = a ? 300 : 600 });
+			if (!a) continue;
+			GameObject count = Go("Count_" + skill, stand.gameObject);
+			count.AddComponent<TextMesh>();
+			count.AddComponent<sz_ItemCounter>().m_skill = skill;
+		}
+		si.ItemStand = stand;
+		Quad("ProductDisplay", stand.gameObject, 0, 0, 200, 60).AddComponent<sz_ProductsDisplay>();
+		Go("AdInterstitial", null).AddComponent<AdInterstitial_Code>();
+		Bundles();
+		Go("AdMob_StartZ", null).AddComponent<AdMob_StartZ>();
+
+		GameObject mainCam = Go("Main Camera", null, 0, 0, -10);
+		mainCam.AddComponent<Camera>();
+		GameObject loading = Go("Loading", null, false);
+		StartZLoadingProgress prg = loading.AddComponent<StartZLoadingProgress>();
+		prg.m_loadingBar = Quad("Bar", loading, 0, -200, 1, 20).transform;
+		prg.m_percent = Go("Percent", loading).AddComponent<StartZPercentages>();
+		Renderer[] digits = new Renderer[4];
+		for (int i = 0; i < 4; i++) digits[i] = Quad("Digit" + i, prg.m_percent.gameObject, 20 * i, -170, 16, 20).GetComponent<Renderer>();
+		prg.m_percent.m_render0 = digits[0];
+		prg.m_percent.m_render1 = digits[1];
+		prg.m_percent.m_render2 = digits[2];
+		prg.m_percent.m_render3 = digits[3];
+		Go("StartZManager", null).AddComponent<StartZManager>().loadPrg = prg;
+
+		// The door menu: title buttons, then the door select with its fade, then the loading screen of the chosen door.
+		GameObject menu1 = Go("StartMenu1", null), menu2 = Go("StartMenu2", null, false), next = Go("StartMenuLoading", null, false);
+		menu1.AddComponent<StartMenuManager1>().m_Next = menu2;
+		foreach (string n in new string[] { "Exit", "Option", "Play" }) {
+			GameObject b = Quad(n, menu1, 0, 0, 160, 60);
+			b.AddComponent<exViewportPosition>();
+			b.AddComponent<StartMenuButtonCntrol>().m_waitsec = 0.2f;
+			Quad(n + "_ON", menu1, 0, 0, 160, 60).AddComponent<exViewportPosition>();
+		}
+		StartMenuManager2 m2 = menu2.AddComponent<StartMenuManager2>();
+		m2.m_Next = next;
+		m2.m_CameraMain = mainCam;
+		m2.m_SelectCameraObj = Go("SelectCamera", menu2, 0, 0, -10);
+		Camera select = m2.m_SelectCameraObj.AddComponent<Camera>();
+		select.isOrthoGraphic = true;
+		m2.m_RefenceBoundObj = Go("Bound", menu2);
+		m2.m_RefenceBoundObj.transform.localScale = new Vector3(16, 10, 1);
+		Go("FadeIn", menu2).AddComponent<FadeInOut>().m_camera = select;
+		StartMenuDoorManager doors = Go("Doors", menu2).AddComponent<StartMenuDoorManager>();
+		doors.m_camera = select;
+		doors.m_material = new Material(Shader.Find("ex2D/Alpha Blended"));
+		doors.m_stageSelect = Quad("StageSelect", doors.gameObject, 0, 4, 8, 1);
+		GameObject door = Quad("Door_" + Course, doors.gameObject, 0, 0, 2, 4);
+		door.AddComponent<Animation>();
+		doors.m_doorList = new StartMenuDoorManager.doorData[] { new StartMenuDoorManager.doorData { name = Course, obj = door, anim = new AnimationClip(), scene = Course } };
+		StartMenuBackground bg = next.AddComponent<StartMenuBackground>();
+		Quad("Back", next, 0, 0, 1, 1);
+		Quad("Front", next, 0, 0, 1, 1);
+		Material art = new Material(Shader.Find("ex2D/Alpha Blended"));
+		art.mainTexture = new Texture2D(800, 480, TextureFormat.ARGB32, false);
+		bg.m_list = new StartMenuBackground.LoadingData[] { new StartMenuBackground.LoadingData { m_front = art, m_back = art } };
+		next.AddComponent<StartMenuLoading>();
+
+		// A developer's debug tools, kept in the scene and switched off for release.
+		GameObject debug = Go("Debug", null);
+		Go("DetectLeak", debug, false).AddComponent<DetectLeak>();
+		Go("DetectLeaks", debug, false).AddComponent<DetectLeaks>();
+		Go("IABUIManager", debug, false).AddComponent<IABUIManager>();
+		Go("OpenTouchKeyboardDebug", debug, false).AddComponent<OpenTouchKeyboardDebug>();
+	}
+
+	// The on/off screen a first run is sent to (its screen was an FSM): an empty placeholder.
+	static void BlogWatcherOnOff()
+	{
 	}
 
 	static void Goal()
@@ -362,5 +449,20 @@ public static class Scenes
 		p.prefab.prefab = prefab;
 		p.percent = 100;
 		return new LevelCmn.featureSet { id = prefab.name, list = new LevelCmn.percentage[] { p }, isNothingToBePlaced = false };
+	}
+
+	// AssetBundles3D with its prefab: the asset bundle service on the published URLs, fetching the house ads and the
+	// DLC list at start.
+	static void Bundles()
+	{
+		Go("AssetBundles3D", null).AddComponent<AssetBundles3D>().m_assetBundles_prefab = Host.MakePrefab(() => {
+			GameObject o = Go("AssetBundles", null);
+			AssetBundles ab = o.AddComponent<AssetBundles>();
+			ab.m_urlMode = URLMODE.AUTO;
+			ab.m_items = new[] {
+				new AssetBundles.Data { abId = AB_ID.GAMEOVER_AD, filename = "GAMEOVER_AD", useType = AssetBundles.UseType.MUSTHAVE },
+				new AssetBundles.Data { abId = AB_ID.DLC_ITEMLIST, filename = "DLC_ITEMLIST", useType = AssetBundles.UseType.MUSTHAVE } };
+			return o;
+		});
 	}
 }

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Threading;
 using HutongGames.PlayMaker;
 using UnityEngine;
 using Xunit;
@@ -29,36 +30,25 @@ public class MenuTests : Scene
 		base.Dispose();
 	}
 
-	// Boot (with the billing service object that lives across scenes), then the example's start screen with the
-	// objects it had for these jobs: the item stand, the asset bundles and house ads, the help page check.
-	void Startz()
+	// The example's boot, whose FSM runs the boot's checks while the asset bundles are fetched.
+	void Boot()
 	{
 		GameServer.Start(0, null);
 		Environment.SetEnvironmentVariable("http_proxy", GameServer.ProxyUrl);
 		G.VersionCheckingDone = false;
 		Scenes.Register();
 		Application.LoadLevel(0);
-		new GameObject("AC_InAppBilling").AddComponent<AC_InAppBilling>().m_use = true;
-		Host.Frame();
+		m_fsm = GameObject.Find("_boot").GetComponent<PlayMakerFSM>();
+	}
+
+	// On to the example's start screen once the house ads and the DLC list are in (its AssetBundles3D hands them on).
+	void Startz()
+	{
+		if (m_fsm == null) Boot();
+		Assert.True(Host.RunUntil(() => { Thread.Sleep(1); return G.AssetBundles != null && (G.NeedUpdate || G.AssetBundles.m_dlcItems != null); }, 250));
 		Application.LoadLevel("startz");
-		GameObject init = GameObject.Find("_startzInit");
-		m_fsm = init.GetComponent<PlayMakerFSM>();
-		sz_ItemStand stand = init.AddComponent<sz_ItemStand>();
-		stand.m_product_list = new System.Collections.Generic.List<sz_ItemStand.Element> {
-			new sz_ItemStand.Element { name = "dlc_dashspeed_a", product = dlc_reservedProduct.dlc_dashspeed_a, skill = PlayerSkill.DASHSPEEDUP,
-				numOfSkills = 10, Price_AppDriver = 30, Price_DistancePoint = 300 } };
-		init.GetComponent<startzInit>().ItemStand = stand;
-		new GameObject("AdInterstitial").AddComponent<AdInterstitial_Code>();
-		new GameObject("AssetBundles3D").AddComponent<AssetBundles3D>().m_assetBundles_prefab = Host.MakePrefab(() => {
-			GameObject o = new GameObject("AssetBundles");
-			AssetBundles ab = o.AddComponent<AssetBundles>();
-			ab.m_urlMode = URLMODE.AUTO;
-			ab.m_items = new[] {
-				new AssetBundles.Data { abId = AB_ID.GAMEOVER_AD, filename = "GAMEOVER_AD", useType = AssetBundles.UseType.MUSTHAVE },
-				new AssetBundles.Data { abId = AB_ID.DLC_ITEMLIST, filename = "DLC_ITEMLIST", useType = AssetBundles.UseType.MUSTHAVE } };
-			return o;
-		});
-		new GameObject("ACheckHelpHtml").AddComponent<ACheckHelpHtml>();
+		Host.Frame();
+		m_fsm = GameObject.Find("_startzInit").GetComponent<PlayMakerFSM>();
 	}
 
 	static FsmEvent Ev(string name) { return new FsmEvent(name); }
@@ -72,16 +62,13 @@ public class MenuTests : Scene
 		return m_fsm.Fsm.LastEvent == null ? null : m_fsm.Fsm.LastEvent.Name;
 	}
 
-	// AssetBundles3D hands the bundles to the house ads 5 s after it made AssetBundles.
-	static void WaitForBundles() { RunUntil(() => G.AdInterstital_Code.GetCount() > 0); }
+	static void WaitForDlc(params string[] products) { RunUntil(() => Array.TrueForAll(products, p => G.AssetBundles.GetDlcObject(p) != null)); }
 
 	[Fact]
 	public void ItemBoughtWithDistancePointsIsPaidForAndCounted()
 	{
 		Startz();
-		GameObject counter = new GameObject("DashCount");
-		TextMesh text = counter.AddComponent<TextMesh>();
-		counter.AddComponent<sz_ItemCounter>().m_skill = PlayerSkill.DASHSPEEDUP;
+		TextMesh text = GameObject.Find("Count_DASHSPEEDUP").GetComponent<TextMesh>();
 		Run(new SetMyDistancePoint { myDistancePoint = 500 });
 		GetPriceItem price = new GetPriceItem { itemName = "dlc_dashspeed_a", Price_AppDriver = new FsmInt(), Price_DistancePointer = new FsmInt() };
 		Run(price);
@@ -111,9 +98,10 @@ public class MenuTests : Scene
 	public void MustHaveBundlesAreFetchedAndHandedOnAndAnOwnedSetUnlocksItsCostumes()
 	{
 		AssetBundles.SaveDlcStatus("dlcset_1mdl", true);
-		Startz();
+		Boot();
 		Assert.Equal("ok", Run(new CheckVersion { okEvent = Ev("ok"), needUpdateEvent = Ev("update") }));
-		WaitForBundles();
+		Startz();
+		WaitForDlc("dlc_ninja", "dlc_gothiclady", "dlc_otaku", "dlc_mummy");
 		AdInterstitial_Code ads = G.AdInterstital_Code;
 		Advertisement.Adress ad = ads.GetNext();
 		Assert.Equal("http://ads.example/dlcset_1mdl", ads.GetJumpURL(ad));
@@ -133,7 +121,7 @@ public class MenuTests : Scene
 	{
 		AssetBundles.SaveDlcStatus("dlc_ninja", true);
 		Startz();
-		WaitForBundles();
+		WaitForDlc("dlc_ninja");
 		Assert.Null(Array.Find(G.AssetBundles.m_dlcItems, d => d.dlcProductName == "dlc_otaku").obj);
 		GetPlayerCostume get = new GetPlayerCostume { normalEvent = Ev("normal"), ninjaEvent = Ev("ninja"), gothicEvent = Ev("gothic"), otakuEvent = Ev("otaku"), mummyEvent = Ev("mummy") };
 		Assert.Equal("normal", Run(get));
@@ -183,9 +171,12 @@ public class MenuTests : Scene
 		Run(new MarkReadHelp());
 		Assert.Equal(page, PlayerPrefs.GetInt("HelpHash"));
 
+		// The next start, with the server unreachable.
 		GameServer.Stop();
-		help = new GameObject("ACheckHelpHtml");
-		help.AddComponent<ACheckHelpHtml>();
+		Host.Reset();
+		Scenes.Register();
+		Application.LoadLevel(0);
+		help = GameObject.Find("ACheckHelpHtml");
 		RunUntil(() => help == null);
 		Assert.Equal(0, ACheckHelpHtml.s_hash);
 	}
@@ -197,11 +188,12 @@ public class MenuTests : Scene
 		string kept = File.ReadAllText(file);
 		try {
 			File.WriteAllText(file, "{\"CacheVersion\":\"1\",\"AndroidLatestVersion\":\"3.02\"}");
-			Startz();
+			Boot();
 			m_fsm.RunAction(new CheckVersion { okEvent = Ev("ok"), needUpdateEvent = Ev("update") });
 			Assert.True(m_fsm.IsRunning);
 			RunUntil(() => !m_fsm.IsRunning);
 			Assert.Equal("update", m_fsm.Fsm.LastEvent.Name);
+			Startz();
 			Host.Frames(400);
 			Assert.Null(G.AssetBundles.m_dlcItems);
 			Assert.Equal(0, G.AdInterstital_Code.GetCount());
