@@ -19,7 +19,7 @@ public static class Run
 	static readonly List<Vector2> s_ended = new List<Vector2>();
 
 	/// <summary>
-	/// Boot, the start screen (server sync), then two runs on the course: the first ends on the cars, is not
+	/// Boot (version and first-run checks), the start screen (server sync), then two runs on the course: the first ends on the cars, is not
 	/// continued and is restarted from the result screen; the second runs out of time and quits to the start screen.
 	/// </summary>
 	public static void Play(TextWriter log)
@@ -31,11 +31,23 @@ public static class Run
 		Application.LoadLevel(0);
 		Host.Frames(3);
 		Say("boot: best on {0} so far {1} m", Scenes.Course, G.UserInfoManager.GetCourseBestLen(Scenes.Course));
-
-		Application.LoadLevel("startz");
+		// The boot's FSM: CheckVersion waits for the server's version file, then CheckBWStart loads the start screen, or
+		// on a first run the on/off screen, whose FSM went on to the start screen.
+		PlayMakerFSM fsm = GameObject.Find("_boot").GetComponent<PlayMakerFSM>();
+		CheckVersion version = new CheckVersion();
+		version.Reset();
+		version.okEvent = new FsmEvent("ok");
+		version.needUpdateEvent = new FsmEvent("need_update");
+		fsm.RunAction(version);
+		Host.RunUntil(() => !fsm.IsRunning, 1000);
+		Say("boot: version check {0}: this app {1}, on the server '{2}'", fsm.Fsm.LastEvent == null ? "-" : fsm.Fsm.LastEvent.Name,
+			VersionAndroid.Version, G.VersionOnServer);
+		fsm.RunAction(new CheckBWStart());
+		Say("boot: first-run check loaded {0}", Application.loadedLevelName);
+		if (Application.loadedLevelName != "startz") Application.LoadLevel("startz");
 		Host.Frames(2);
 		// The start screen's FSM: SyncDB with its events, then the course is loaded.
-		PlayMakerFSM fsm = GameObject.Find("_startzInit").GetComponent<PlayMakerFSM>();
+		fsm = GameObject.Find("_startzInit").GetComponent<PlayMakerFSM>();
 		SyncDB sync = new SyncDB();
 		sync.Reset();
 		sync.OkEvent = new FsmEvent("OK");
