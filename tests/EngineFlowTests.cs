@@ -55,7 +55,11 @@ public class EngineFlowTests : Course
 	[Fact]
 	public void SettingsTheMenuSavedAreReadFromTheFileByTheNextScene()
 	{
-		PlayMakerFSM fsm = new GameObject("FSM").AddComponent<PlayMakerFSM>();
+		Scenes.Register();
+		Application.LoadLevel(0);
+		Host.Frame();
+		Application.LoadLevel("startz");
+		PlayMakerFSM fsm = GameObject.Find("_startzInit").GetComponent<PlayMakerFSM>();
 		fsm.RunAction(new SelectInputMethod { method = inputMethods.Digital_2 });
 		fsm.RunAction(new SetSoundOnOff { Value = CheckSoundOnOff.OnOff.OFF });
 

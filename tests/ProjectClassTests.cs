@@ -23,6 +23,13 @@ public class ProjectClassTests : Course
 		Environment.SetEnvironmentVariable("http_proxy", GameServer.ProxyUrl);
 	}
 
+	// The example's boot scene: the services kept across loads.
+	static void Boot()
+	{
+		Scenes.Register();
+		Application.LoadLevel(0);
+	}
+
 	// HTTP completes in the background: frames with a short pause between them.
 	static void Wait(Func<bool> done) { RunUntil(() => { Thread.Sleep(1); return done(); }, 5000); }
 
@@ -185,12 +192,12 @@ public class ProjectClassTests : Course
 	[Fact]
 	public void BestsSavedByUserInfoManagerAreReadBackAfterTheStoreReloads()
 	{
-		new GameObject("Services").AddComponent<UserInfoManager>();
+		Boot();
 		Assert.True(G.UserInfoManager.SetCourseBestLen("Town", 812.6f));
 		Assert.True(G.UserInfoManager.SetCourseBestTime("AP 1", 41.25f));
 		Host.Reset();
 		PlayerPrefs.Reload();
-		new GameObject("Services").AddComponent<UserInfoManager>();
+		Boot();
 		Assert.Equal(812f, G.UserInfoManager.GetCourseBestLen("Town"));
 		Assert.Equal(41.25f, G.UserInfoManager.GetCourseBestTime("AP 1"));
 		string file = File.ReadAllText(m_prefsFile);
@@ -203,7 +210,7 @@ public class ProjectClassTests : Course
 	{
 		PlayerPrefs.SetInt("TownHigh Score", 500);
 		PlayerPrefs.SetFloat("TownBest Time", 50f);
-		new GameObject("Services").AddComponent<UserInfoManager>();
+		Boot();
 		Assert.Equal(500f, G.UserInfoManager.GetCourseBestLen("Town"));
 		Assert.Equal(50f, G.UserInfoManager.GetCourseBestTime("Town"));
 		Assert.False(G.UserInfoManager.SetCourseBestLen("Town", 400f));
@@ -239,12 +246,10 @@ public class ProjectClassTests : Course
 			foreach (string ver in new[] { "10.00", "3.00" }) {
 				File.WriteAllText(file, "{\"CacheVersion\":\"1\",\"AndroidLatestVersion\":\"" + ver + "\"}");
 				G.VersionCheckingDone = false;
-				GameObject o = Go("AssetBundles", null, false);
-				o.AddComponent<AssetBundles>().m_items = new AssetBundles.Data[0];
-				o.active = true;
+				Host.Reset();
+				Boot();
 				Wait(() => G.VersionCheckingDone);
 				Assert.Equal(ver == "10.00", G.NeedUpdate);
-				UnityEngine.Object.Destroy(o);
 			}
 		} finally {
 			File.WriteAllText(file, kept);
@@ -255,8 +260,11 @@ public class ProjectClassTests : Course
 	[Fact]
 	public void FirstRunToTheGoalRecordsItsTime()
 	{
-		new GameObject("FSM").AddComponent<PlayMakerFSM>().RunAction(new SetGameMode { gameMode = gameMode.RUN_TO_GOAL });
-		LoadCourse();
+		Boot();
+		Host.Frame();
+		Application.LoadLevel("startz");
+		GameObject.Find("_startzInit").GetComponent<PlayMakerFSM>().RunAction(new SetGameMode { gameMode = gameMode.RUN_TO_GOAL });
+		Application.LoadLevel(Id);
 		G.V.GoalDistance = 15;
 		Assert.Equal(0f, G.UserInfoManager.GetCourseBestTime(Id));
 		PeepHole hole = Flow("_2_Play").GetComponent<_2_Play>().m_peepHole;
@@ -277,10 +285,9 @@ public class ProjectClassTests : Course
 	public void FailedRankingOrPositionFetchDropsThatListAndKeepsTheUser()
 	{
 		Serve();
-		Scenes.Register();
-		Application.LoadLevel(0);
+		Boot();
 		ClientSvc svc = GameObject.Find("ClientSvc").GetComponent<ClientSvc>();
-		PlayMakerFSM fsm = Go("FSM", null).AddComponent<PlayMakerFSM>();
+		PlayMakerFSM fsm = GameObject.Find("_boot").GetComponent<PlayMakerFSM>();
 		Host.Frame();
 		fsm.RunAction(new SyncDB { NumberOfRetry = 1, OkEvent = new FsmEvent("OK"), NGEvent = new FsmEvent("NG") });
 		Wait(() => !fsm.IsRunning);

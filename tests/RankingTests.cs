@@ -18,17 +18,17 @@ public class RankingTests : Scene
 	readonly string m_usersFile = Path.Combine(Path.GetTempPath(), "users-" + Guid.NewGuid().ToString("N") + ".json");
 	PlayMakerFSM m_fsm;
 
-	// The server with these users on record, the services object as the boot scene had it, and an FSM to run actions.
+	// The server with these users on record, then the example's boot (the services) and start screen, whose FSM runs
+	// the actions.
 	void Boot(params Dictionary<string, string>[] users)
 	{
 		File.WriteAllText(m_usersFile, JsonSerializer.Serialize(users));
 		Serve();
-		GameObject svc = new GameObject("ClientSvc");
-		svc.AddComponent<ClientSvcManager>();
-		svc.AddComponent<ClientSvc>();
-		svc.AddComponent<UserInfoManager>();
-		svc.AddComponent<AppDriverApp>();
-		m_fsm = new GameObject("FSM").AddComponent<PlayMakerFSM>();
+		Scenes.Register();
+		Application.LoadLevel(0);
+		Host.Frame();
+		Application.LoadLevel("startz");
+		m_fsm = GameObject.Find("_startzInit").GetComponent<PlayMakerFSM>();
 		Host.Frame();
 	}
 
@@ -203,8 +203,8 @@ public class RankingTests : Scene
 	public void WhileSyncingTheClientReportsBusyAndRefusesASecondSync()
 	{
 		Boot();
-		PlayMakerFSM other = new GameObject("FSM2").AddComponent<PlayMakerFSM>();
-		other.RunAction(SyncAction());
+		// A sync started elsewhere (what SyncDB starts).
+		G.AClient.StartSyncServer();
 		CheckDBBusy check = new CheckDBBusy { busyEvent = Ev("busy"), noBusyEvent = Ev("free") };
 		GetDBError error = new GetDBError { outMessage = new FsmString() };
 		Assert.Equal("busy", Run(check));
@@ -213,8 +213,7 @@ public class RankingTests : Scene
 		Assert.Equal("NG", Sync());
 		check.bWait = true;
 		Assert.Equal("free", Run(check));
-		Wait(() => !other.IsRunning);
-		Assert.Equal("OK", other.Fsm.LastEvent.Name);
+		Assert.True(G.AClient.isAllDBData());
 		Run(error);
 		Assert.Equal("no error", error.outMessage.Value);
 	}
