@@ -13,7 +13,11 @@ public class RunTests : Scene
 	{
 		GameServer.Start(0, m_usersFile);
 		Environment.SetEnvironmentVariable("http_proxy", GameServer.ProxyUrl);
-		Run.Play(TextWriter.Null);
+		StringWriter log = new StringWriter();
+		Run.Play(log);
+
+		// The boot's checks ran before the start screen: the version check answered, a first run went to the on/off screen.
+		Assert.Contains("boot: version check ok: this app 3.01, on the server '3.01'\nboot: first-run check loaded BlogWatcherOnOff", log.ToString().Replace("\r", ""));
 
 		Assert.Equal(new[] { "_0_Initialize", "_1_Start", "_2_Play", "_1_RollingStart", "_3_GameOver", "_4_ResetStart",
 			"_1_Start", "_2_Play", "_1_RollingStart", "_3_GameOver" }, Run.Flows);
