@@ -37,7 +37,13 @@ public static class Scenes
 		GameObject sns = Go("SNS", null);
 		SNS s = sns.AddComponent<SNS>();
 		s.m_iOS = Go("iOS", sns);
-		s.m_tw = Go("TwitterWaiting", sns, false).AddComponent<TwitterWaiting>();
+		GameObject twObj = Go("TwitterWaiting", sns, false);
+		s.m_tw = twObj.AddComponent<TwitterWaiting>();
+		s.m_tw.TwitterBird = Go("TwitterBird", twObj, false);
+		s.m_tw.ErrorMsg = Go("ErrorMsg", twObj, false);
+		s.m_tw.SuccessMsg = Go("SuccessMsg", twObj, false);
+		s.m_tw.Camera1 = Go("Camera", twObj, false);
+		s.m_tw.Camera1.AddComponent<Camera>();
 		Go("AndroidTwitter", sns).AddComponent<AndroidTwitter>().m_SNS = s;
 		Go("Camera", Go("Result_Screen_Goal", Go("OFF", Go("Game Over Screen Goal", null)))).AddComponent<Camera>();
 		Go("GoalPlay", null).AddComponent<GoalPlay>();
@@ -108,6 +114,8 @@ public static class Scenes
 		features[(int)LevelCmn.partEnum.PLATFORM] = Feature(road);
 		features[(int)LevelCmn.partEnum.NPC] = Feature(cars);
 		features[(int)LevelCmn.partEnum.ITEM] = Feature(caps);
+		features[(int)LevelCmn.partEnum.GROUND_ITEM_R] = Feature(Pavement());
+		features[(int)LevelCmn.partEnum.GROUND_L] = Feature(Walkers());
 		cd.m_courses = new LevelCmn.courseSet[] { new LevelCmn.courseSet { courseName = Course, length = 1000, features = features } };
 
 		GameObject platforms = Go("Platforms", null, false);
@@ -142,6 +150,8 @@ public static class Scenes
 			anim.AddClip(clip, clip.name);
 			ad[i] = new PlayerCmn.animationDataClass { motion = (playerMotion)i, clip = clip, speed = speeds[i], motionSpeed = 1 };
 		}
+		// The clip a costume plays once it is put on.
+		anim.AddClip(Clip("Start"), "Start");
 		Host.MakePrefab(man);
 
 		GameObject player = Go("Player", null);
@@ -170,16 +180,13 @@ public static class Scenes
 		InputGame ig = input.AddComponent<InputGame>();
 		Go("Analog", input, false);
 		GameObject digital = Go("Digital", input, false);
-		Go("Digital2", input, false);
+		GameObject digital2 = Go("Digital2", input, false);
 		Quad("Jump_r", Go("Jump", digital).AddComponent<InputDigitalJump>().gameObject, 300, 40, 160, 120);
 		Quad("Slide_r", Go("Slide", digital).AddComponent<InputDigitalSlide>().gameObject, -300, 40, 160, 120);
-		GUIArea_LR lr = Go("Area", digital).AddComponent<GUIArea_LR>();
-		lr.Area_L = Quad("Area_L", lr.gameObject, -300, -160, 200, 160).AddComponent<GUI2DAdjustScreen>();
-		lr.Area_L.m_anchor = GUI2DAdjustScreen.Anchor.BotLeft;
-		lr.Area_R = Quad("Area_R", lr.gameObject, 300, -160, 200, 160).AddComponent<GUI2DAdjustScreen>();
-		lr.Area_R.m_anchor = GUI2DAdjustScreen.Anchor.BotRight;
-		Go("Left", digital).AddComponent<InputDigitalLeft>().area_lr = lr;
-		Go("Right", digital).AddComponent<InputDigitalRight>().area_lr = lr;
+		Lanes(digital);
+		// Digital_2: the lane areas, and jump and slide over the whole screen.
+		Lanes(digital2);
+		Go("JumpSlide", digital2).AddComponent<InputDigital2JumpSlide>().rect = new Rect(0, 0, 800, 480);
 
 		// The GUI: buttons, countdown signs, continue dialog, result screen.
 		GameObject guiRoot = Go("GUI", null);
@@ -220,6 +227,7 @@ public static class Scenes
 		result.m_reffer = Go("ResultLayout", gameOver);
 		result.m_mat = new Material(Shader.Find("ex2D/Alpha Blended"));
 		result.m_resultScreenTextures = new ResultScreenControl.deathPanelSet[0];
+		Gifts(s, guiRoot);
 		TimeItem2 timeItem = Go("TimeItem", guiRoot).AddComponent<TimeItem2>();
 		timeItem.m_plusOne = Quad("+1", timeItem.gameObject, -300, -100, 60, 40);
 		timeItem.m_plusThree = Quad("+3", timeItem.gameObject, -300, 200, 60, 40);
@@ -306,6 +314,8 @@ public static class Scenes
 
 		Go("Effects", null).AddComponent<EffectsManager>();
 		Go("Events", null).AddComponent<EventManager>();
+		// A train beyond the left wall that passes the player now and then.
+		Box("Train", null, new Vector3(-12, 1.5f, 0), new Vector3(3, 3, 20), "Death_Train").gameObject.AddComponent<TrainControl>().m_waitTime = 5;
 	}
 
 	static GameObject Go(string name, GameObject parent, bool active = true)
@@ -362,5 +372,109 @@ public static class Scenes
 		p.prefab.prefab = prefab;
 		p.percent = 100;
 		return new LevelCmn.featureSet { id = prefab.name, list = new LevelCmn.percentage[] { p }, isNothingToBePlaced = false };
+	}
+
+	// The left and right lane areas of a control set.
+	static void Lanes(GameObject set)
+	{
+		GUIArea_LR lr = Go("Area", set).AddComponent<GUIArea_LR>();
+		lr.Area_L = Quad("Area_L", lr.gameObject, -300, -160, 200, 160).AddComponent<GUI2DAdjustScreen>();
+		lr.Area_L.m_anchor = GUI2DAdjustScreen.Anchor.BotLeft;
+		lr.Area_R = Quad("Area_R", lr.gameObject, 300, -160, 200, 160).AddComponent<GUI2DAdjustScreen>();
+		lr.Area_R.m_anchor = GUI2DAdjustScreen.Anchor.BotRight;
+		Go("Left", set).AddComponent<InputDigitalLeft>().area_lr = lr;
+		Go("Right", set).AddComponent<InputDigitalRight>().area_lr = lr;
+	}
+
+	// The item window that slides a prize in (its panel shows the prize), the item box a kicked trash can opens, the
+	// star the star gift moves along the course, and the bonus items the kiosks throw.
+	static void Gifts(S s, GameObject guiRoot)
+	{
+		GameObject window = Quad("ItemWindow", guiRoot, 0, 100, 300, 120);
+		s.ItemWindow = window.AddComponent<Item_window_action>();
+		s.ItemWindow.m_itemPanel = Quad("ItemPanel", window, 0, 100, 0.4f, 1).AddComponent<ItemPanel>();
+		s.ItemWindow.m_ratioTable = new Item_window_action.RateTable[] {
+			new Item_window_action.RateTable { item = SkillGift.SLOWSKILL, ratio = 25 }, new Item_window_action.RateTable { item = SkillGift.FREETURN, ratio = 25 },
+			new Item_window_action.RateTable { item = SkillGift.DASH, ratio = 25 }, new Item_window_action.RateTable { item = SkillGift.CONTINUE, ratio = 25 } };
+		s.ItemBox = Go("ItemBox", guiRoot, false).AddComponent<ItemBox>();
+		s.ItemBox.item_window = s.ItemWindow;
+
+		GameObject gift = Go("StarGift", null);
+		s.StarGift = gift.AddComponent<StarGift>();
+		Box("Star", gift, Vector3.zero, Vector3.one, "Item").gameObject.AddComponent<MeshRenderer>();
+
+		GameObject item = Go("C_", null);
+		item.AddComponent<Capsule>();
+		Box("Hit", item, Vector3.zero, Vector3.one, "Item").gameObject.AddComponent<MeshRenderer>();
+		s.BonusCmn = Go("Bonus", null).AddComponent<BonusCmn>();
+		s.BonusCmn.m_item = new BonusCmn.itemParameter[] { new BonusCmn.itemParameter { prefab = Host.MakePrefab(item) } };
+		s.BonusCmn.m_fallingVerocity = 4;
+		s.BonusCmn.m_hightFromGround = 0.5f;
+		s.BonusCmn.m_kioskLady_warningRange = 30;
+		s.BonusCmn.m_kioskLady_itemHightFallingFrom = 4;
+		s.BonusCmn.m_kioskLady_animationTime = 0.5f;
+	}
+
+	// The right pavement's placed items, off the lanes: a trash can (kicked, it opens the item box), a star and a bonus
+	// kiosk.
+	static GameObject Pavement()
+	{
+		GameObject side = Go("Pavement_R", null);
+		BoxCollider can = Box("Trashcan", side, new Vector3(6.5f, 0.5f, 10), Vector3.one, null);
+		can.isTrigger = true;
+		can.gameObject.AddComponent<MeshRenderer>();
+		Animation anim = can.gameObject.AddComponent<Animation>();
+		anim.clip = Clip("Stable_01");
+		anim.AddClip(anim.clip, anim.clip.name);
+		can.gameObject.AddComponent<Trashcan>();
+		GameObject star = Go("Star", side, 6.5f, 1, -10);
+		Box("Hit", star, Vector3.zero, Vector3.one, "Item").gameObject.AddComponent<MeshRenderer>();
+		Go("Kiosk", side, 6.5f, 0, 0).AddComponent<BonusKiosk>();
+		Host.MakePrefab(side);
+		return side;
+	}
+
+	// The left pavement's walkers: one loiters in its area, one goes to its goal and back.
+	static GameObject Walkers()
+	{
+		GameObject side = Go("Pavement_L", null);
+		NpcActionGoLoiter loiter = Go("Loiter", side, -6.5f, 0, 10).AddComponent<NpcActionGoLoiter>();
+		loiter.m_areaObject = Block("Area", loiter.gameObject, Vector3.zero, new Vector3(2, 4, 4));
+		loiter.m_IsAction = true;
+		loiter.m_velocity = 1;
+		Walker(loiter.gameObject);
+		NpcActionGoStraightOrRound round = Go("StraightOrRound", side, -6.5f, 0, -10).AddComponent<NpcActionGoStraightOrRound>();
+		round.m_goalObject = Block("Goal", round.gameObject, new Vector3(0, 0, 8), new Vector3(2, 2, 2));
+		round.m_IsAction = true;
+		round.m_velocity = 1.5f;
+		round.m_startPosXRandom = new NpcActionGoStraightOrRound.startPosXRandomClass();
+		Walker(round.gameObject);
+		Host.MakePrefab(side);
+		return side;
+	}
+
+	// A walker: its walk clip, and the body the player would bump into.
+	static void Walker(GameObject parent)
+	{
+		GameObject npc = Go("Npc", parent);
+		npc.AddComponent<Animation>().clip = Clip("Walk");
+		Box("Body", npc, new Vector3(0, 1, 0), new Vector3(1, 2, 1), "MobNPC").gameObject.AddComponent<MeshRenderer>();
+	}
+
+	// A hidden marker: a unit cube scaled to its size.
+	static GameObject Block(string name, GameObject parent, Vector3 pos, Vector3 size)
+	{
+		GameObject go = Go(name, parent, pos.x, pos.y, pos.z);
+		go.transform.localScale = size;
+		go.AddComponent<MeshRenderer>();
+		go.AddComponent<BoxCollider>();
+		return go;
+	}
+
+	static AnimationClip Clip(string name)
+	{
+		AnimationClip clip = new AnimationClip();
+		clip.name = name;
+		return clip;
 	}
 }
