@@ -34,17 +34,7 @@ public static class Scenes
 
 	static void Goal()
 	{
-		GameObject sns = Go("SNS", null);
-		SNS s = sns.AddComponent<SNS>();
-		s.m_iOS = Go("iOS", sns);
-		GameObject twObj = Go("TwitterWaiting", sns, false);
-		s.m_tw = twObj.AddComponent<TwitterWaiting>();
-		s.m_tw.TwitterBird = Go("TwitterBird", twObj, false);
-		s.m_tw.ErrorMsg = Go("ErrorMsg", twObj, false);
-		s.m_tw.SuccessMsg = Go("SuccessMsg", twObj, false);
-		s.m_tw.Camera1 = Go("Camera", twObj, false);
-		s.m_tw.Camera1.AddComponent<Camera>();
-		Go("AndroidTwitter", sns).AddComponent<AndroidTwitter>().m_SNS = s;
+		Sns();
 		Go("Camera", Go("Result_Screen_Goal", Go("OFF", Go("Game Over Screen Goal", null)))).AddComponent<Camera>();
 		Go("GoalPlay", null).AddComponent<GoalPlay>();
 	}
@@ -222,7 +212,9 @@ public static class Scenes
 		PeepHole peepHole = peep.AddComponent<PeepHole>();
 		peepHole.m_scale = 3;
 		GameObject gameOver = Go("GameOver", guiRoot, false);
-		ResultScreenControl result = gameOver.AddComponent<ResultScreenControl>();
+		ResultScreenControl result = s.ResultScreenControl = gameOver.AddComponent<ResultScreenControl>();
+		s.ResultScreenCamera1 = Go("Camera", gameOver).AddComponent<Camera>();
+		s.SNS = Sns();
 		result.m_obj = Go("Result", gameOver);
 		result.m_reffer = Go("ResultLayout", gameOver);
 		result.m_mat = new Material(Shader.Find("ex2D/Alpha Blended"));
@@ -301,6 +293,7 @@ public static class Scenes
 		_3_GameOver over = f3.AddComponent<_3_GameOver>();
 		over.m_restartObj = f4;
 		over.m_gameOverGUI = gameOver;
+		over.m_ad = HouseAd(over);
 		result.m_callingObject = over;
 		_4_ResetStart reset = f4.AddComponent<_4_ResetStart>();
 		reset.m_nextObject = f1;
@@ -312,7 +305,16 @@ public static class Scenes
 		reset.m_GUIAdIcon = adShow;
 		reset.m_warningManager = warning;
 
-		Go("Effects", null).AddComponent<EffectsManager>();
+		gameCmn.m_DebugStartFlow = DebugStart(game, f0, cd.gameObject);
+		s.AssetBundles3D = Go("AssetBundles3D", null).AddComponent<AssetBundles3D>();
+		s.AssetBundles3D.m_assetBundles_prefab = Host.MakePrefab(AssetBundlesPrefab());
+		Go("AdMob", null).AddComponent<AdMob_3D>();
+		s.GUIButtonAnimationAsset = Go("GUIButtonAnimationAsset", null).AddComponent<GUIButtonAnimationAsset>();
+		s.GUIButtonAnimationAsset.clips = new AnimationClip[] { Clip("Fade_On"), Clip("On_Fade_Out"), Clip("Button_On"), Clip("Button_Off") };
+		GameObject effects = Go("Effects", null);
+		effects.AddComponent<EffectsManager>();
+		GameObject dash = Go("DashEffect", effects);
+		dash.AddComponent<DashEffect>().m_effect = Go("Effect", dash, false);
 		Go("Events", null).AddComponent<EventManager>();
 		// A train beyond the left wall that passes the player now and then.
 		Box("Train", null, new Vector3(-12, 1.5f, 0), new Vector3(3, 3, 20), "Death_Train").gameObject.AddComponent<TrainControl>().m_waitTime = 5;
@@ -476,5 +478,81 @@ public static class Scenes
 		AnimationClip clip = new AnimationClip();
 		clip.name = name;
 		return clip;
+	}
+
+	// The Twitter overlay: the bird while waiting, the error and success messages and the camera that shows them.
+	static SNS Sns()
+	{
+		GameObject sns = Go("SNS", null);
+		SNS s = sns.AddComponent<SNS>();
+		s.m_iOS = Go("iOS", sns);
+		GameObject tw = Go("TwitterWaiting", sns, false);
+		s.m_tw = tw.AddComponent<TwitterWaiting>();
+		s.m_tw.TwitterBird = Go("TwitterBird", tw, false);
+		s.m_tw.ErrorMsg = Go("ErrorMsg", tw, false);
+		s.m_tw.SuccessMsg = Go("SuccessMsg", tw, false);
+		s.m_tw.Camera1 = Go("Camera", tw, false);
+		s.m_tw.Camera1.AddComponent<Camera>();
+		Go("AndroidTwitter", sns).AddComponent<AndroidTwitter>().m_SNS = s;
+		return s;
+	}
+
+	// The house ad the result's Restart and Quit show first, far above the course: the ad (tapped, it jumps), the next
+	// button in front of it, and the camera they are seen and touched through.
+	static GameObject HouseAd(_3_GameOver over)
+	{
+		GameObject panel = Go("GameOverAd", null, 0, 1000, 0, false);
+		Camera cam = Go("AdCamera", panel, 0, 0, -10).AddComponent<Camera>();
+		cam.isOrthoGraphic = true;
+		cam.orthographicSize = 10;
+		panel.AddComponent<AdTouchControl>().m_camera = cam;
+		GameObject ad = Sprite("Ad", panel, 0), next = Sprite("Next", panel, -1);
+		next.transform.localScale = new Vector3(2, 2, 1);
+		next.AddComponent<AdNext>();
+		ad.AddComponent<AdJump>();
+		GameOverAdvertisement goad = ad.AddComponent<GameOverAdvertisement>();
+		goad.m_camera = cam;
+		goad.m_next = next;
+		goad.m_callback = over.gameObject;
+		return panel;
+	}
+
+	static GameObject Sprite(string name, GameObject parent, float z)
+	{
+		GameObject go = Go(name, parent, 0, 0, z);
+		go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("ex2D/Alpha Blended"));
+		go.AddComponent<BoxCollider>();
+		return go;
+	}
+
+	// The debug start: its screen (a camera, two pages: the start and next buttons, then a back button) picks the course.
+	static GameObject DebugStart(GameObject game, GameObject next, GameObject course)
+	{
+		GameObject dbg = Go("_00_DebugStartScreen", game, false);
+		_00_DebugStartScreen start = dbg.AddComponent<_00_DebugStartScreen>();
+		start.m_nextObject = next;
+		start.m_CourseDataList = new GameObject[] { course };
+		GameObject screen = start.m_DebugStartScreen = Go("DebugStartScreen", null, false);
+		Camera cam = Go("Camera", screen, 0, 0, -10).AddComponent<Camera>();
+		cam.isOrthoGraphic = true;
+		cam.orthographicSize = 240;
+		cam.depth = 1;
+		GameObject page0 = Go("Page0", screen), page1 = Go("Page1", screen, false);
+		Block("Start", page0, Vector3.zero, new Vector3(200, 60, 1)).AddComponent<exSpriteFont>();
+		page0.transform.Find("Start").gameObject.AddComponent<StartGameButton>();
+		Block("Next", page0, new Vector3(300, 0, 0), new Vector3(100, 60, 1)).AddComponent<NextPage>();
+		Block("Back", page1, new Vector3(-300, 0, 0), new Vector3(100, 60, 1)).AddComponent<BackPage>();
+		screen.AddComponent<DebugStartScreen>();
+		return dbg;
+	}
+
+	// The asset bundle loader the course starts when boot has not (it lives across scenes). GAMEOVER_AD is not listed:
+	// the bundle stand-in leaves the ads' textures empty, on which the house ad throws.
+	static GameObject AssetBundlesPrefab()
+	{
+		GameObject o = Go("AssetBundles", null);
+		o.AddComponent<AssetBundles>().m_items = new AssetBundles.Data[] {
+			new AssetBundles.Data { abId = AB_ID.DLC_ITEMLIST, filename = "DLC_ITEMLIST", useType = AssetBundles.UseType.MUSTHAVE } };
+		return o;
 	}
 }

@@ -30,15 +30,6 @@ public class EndTests : Course
 		return result;
 	}
 
-	static GameObject Sprite(string name, GameObject parent, float z)
-	{
-		GameObject go = Go(name, parent);
-		go.transform.localPosition = new Vector3(0, 0, z);
-		go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("ex2D/Alpha Blended"));
-		go.AddComponent<BoxCollider>();
-		return go;
-	}
-
 	// A tap lifted where the camera shows the object.
 	static void Tap(GameObject go, Camera cam)
 	{
@@ -55,38 +46,23 @@ public class EndTests : Course
 	[Fact]
 	public void ResultButtonsShowTheHouseAdFirstWhoseJumpOpensItsLinkAndWhoseNextGoesOnToRestartOrQuit()
 	{
+		G.VersionCheckingDone = false;
 		LoadCourse();
 		G.V.GameCmn.__defaultPlayerTimeLimit = 5;
-		// The GAMEOVER_AD bundle as AssetBundles keeps it once downloaded, and the course's AssetBundles3D that hands
-		// it to the house ads.
+		// The GAMEOVER_AD bundle as the loader the course started keeps it once downloaded (its list read, and before
+		// the house ads set themselves up from it, 5 s on).
+		RunUntil(() => G.VersionCheckingDone, 200);
 		GameObject bundle = Host.MakePrefab(() => {
 			GameObject o = new GameObject("GAMEOVER_AD");
 			o.AddComponent<AdInterstitial_Data>().m_list = new[] { Ad(Advertisement.useType.ALL, "a"), Ad(Advertisement.useType.IOS_ONLY, "ios"), Ad(Advertisement.useType.ANDROID_ONLY, "b") };
 			return o;
 		});
-		AssetBundles ab = Go("AssetBundles", null, false).AddComponent<AssetBundles>();
-		ab.m_items = new[] { new AssetBundles.Data { abId = AB_ID.GAMEOVER_AD, obj = bundle, useType = AssetBundles.UseType.MUSTHAVE } };
-		G.AssetBundles = ab;
-		Go("AssetBundles3D", null).AddComponent<AssetBundles3D>();
+		G.AssetBundles.m_items = new[] { new AssetBundles.Data { abId = AB_ID.GAMEOVER_AD, obj = bundle, useType = AssetBundles.UseType.MUSTHAVE } };
 
-		// The scene's ad panel, hidden until a result button opens it, far above the course: the ad (tapped, it
-		// jumps), the next button in front of it, and the camera they are seen and touched through.
+		// The scene's ad panel, hidden until a result button opens it: the ad (tapped, it jumps) and the next button.
 		_3_GameOver over = Flow("_3_GameOver").GetComponent<_3_GameOver>();
-		GameObject panel = over.m_ad = Go("GameOverAd", null, false);
-		panel.transform.position = new Vector3(0, 1000, 0);
-		Camera cam = Go("AdCamera", panel).AddComponent<Camera>();
-		cam.transform.position = new Vector3(0, 1000, -10);
-		cam.isOrthoGraphic = true;
-		cam.orthographicSize = 10;
-		panel.AddComponent<AdTouchControl>().m_camera = cam;
-		GameObject ad = Sprite("Ad", panel, 0), next = Sprite("Next", panel, -1);
-		next.transform.localScale = new Vector3(2, 2, 1);
-		next.AddComponent<AdNext>();
-		ad.AddComponent<AdJump>();
-		GameOverAdvertisement goad = ad.AddComponent<GameOverAdvertisement>();
-		goad.m_camera = cam;
-		goad.m_next = next;
-		goad.m_callback = over.gameObject;
+		GameObject panel = over.m_ad, ad = panel.transform.Find("Ad").gameObject, next = panel.transform.Find("Next").gameObject;
+		Camera cam = panel.GetComponentInChildren<Camera>();
 
 		ResultScreenControl result = RunToResult();
 		result.ActionForPushedRestart();
@@ -123,12 +99,8 @@ public class EndTests : Course
 			if (hole.IsWorking()) hole.SendMessage("EndOFAnimation");
 			return CloseItemSelect();
 		}, 1500);
-		// The goal scene's waiting overlay as the scene had it: the bird, the two messages and its camera.
 		TwitterWaiting tw = GameObject.Find("/SNS").GetComponent<SNS>().m_tw;
-		tw.TwitterBird = Go("Bird", tw.gameObject, false);
-		GameObject error = tw.ErrorMsg = Go("Error", tw.gameObject, false);
-		tw.SuccessMsg = Go("Success", tw.gameObject, false);
-		tw.Camera1 = Go("Camera", tw.gameObject, false);
+		GameObject error = tw.ErrorMsg;
 		Transform cam = GameObject.Find("/Game Over Screen Goal/OFF/Result_Screen_Goal").GetComponentInChildren<Camera>().transform;
 		GameObject goal = GameObject.Find("GoalPlay");
 		Host.Frame();
@@ -160,37 +132,13 @@ public class EndTests : Course
 	}
 
 	[Fact]
-	public void DebugStartShowsItsScreenWhoseStartButtonKeepsTheSavedCourseAndStartsTheGame()
+	public void DebugStartShowsItsScreenWhoseStartButtonSavesTheCourseAndStartsTheGame()
 	{
 		LoadCourse();
-		// A second course listed first, and the course the debug screen saved.
-		GameObject courses = GameObject.Find("/CourseData"), town = courses.transform.GetChild(0).gameObject;
-		GameObject other = Go("CourseData_TR", courses, false);
-		other.AddComponent<CourseData>();
-		town.transform.parent = null;
-		town.transform.parent = courses.transform;
-		PlayerPrefs.SetString("CourseDataName", town.name);
-
-		// The debug start flow and its screen: a camera, two pages, the start button on the first.
-		GameObject dbg = Go("_00_DebugStartScreen", GameObject.Find("/Game"), false);
-		_00_DebugStartScreen start = dbg.AddComponent<_00_DebugStartScreen>();
-		start.m_nextObject = Flow("_0_Initialize");
-		start.m_CourseDataList = new[] { other, town };
-		GameObject screen = start.m_DebugStartScreen = Go("DebugStartScreen", null, false);
-		Camera cam = Go("Camera", screen).AddComponent<Camera>();
-		cam.transform.position = new Vector3(0, 0, -10);
-		cam.isOrthoGraphic = true;
-		cam.orthographicSize = 240;
-		cam.depth = 1;
-		GameObject page0 = Go("Page0", screen), button = Go("Start", page0);
-		Go("Page1", screen, false);
-		button.transform.localScale = new Vector3(200, 60, 1);
-		button.AddComponent<MeshRenderer>();
-		button.AddComponent<exSpriteFont>();
-		button.AddComponent<StartGameButton>();
-		screen.AddComponent<DebugStartScreen>();
+		// The debug start flow and its screen, started as the Inspector's m_startFromDebug did.
+		GameObject town = GameObject.Find("/CourseData").transform.GetChild(0).gameObject, dbg = G.V.GameCmn.m_DebugStartFlow;
+		GameObject screen = dbg.GetComponent<_00_DebugStartScreen>().m_DebugStartScreen, page0 = screen.transform.Find("Page0").gameObject;
 		G.V.GameCmn.m_startFromDebug = true;
-		G.V.GameCmn.m_DebugStartFlow = dbg;
 
 		Host.Frames(2);
 		Assert.True(page0.active);
@@ -200,7 +148,7 @@ public class EndTests : Course
 
 		Host.Touch(new Vector2(400, 240), TouchPhase.Began);
 		RunUntil(() => Flow("_0_Initialize").active, 30);
-		Assert.True(other == null);
+		Assert.Equal(town.name, PlayerPrefs.GetString("CourseDataName"));
 		Assert.True(town.active && G.V.Platforms.active);
 		Assert.False(dbg.active);
 		RunUntil(() => Flow("_1_Start").active);

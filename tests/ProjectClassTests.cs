@@ -67,27 +67,17 @@ public class ProjectClassTests : Course
 	[Fact]
 	public void TouchBeganOnNextPageTurnsTheDebugScreenPage()
 	{
-		GameObject screen = Go("DebugStartScreen", null, false);
-		GameObject cam = Go("Camera", screen);
-		cam.transform.position = new Vector3(0, 0, -10);
-		Camera c = cam.AddComponent<Camera>();
-		c.isOrthoGraphic = true;
-		c.orthographicSize = 240;
-		GameObject page0 = Go("Page0", screen), page1 = Go("Page1", screen, false);
-		GameObject next = Go("Next", page0);
-		next.transform.position = new Vector3(200, 0, 0);
-		next.transform.localScale = new Vector3(100, 60, 1);
-		next.AddComponent<MeshRenderer>();
-		next.AddComponent<NextPage>();
-		screen.AddComponent<DebugStartScreen>();
+		LoadCourse();
+		GameObject screen = G.V.GameCmn.m_DebugStartFlow.GetComponent<_00_DebugStartScreen>().m_DebugStartScreen;
+		GameObject page0 = screen.transform.Find("Page0").gameObject, page1 = screen.transform.Find("Page1").gameObject;
 		screen.active = true;
 		Host.Frame();
-		Host.Touch(new Vector2(600, 240), TouchPhase.Stationary);
+		Host.Touch(new Vector2(700, 240), TouchPhase.Stationary);
 		Host.Frame();
-		Host.Touch(new Vector2(480, 240), TouchPhase.Began);
+		Host.Touch(new Vector2(700, 400), TouchPhase.Began);
 		Host.Frame();
 		Assert.True(page0.active);
-		Host.Touch(new Vector2(600, 240), TouchPhase.Began);
+		Host.Touch(new Vector2(700, 240), TouchPhase.Began);
 		Host.Frame();
 		Assert.False(page0.active);
 		Assert.True(page1.active);
@@ -296,15 +286,10 @@ public class ProjectClassTests : Course
 	}
 
 	[Fact]
-	public void DashEffectSetOnThePrefabShowsItsEffectOnlyWhileDashing()
+	public void DashEffectShowsItsEffectOnlyWhileDashing()
 	{
 		LoadCourse();
-		GameObject prefab = Host.MakePrefab(() => {
-			GameObject o = Go("DashEffect", null);
-			o.AddComponent<DashEffect>().m_effect = Go("Effect", o, false);
-			return o;
-		});
-		GameObject effect = ((GameObject)UnityEngine.Object.Instantiate(prefab)).transform.Find("Effect").gameObject;
+		GameObject effect = GameObject.Find("/Effects/DashEffect").GetComponent<DashEffect>().m_effect;
 		G.V.CurrentBehviorType = playerBehavior.RUN;
 		Host.Frame();
 		Assert.False(effect.active);
