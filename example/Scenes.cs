@@ -106,6 +106,7 @@ public static class Scenes
 		features[(int)LevelCmn.partEnum.ITEM] = Feature(caps);
 		features[(int)LevelCmn.partEnum.GROUND_ITEM_R] = Feature(Pavement());
 		features[(int)LevelCmn.partEnum.GROUND_L] = Feature(Walkers());
+		features[(int)LevelCmn.partEnum.GROUND_ITEM_L] = Feature(PavementItems());
 		cd.m_courses = new LevelCmn.courseSet[] { new LevelCmn.courseSet { courseName = Course, length = 1000, features = features } };
 
 		GameObject platforms = Go("Platforms", null, false);
@@ -554,5 +555,26 @@ public static class Scenes
 		o.AddComponent<AssetBundles>().m_items = new AssetBundles.Data[] {
 			new AssetBundles.Data { abId = AB_ID.DLC_ITEMLIST, filename = "DLC_ITEMLIST", useType = AssetBundles.UseType.MUSTHAVE } };
 		return o;
+	}
+
+	// The left pavement's items, off the lanes: half milk, first-aid kit, toilet paper, tablet and milk.
+	static GameObject PavementItems()
+	{
+		GameObject side = Go("Pavement_L_Items", null);
+		PavementItem<MilkHalf>(side, -12);
+		PavementItem<FirstAidKit>(side, -6);
+		PavementItem<ToiletPaper>(side, 0);
+		PavementItem<Tablet>(side, 6);
+		PavementItem<Milk>(side, 12);
+		Host.MakePrefab(side);
+		return side;
+	}
+
+	// An item root (its script names it by its first letter at Start) and its trigger tagged Item.
+	static void PavementItem<T>(GameObject side, float z) where T : Component
+	{
+		GameObject item = Go(typeof(T).Name, side, -4.5f, 0.5f, z);
+		item.AddComponent<T>();
+		Box("Hit", item, Vector3.zero, Vector3.one, "Item");
 	}
 }

@@ -19,18 +19,12 @@ public class PlayTests : Course
 		Assert.Equal(playerBehavior.RUN, G.V.CurrentBehviorType);
 	}
 
-	// An item as the course lays it ahead of the player: a root with the item's script (it names the root at Start)
-	// and a trigger child tagged Item.
+	// An item the course laid on the pavement (a root named by the item's script, a trigger child tagged Item), once
+	// the course has laid one.
 	static Collider Item<T>() where T : Component
 	{
-		GameObject root = Go("Item", null);
-		root.AddComponent<T>();
-		root.transform.position = G.V.ExitMan.transform.position + new Vector3(0, 0, 3);
-		GameObject hit = Go("Hit", root);
-		hit.tag = "Item";
-		BoxCollider box = hit.AddComponent<BoxCollider>();
-		box.isTrigger = true;
-		return box;
+		RunUntil(() => G.V.Platforms.GetComponentInChildren<T>() != null, 600);
+		return G.V.Platforms.GetComponentInChildren<T>().GetComponentInChildren<Collider>();
 	}
 
 	// What physics reports when the player runs into it.
@@ -53,7 +47,6 @@ public class PlayTests : Course
 		LoadCourse();
 		StartRun();
 		Collider milkHalf = Item<MilkHalf>(), kit = Item<FirstAidKit>(), paper = Item<ToiletPaper>(), tablet = Item<Tablet>(), milk = Item<Milk>();
-		Host.Frame();
 		Assert.StartsWith("H_", milkHalf.transform.parent.name);
 
 		// Milk weakens (a hit counted), the first-aid kit brings back the run.
@@ -79,9 +72,7 @@ public class PlayTests : Course
 		// Milk weakens again, and milk taken while weakened kills.
 		Take(milk);
 		Assert.Equal(playerBehavior.WEAKEN, G.V.CurrentBehviorType);
-		Collider milk2 = Item<Milk>();
-		Host.Frame();
-		Take(milk2);
+		Take(Item<Milk>());
 		Assert.Equal(playerBehavior.DEATH, G.V.CurrentBehviorType);
 		Assert.Equal("Milk", G.V.CauseOfDeath);
 		Assert.Empty(Host.Exceptions);
