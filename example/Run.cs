@@ -64,6 +64,9 @@ public static class Run
 		_2_Play play = flows[2].GetComponent<_2_Play>();
 		_2a_Pause pause = play.m_pauseObject.GetComponent<_2a_Pause>();
 		ResultScreenControl result = flows[3].GetComponent<_3_GameOver>().m_gameOverGUI.GetComponent<ResultScreenControl>();
+		GameObject ad = flows[3].GetComponent<_3_GameOver>().m_ad;
+		Renderer adNext = ad.GetComponentsInChildren<AdNext>(true)[0].renderer;
+		Camera adCamera = ad.GetComponentsInChildren<Camera>(true)[0];
 		int run = 0, jumps = 0, step = 0, quiet = 0, contFrames = -1, resultFrames = -1, peepFrames = 0;
 		bool timerRunning = false, slid = false, rollingStart = false;
 		float nextReport = 0, resumeAt = 0;
@@ -181,6 +184,12 @@ public static class Run
 				if (run == 1) result.ActionForPushedRestart();
 				else result.ActionForPushedQuit();
 				resultFrames = -2;
+			}
+
+			// The house ad the result's buttons show first: the player taps its next button once it is up.
+			if (ad.active && adNext.enabled && Input.touchCount == 0) {
+				Say("  house ad shown, input: next");
+				Host.Touch(adCamera.WorldToScreenPoint(adNext.bounds.center), TouchPhase.Ended);
 			}
 
 			// The peephole's animation event at the goal.

@@ -547,12 +547,15 @@ public static class Scenes
 		return dbg;
 	}
 
-	// The asset bundle loader the course starts when boot has not (it lives across scenes). GAMEOVER_AD is not listed:
-	// the bundle stand-in leaves the ads' textures empty, on which the house ad throws.
+	// The asset bundle loader the course starts when boot has not (it lives across scenes), as boot's: the house ads
+	// and the DLC list.
 	static GameObject AssetBundlesPrefab()
 	{
 		GameObject o = Go("AssetBundles", null);
-		o.AddComponent<AssetBundles>().m_items = new AssetBundles.Data[] {
+		AssetBundles ab = o.AddComponent<AssetBundles>();
+		ab.m_urlMode = URLMODE.AUTO;
+		ab.m_items = new AssetBundles.Data[] {
+			new AssetBundles.Data { abId = AB_ID.GAMEOVER_AD, filename = "GAMEOVER_AD", useType = AssetBundles.UseType.MUSTHAVE },
 			new AssetBundles.Data { abId = AB_ID.DLC_ITEMLIST, filename = "DLC_ITEMLIST", useType = AssetBundles.UseType.MUSTHAVE } };
 		return o;
 	}

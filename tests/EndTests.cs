@@ -3,6 +3,7 @@
 // logged-out Twitter stand-in and with a signed-in user, and the debug start screen that picks the course.
 using System;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,7 @@ public class EndTests : Course
 	public override void Dispose()
 	{
 		G.gameMode = gameMode.RUN_FOREVER;
+		GameServer.Stop();
 		base.Dispose();
 	}
 
@@ -38,26 +40,16 @@ public class EndTests : Course
 		Host.Frame();
 	}
 
-	static Advertisement.Adress Ad(Advertisement.useType use, string name)
-	{
-		return new Advertisement.Adress { useType = use, tex = new Texture2D(512, 256, TextureFormat.ARGB32, false), jump = "http://ads.example/" + name, googleanalysis_key = name };
-	}
-
 	[Fact]
 	public void ResultButtonsShowTheHouseAdFirstWhoseJumpOpensItsLinkAndWhoseNextGoesOnToRestartOrQuit()
 	{
-		G.VersionCheckingDone = false;
+		GameServer.Start(0, null);
+		Environment.SetEnvironmentVariable("http_proxy", GameServer.ProxyUrl);
 		LoadCourse();
 		G.V.GameCmn.__defaultPlayerTimeLimit = 5;
-		// The GAMEOVER_AD bundle as the loader the course started keeps it once downloaded (its list read, and before
-		// the house ads set themselves up from it, 5 s on).
-		RunUntil(() => G.VersionCheckingDone, 200);
-		GameObject bundle = Host.MakePrefab(() => {
-			GameObject o = new GameObject("GAMEOVER_AD");
-			o.AddComponent<AdInterstitial_Data>().m_list = new[] { Ad(Advertisement.useType.ALL, "a"), Ad(Advertisement.useType.IOS_ONLY, "ios"), Ad(Advertisement.useType.ANDROID_ONLY, "b") };
-			return o;
-		});
-		G.AssetBundles.m_items = new[] { new AssetBundles.Data { abId = AB_ID.GAMEOVER_AD, obj = bundle, useType = AssetBundles.UseType.MUSTHAVE } };
+		// The loader the course started downloads the served GAMEOVER_AD bundle before the house ads set themselves
+		// up from it, 5 s on.
+		RunUntil(() => { Thread.Sleep(1); return G.AssetBundles.GetObject(AB_ID.GAMEOVER_AD) != null; }, 200);
 
 		// The scene's ad panel, hidden until a result button opens it: the ad (tapped, it jumps) and the next button.
 		_3_GameOver over = Flow("_3_GameOver").GetComponent<_3_GameOver>();
@@ -69,7 +61,7 @@ public class EndTests : Course
 		RunUntil(() => panel.active, 30);
 		Assert.False(over.m_gameOverGUI.active);
 		Tap(ad, cam);
-		Assert.Equal(new[] { "http://ads.example/a" }, Host.OpenedURLs);
+		Assert.Equal(new[] { "http://ads.example/dlcset_1mdl" }, Host.OpenedURLs);
 		Assert.True(panel.active && over.gameObject.active);
 		Tap(next, cam);
 		Assert.False(panel.active || over.gameObject.active);
@@ -82,7 +74,7 @@ public class EndTests : Course
 		Tap(ad, cam);
 		Tap(next, cam);
 		Assert.Equal("startz", Application.loadedLevelName);
-		Assert.Equal(new[] { "http://ads.example/a", "http://ads.example/b" }, Host.OpenedURLs);
+		Assert.Equal(new[] { "http://ads.example/dlcset_1mdl", "http://ads.example/dlcset_1mdl" }, Host.OpenedURLs);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(Host.Exceptions);
 	}

@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine's AssetBundle (Unity is not rebuilt). A bundle here is this stand-in's own JSON format:
 // {"name":"X","components":{"TypeName":{"field":value,...},...},"children":[{same shape},...]}
 // mainAsset is that GameObject tree, made a prefab asset (Host.MakePrefab) before its components are added.
-// Component types are found by name in the loaded assemblies; fields are filled with System.Text.Json; fields
+// Component types are found by name in the loaded assemblies; fields are filled with System.Text.Json; a texture
+// field described as {"name":..,"width":..,"height":..} becomes a blank Texture2D of that name and size; other fields
 // holding a UnityEngine.Object stay null.
 using System;
 using System.Reflection;
@@ -78,7 +79,21 @@ namespace UnityEngine
 
 			public override JsonConverter CreateConverter(Type t, JsonSerializerOptions options)
 			{
+				if (t == typeof(Texture) || t == typeof(Texture2D)) return (JsonConverter)Activator.CreateInstance(typeof(Blank<>).MakeGenericType(t));
 				return (JsonConverter)Activator.CreateInstance(typeof(Null<>).MakeGenericType(t));
+			}
+
+			class Blank<T> : Null<T> where T : class
+			{
+				public override T Read(ref Utf8JsonReader reader, Type t, JsonSerializerOptions options)
+				{
+					JsonElement e = JsonElement.ParseValue(ref reader);
+					JsonElement name, width, height;
+					if (e.ValueKind != JsonValueKind.Object || !e.TryGetProperty("width", out width) || !e.TryGetProperty("height", out height)) return null;
+					Texture2D tex = new Texture2D(width.GetInt32(), height.GetInt32(), TextureFormat.ARGB32, false);
+					if (e.TryGetProperty("name", out name)) tex.name = name.GetString();
+					return tex as T;
+				}
 			}
 
 			class Null<T> : JsonConverter<T> where T : class
