@@ -202,6 +202,10 @@ public static class Scenes
 		GameObject[] count = { Quad("3", guiRoot, 0, 0, 100, 100), Quad("2", guiRoot, 0, 0, 100, 100), Quad("1", guiRoot, 0, 0, 100, 100), Quad("Dash", guiRoot, 0, 0, 200, 100) };
 		count[3].active = false;
 		GameObject statics = Quad("Statics", guiRoot, 0, 200, 300, 60);
+		GUIStatics hud = statics.AddComponent<GUIStatics>();
+		hud.m_MeterDigit = Digits<GUIStaticsAtlas>("Meter_", statics, 4, 0.25f);
+		hud.m_SecDigit = Digits<GUIStaticsAtlas>("Second_", statics, 3, 0);
+		hud.m_TotalTimeDigit = Digits<GUIStaticsAtlas>("Total_", statics, 3, -0.25f);
 		GameObject selectItems = Go("SelectItems", guiRoot, false);
 		GameObject cont = Go("Continue", guiRoot, false);
 		GUIContinue2 continue2 = cont.AddComponent<GUIContinue2>();
@@ -220,6 +224,14 @@ public static class Scenes
 		result.m_reffer = Go("ResultLayout", gameOver);
 		result.m_mat = new Material(Shader.Find("ex2D/Alpha Blended"));
 		result.m_resultScreenTextures = new ResultScreenControl.deathPanelSet[0];
+		// The score and high score digits, laid out as their ResultLayout twins, drawn from ResultScreenAsset's cells.
+		foreach (string n in new string[] { "Score", "HiScore" }) {
+			float y = n == "Score" ? 0.5f : -0.5f;
+			Digits<SetDigitNumber>("Number_", Go(n, result.m_obj, 0, y, 0), 4, 0);
+			GameObject twin = Go(n, result.m_reffer, 0, y, 0);
+			for (int i = 0; i < 4; i++) Go("Number_" + i, twin, 0.3f - 0.1f * i, 0, 0).transform.localScale = new Vector3(0.1f, 0.25f, 1);
+		}
+		Go("ResultScreenAsset", null).AddComponent<_NumberAsset>();
 		Gifts(s, guiRoot);
 		TimeItem2 timeItem = Go("TimeItem", guiRoot).AddComponent<TimeItem2>();
 		timeItem.m_plusOne = Quad("+1", timeItem.gameObject, -300, -100, 60, 40);
@@ -579,5 +591,19 @@ public static class Scenes
 		GameObject item = Go(typeof(T).Name, side, -4.5f, 0.5f, z);
 		item.AddComponent<T>();
 		Box("Hit", item, Vector3.zero, Vector3.one, "Item");
+	}
+
+	// A row of n blank digit sprites named prefix + index (index 0, the ones, on the right), each with T.
+	static T[] Digits<T>(string prefix, GameObject parent, int n, float y) where T : Component
+	{
+		T[] digits = new T[n];
+		for (int i = 0; i < n; i++) {
+			GameObject go = Go(prefix + i, parent, 0.3f - 0.1f * i, y, 0);
+			go.transform.localScale = new Vector3(0.1f, 0.25f, 1);
+			go.AddComponent<MeshFilter>();
+			go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("ex2D/Alpha Blended"));
+			digits[i] = go.AddComponent<T>();
+		}
+		return digits;
 	}
 }
