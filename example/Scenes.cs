@@ -121,11 +121,7 @@ public static class Scenes
 
 	static void Goal()
 	{
-		GameObject sns = Go("SNS", null);
-		SNS s = sns.AddComponent<SNS>();
-		s.m_iOS = Go("iOS", sns);
-		s.m_tw = Go("TwitterWaiting", sns, false).AddComponent<TwitterWaiting>();
-		Go("AndroidTwitter", sns).AddComponent<AndroidTwitter>().m_SNS = s;
+		Sns();
 		Go("Camera", Go("Result_Screen_Goal", Go("OFF", Go("Game Over Screen Goal", null)))).AddComponent<Camera>();
 		Go("GoalPlay", null).AddComponent<GoalPlay>();
 	}
@@ -195,6 +191,9 @@ public static class Scenes
 		features[(int)LevelCmn.partEnum.PLATFORM] = Feature(road);
 		features[(int)LevelCmn.partEnum.NPC] = Feature(cars);
 		features[(int)LevelCmn.partEnum.ITEM] = Feature(caps);
+		features[(int)LevelCmn.partEnum.GROUND_ITEM_R] = Feature(Pavement());
+		features[(int)LevelCmn.partEnum.GROUND_L] = Feature(Walkers());
+		features[(int)LevelCmn.partEnum.GROUND_ITEM_L] = Feature(PavementItems());
 		cd.m_courses = new LevelCmn.courseSet[] { new LevelCmn.courseSet { courseName = Course, length = 1000, features = features } };
 
 		GameObject platforms = Go("Platforms", null, false);
@@ -229,6 +228,8 @@ public static class Scenes
 			anim.AddClip(clip, clip.name);
 			ad[i] = new PlayerCmn.animationDataClass { motion = (playerMotion)i, clip = clip, speed = speeds[i], motionSpeed = 1 };
 		}
+		// The clip a costume plays once it is put on.
+		anim.AddClip(Clip("Start"), "Start");
 		Host.MakePrefab(man);
 
 		GameObject player = Go("Player", null);
@@ -257,16 +258,13 @@ public static class Scenes
 		InputGame ig = input.AddComponent<InputGame>();
 		Go("Analog", input, false);
 		GameObject digital = Go("Digital", input, false);
-		Go("Digital2", input, false);
+		GameObject digital2 = Go("Digital2", input, false);
 		Quad("Jump_r", Go("Jump", digital).AddComponent<InputDigitalJump>().gameObject, 300, 40, 160, 120);
 		Quad("Slide_r", Go("Slide", digital).AddComponent<InputDigitalSlide>().gameObject, -300, 40, 160, 120);
-		GUIArea_LR lr = Go("Area", digital).AddComponent<GUIArea_LR>();
-		lr.Area_L = Quad("Area_L", lr.gameObject, -300, -160, 200, 160).AddComponent<GUI2DAdjustScreen>();
-		lr.Area_L.m_anchor = GUI2DAdjustScreen.Anchor.BotLeft;
-		lr.Area_R = Quad("Area_R", lr.gameObject, 300, -160, 200, 160).AddComponent<GUI2DAdjustScreen>();
-		lr.Area_R.m_anchor = GUI2DAdjustScreen.Anchor.BotRight;
-		Go("Left", digital).AddComponent<InputDigitalLeft>().area_lr = lr;
-		Go("Right", digital).AddComponent<InputDigitalRight>().area_lr = lr;
+		Lanes(digital);
+		// Digital_2: the lane areas, and jump and slide over the whole screen.
+		Lanes(digital2);
+		Go("JumpSlide", digital2).AddComponent<InputDigital2JumpSlide>().rect = new Rect(0, 0, 800, 480);
 
 		// The GUI: buttons, countdown signs, continue dialog, result screen.
 		GameObject guiRoot = Go("GUI", null);
@@ -291,6 +289,10 @@ public static class Scenes
 		GameObject[] count = { Quad("3", guiRoot, 0, 0, 100, 100), Quad("2", guiRoot, 0, 0, 100, 100), Quad("1", guiRoot, 0, 0, 100, 100), Quad("Dash", guiRoot, 0, 0, 200, 100) };
 		count[3].active = false;
 		GameObject statics = Quad("Statics", guiRoot, 0, 200, 300, 60);
+		GUIStatics hud = statics.AddComponent<GUIStatics>();
+		hud.m_MeterDigit = Digits<GUIStaticsAtlas>("Meter_", statics, 4, 0.25f);
+		hud.m_SecDigit = Digits<GUIStaticsAtlas>("Second_", statics, 3, 0);
+		hud.m_TotalTimeDigit = Digits<GUIStaticsAtlas>("Total_", statics, 3, -0.25f);
 		GameObject selectItems = Go("SelectItems", guiRoot, false);
 		GameObject cont = Go("Continue", guiRoot, false);
 		GUIContinue2 continue2 = cont.AddComponent<GUIContinue2>();
@@ -302,11 +304,22 @@ public static class Scenes
 		PeepHole peepHole = peep.AddComponent<PeepHole>();
 		peepHole.m_scale = 3;
 		GameObject gameOver = Go("GameOver", guiRoot, false);
-		ResultScreenControl result = gameOver.AddComponent<ResultScreenControl>();
+		ResultScreenControl result = s.ResultScreenControl = gameOver.AddComponent<ResultScreenControl>();
+		s.ResultScreenCamera1 = Go("Camera", gameOver).AddComponent<Camera>();
+		s.SNS = Sns();
 		result.m_obj = Go("Result", gameOver);
 		result.m_reffer = Go("ResultLayout", gameOver);
 		result.m_mat = new Material(Shader.Find("ex2D/Alpha Blended"));
 		result.m_resultScreenTextures = new ResultScreenControl.deathPanelSet[0];
+		// The score and high score digits, laid out as their ResultLayout twins, drawn from ResultScreenAsset's cells.
+		foreach (string n in new string[] { "Score", "HiScore" }) {
+			float y = n == "Score" ? 0.5f : -0.5f;
+			Digits<SetDigitNumber>("Number_", Go(n, result.m_obj, 0, y, 0), 4, 0);
+			GameObject twin = Go(n, result.m_reffer, 0, y, 0);
+			for (int i = 0; i < 4; i++) Go("Number_" + i, twin, 0.3f - 0.1f * i, 0, 0).transform.localScale = new Vector3(0.1f, 0.25f, 1);
+		}
+		Go("ResultScreenAsset", null).AddComponent<_NumberAsset>();
+		Gifts(s, guiRoot);
 		TimeItem2 timeItem = Go("TimeItem", guiRoot).AddComponent<TimeItem2>();
 		timeItem.m_plusOne = Quad("+1", timeItem.gameObject, -300, -100, 60, 40);
 		timeItem.m_plusThree = Quad("+3", timeItem.gameObject, -300, 200, 60, 40);
@@ -380,6 +393,7 @@ public static class Scenes
 		_3_GameOver over = f3.AddComponent<_3_GameOver>();
 		over.m_restartObj = f4;
 		over.m_gameOverGUI = gameOver;
+		over.m_ad = HouseAd(over);
 		result.m_callingObject = over;
 		_4_ResetStart reset = f4.AddComponent<_4_ResetStart>();
 		reset.m_nextObject = f1;
@@ -391,8 +405,18 @@ public static class Scenes
 		reset.m_GUIAdIcon = adShow;
 		reset.m_warningManager = warning;
 
-		Go("Effects", null).AddComponent<EffectsManager>();
+		gameCmn.m_DebugStartFlow = DebugStart(game, f0, cd.gameObject);
+		s.AssetBundles3D = Bundles();
+		Go("AdMob", null).AddComponent<AdMob_3D>();
+		s.GUIButtonAnimationAsset = Go("GUIButtonAnimationAsset", null).AddComponent<GUIButtonAnimationAsset>();
+		s.GUIButtonAnimationAsset.clips = new AnimationClip[] { Clip("Fade_On"), Clip("On_Fade_Out"), Clip("Button_On"), Clip("Button_Off") };
+		GameObject effects = Go("Effects", null);
+		effects.AddComponent<EffectsManager>();
+		GameObject dash = Go("DashEffect", effects);
+		dash.AddComponent<DashEffect>().m_effect = Go("Effect", dash, false);
 		Go("Events", null).AddComponent<EventManager>();
+		// A train beyond the left wall that passes the player now and then.
+		Box("Train", null, new Vector3(-12, 1.5f, 0), new Vector3(3, 3, 20), "Death_Train").gameObject.AddComponent<TrainControl>().m_waitTime = 5;
 	}
 
 	static GameObject Go(string name, GameObject parent, bool active = true)
@@ -453,9 +477,10 @@ public static class Scenes
 
 	// AssetBundles3D with its prefab: the asset bundle service on the published URLs, fetching the house ads and the
 	// DLC list at start.
-	static void Bundles()
+	static AssetBundles3D Bundles()
 	{
-		Go("AssetBundles3D", null).AddComponent<AssetBundles3D>().m_assetBundles_prefab = Host.MakePrefab(() => {
+		AssetBundles3D ab3 = Go("AssetBundles3D", null).AddComponent<AssetBundles3D>();
+		ab3.m_assetBundles_prefab = Host.MakePrefab(() => {
 			GameObject o = Go("AssetBundles", null);
 			AssetBundles ab = o.AddComponent<AssetBundles>();
 			ab.m_urlMode = URLMODE.AUTO;
@@ -464,5 +489,211 @@ public static class Scenes
 				new AssetBundles.Data { abId = AB_ID.DLC_ITEMLIST, filename = "DLC_ITEMLIST", useType = AssetBundles.UseType.MUSTHAVE } };
 			return o;
 		});
+		return ab3;
+	}
+
+	// The left and right lane areas of a control set.
+	static void Lanes(GameObject set)
+	{
+		GUIArea_LR lr = Go("Area", set).AddComponent<GUIArea_LR>();
+		lr.Area_L = Quad("Area_L", lr.gameObject, -300, -160, 200, 160).AddComponent<GUI2DAdjustScreen>();
+		lr.Area_L.m_anchor = GUI2DAdjustScreen.Anchor.BotLeft;
+		lr.Area_R = Quad("Area_R", lr.gameObject, 300, -160, 200, 160).AddComponent<GUI2DAdjustScreen>();
+		lr.Area_R.m_anchor = GUI2DAdjustScreen.Anchor.BotRight;
+		Go("Left", set).AddComponent<InputDigitalLeft>().area_lr = lr;
+		Go("Right", set).AddComponent<InputDigitalRight>().area_lr = lr;
+	}
+
+	// The item window that slides a prize in (its panel shows the prize), the item box a kicked trash can opens, the
+	// star the star gift moves along the course, and the bonus items the kiosks throw.
+	static void Gifts(S s, GameObject guiRoot)
+	{
+		GameObject window = Quad("ItemWindow", guiRoot, 0, 100, 300, 120);
+		s.ItemWindow = window.AddComponent<Item_window_action>();
+		s.ItemWindow.m_itemPanel = Quad("ItemPanel", window, 0, 100, 0.4f, 1).AddComponent<ItemPanel>();
+		s.ItemWindow.m_ratioTable = new Item_window_action.RateTable[] {
+			new Item_window_action.RateTable { item = SkillGift.SLOWSKILL, ratio = 25 }, new Item_window_action.RateTable { item = SkillGift.FREETURN, ratio = 25 },
+			new Item_window_action.RateTable { item = SkillGift.DASH, ratio = 25 }, new Item_window_action.RateTable { item = SkillGift.CONTINUE, ratio = 25 } };
+		s.ItemBox = Go("ItemBox", guiRoot, false).AddComponent<ItemBox>();
+		s.ItemBox.item_window = s.ItemWindow;
+
+		GameObject gift = Go("StarGift", null);
+		s.StarGift = gift.AddComponent<StarGift>();
+		Box("Star", gift, Vector3.zero, Vector3.one, "Item").gameObject.AddComponent<MeshRenderer>();
+
+		GameObject item = Go("C_", null);
+		item.AddComponent<Capsule>();
+		Box("Hit", item, Vector3.zero, Vector3.one, "Item").gameObject.AddComponent<MeshRenderer>();
+		s.BonusCmn = Go("Bonus", null).AddComponent<BonusCmn>();
+		s.BonusCmn.m_item = new BonusCmn.itemParameter[] { new BonusCmn.itemParameter { prefab = Host.MakePrefab(item) } };
+		s.BonusCmn.m_fallingVerocity = 4;
+		s.BonusCmn.m_hightFromGround = 0.5f;
+		s.BonusCmn.m_kioskLady_warningRange = 30;
+		s.BonusCmn.m_kioskLady_itemHightFallingFrom = 4;
+		s.BonusCmn.m_kioskLady_animationTime = 0.5f;
+	}
+
+	// The right pavement's placed items, off the lanes: a trash can (kicked, it opens the item box), a star and a bonus
+	// kiosk.
+	static GameObject Pavement()
+	{
+		GameObject side = Go("Pavement_R", null);
+		BoxCollider can = Box("Trashcan", side, new Vector3(6.5f, 0.5f, 10), Vector3.one, null);
+		can.isTrigger = true;
+		can.gameObject.AddComponent<MeshRenderer>();
+		Animation anim = can.gameObject.AddComponent<Animation>();
+		anim.clip = Clip("Stable_01");
+		anim.AddClip(anim.clip, anim.clip.name);
+		can.gameObject.AddComponent<Trashcan>();
+		GameObject star = Go("Star", side, 6.5f, 1, -10);
+		Box("Hit", star, Vector3.zero, Vector3.one, "Item").gameObject.AddComponent<MeshRenderer>();
+		Go("Kiosk", side, 6.5f, 0, 0).AddComponent<BonusKiosk>();
+		Host.MakePrefab(side);
+		return side;
+	}
+
+	// The left pavement's walkers: one loiters in its area, one goes to its goal and back.
+	static GameObject Walkers()
+	{
+		GameObject side = Go("Pavement_L", null);
+		NpcActionGoLoiter loiter = Go("Loiter", side, -6.5f, 0, 10).AddComponent<NpcActionGoLoiter>();
+		loiter.m_areaObject = Block("Area", loiter.gameObject, Vector3.zero, new Vector3(2, 4, 4));
+		loiter.m_IsAction = true;
+		loiter.m_velocity = 1;
+		Walker(loiter.gameObject);
+		NpcActionGoStraightOrRound round = Go("StraightOrRound", side, -6.5f, 0, -10).AddComponent<NpcActionGoStraightOrRound>();
+		round.m_goalObject = Block("Goal", round.gameObject, new Vector3(0, 0, 8), new Vector3(2, 2, 2));
+		round.m_IsAction = true;
+		round.m_velocity = 1.5f;
+		round.m_startPosXRandom = new NpcActionGoStraightOrRound.startPosXRandomClass();
+		Walker(round.gameObject);
+		Host.MakePrefab(side);
+		return side;
+	}
+
+	// A walker: its walk clip, and the body the player would bump into.
+	static void Walker(GameObject parent)
+	{
+		GameObject npc = Go("Npc", parent);
+		npc.AddComponent<Animation>().clip = Clip("Walk");
+		Box("Body", npc, new Vector3(0, 1, 0), new Vector3(1, 2, 1), "MobNPC").gameObject.AddComponent<MeshRenderer>();
+	}
+
+	// A hidden marker: a unit cube scaled to its size.
+	static GameObject Block(string name, GameObject parent, Vector3 pos, Vector3 size)
+	{
+		GameObject go = Go(name, parent, pos.x, pos.y, pos.z);
+		go.transform.localScale = size;
+		go.AddComponent<MeshRenderer>();
+		go.AddComponent<BoxCollider>();
+		return go;
+	}
+
+	static AnimationClip Clip(string name)
+	{
+		AnimationClip clip = new AnimationClip();
+		clip.name = name;
+		return clip;
+	}
+
+	// The Twitter overlay: the bird while waiting, the error and success messages and the camera that shows them.
+	static SNS Sns()
+	{
+		GameObject sns = Go("SNS", null);
+		SNS s = sns.AddComponent<SNS>();
+		s.m_iOS = Go("iOS", sns);
+		GameObject tw = Go("TwitterWaiting", sns, false);
+		s.m_tw = tw.AddComponent<TwitterWaiting>();
+		s.m_tw.TwitterBird = Go("TwitterBird", tw, false);
+		s.m_tw.ErrorMsg = Go("ErrorMsg", tw, false);
+		s.m_tw.SuccessMsg = Go("SuccessMsg", tw, false);
+		s.m_tw.Camera1 = Go("Camera", tw, false);
+		s.m_tw.Camera1.AddComponent<Camera>();
+		Go("AndroidTwitter", sns).AddComponent<AndroidTwitter>().m_SNS = s;
+		return s;
+	}
+
+	// The house ad the result's Restart and Quit show first, far above the course: the ad (tapped, it jumps), the next
+	// button in front of it, and the camera they are seen and touched through.
+	static GameObject HouseAd(_3_GameOver over)
+	{
+		GameObject panel = Go("GameOverAd", null, 0, 1000, 0, false);
+		Camera cam = Go("AdCamera", panel, 0, 0, -10).AddComponent<Camera>();
+		cam.isOrthoGraphic = true;
+		cam.orthographicSize = 10;
+		panel.AddComponent<AdTouchControl>().m_camera = cam;
+		GameObject ad = Sprite("Ad", panel, 0), next = Sprite("Next", panel, -1);
+		next.transform.localScale = new Vector3(2, 2, 1);
+		next.AddComponent<AdNext>();
+		ad.AddComponent<AdJump>();
+		GameOverAdvertisement goad = ad.AddComponent<GameOverAdvertisement>();
+		goad.m_camera = cam;
+		goad.m_next = next;
+		goad.m_callback = over.gameObject;
+		return panel;
+	}
+
+	static GameObject Sprite(string name, GameObject parent, float z)
+	{
+		GameObject go = Go(name, parent, 0, 0, z);
+		go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("ex2D/Alpha Blended"));
+		go.AddComponent<BoxCollider>();
+		return go;
+	}
+
+	// The debug start: its screen (a camera, two pages: the start and next buttons, then a back button) picks the course.
+	static GameObject DebugStart(GameObject game, GameObject next, GameObject course)
+	{
+		GameObject dbg = Go("_00_DebugStartScreen", game, false);
+		_00_DebugStartScreen start = dbg.AddComponent<_00_DebugStartScreen>();
+		start.m_nextObject = next;
+		start.m_CourseDataList = new GameObject[] { course };
+		GameObject screen = start.m_DebugStartScreen = Go("DebugStartScreen", null, false);
+		Camera cam = Go("Camera", screen, 0, 0, -10).AddComponent<Camera>();
+		cam.isOrthoGraphic = true;
+		cam.orthographicSize = 240;
+		cam.depth = 1;
+		GameObject page0 = Go("Page0", screen), page1 = Go("Page1", screen, false);
+		Block("Start", page0, Vector3.zero, new Vector3(200, 60, 1)).AddComponent<exSpriteFont>();
+		page0.transform.Find("Start").gameObject.AddComponent<StartGameButton>();
+		Block("Next", page0, new Vector3(300, 0, 0), new Vector3(100, 60, 1)).AddComponent<NextPage>();
+		Block("Back", page1, new Vector3(-300, 0, 0), new Vector3(100, 60, 1)).AddComponent<BackPage>();
+		screen.AddComponent<DebugStartScreen>();
+		return dbg;
+	}
+
+	// The left pavement's items, off the lanes: half milk, first-aid kit, toilet paper, tablet and milk.
+	static GameObject PavementItems()
+	{
+		GameObject side = Go("Pavement_L_Items", null);
+		PavementItem<MilkHalf>(side, -12);
+		PavementItem<FirstAidKit>(side, -6);
+		PavementItem<ToiletPaper>(side, 0);
+		PavementItem<Tablet>(side, 6);
+		PavementItem<Milk>(side, 12);
+		Host.MakePrefab(side);
+		return side;
+	}
+
+	// An item root (its script names it by its first letter at Start) and its trigger tagged Item.
+	static void PavementItem<T>(GameObject side, float z) where T : Component
+	{
+		GameObject item = Go(typeof(T).Name, side, -4.5f, 0.5f, z);
+		item.AddComponent<T>();
+		Box("Hit", item, Vector3.zero, Vector3.one, "Item");
+	}
+
+	// A row of n blank digit sprites named prefix + index (index 0, the ones, on the right), each with T.
+	static T[] Digits<T>(string prefix, GameObject parent, int n, float y) where T : Component
+	{
+		T[] digits = new T[n];
+		for (int i = 0; i < n; i++) {
+			GameObject go = Go(prefix + i, parent, 0.3f - 0.1f * i, y, 0);
+			go.transform.localScale = new Vector3(0.1f, 0.25f, 1);
+			go.AddComponent<MeshFilter>();
+			go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("ex2D/Alpha Blended"));
+			digits[i] = go.AddComponent<T>();
+		}
+		return digits;
 	}
 }
