@@ -3,13 +3,15 @@ using UnityEngine;
 public class CostumeSkillWork : MonoBehaviour
 {
 
-	static public void SetCostumePlay()
+	static public void SetCostumePlay( bool isComplete )
 	{
 		// The handlers are reset before the costume handlers are assigned, so an earlier costume's
-		// handlers do not carry over when the costume changes or is unknown.
+		// handlers do not carry over when the costume changes, is unknown or is not worn.
 		PlayerEvent.Evt_StartDash = null;
 		PlayerEvent.Evt_EndDash = null;
 		PlayerEvent.Evt_Blink = null;
+		PlayerEvent.Evt_PlayInit = null;
+		if( !isComplete ) return;
 
 		if( G.dlcPlayerCostume == dlc_reservedProduct.dlc_ninja.ToString() ) _setNinja();
 		else if( G.dlcPlayerCostume == dlc_reservedProduct.dlc_otaku.ToString() ) _setOtaku();
@@ -55,8 +57,6 @@ public class CostumeSkillWork : MonoBehaviour
 
 	static private void _setMummy()
 	{//無敵時間が伸びる系
-		// This sets Evt_PlayInit directly. SetCostumePlay does not reset it, so it stays in place
-		// after the costume changes.
 		PlayerEvent.Evt_PlayInit = () =>
 			{
 				Debug.LogError("CP 93e64bc1-3868-45ec-a5e1-e86b12966d6a");

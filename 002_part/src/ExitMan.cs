@@ -294,11 +294,10 @@ public class ExitManChangeManager : MonoBehaviour
 	{
 		bool isComplete = ChangeCostume();
 
-		if( isComplete ){
-			// The abilities are installed after a 0.1 second delay, following the skin swap.
-			ca.TimerAction( 0.1f, ()=>{
-				CostumeSkillWork.SetCostumePlay();
-				} , this );
-		}
+		// The abilities are set after a 0.1 second delay, following the skin swap; without a
+		// costume worn only the earlier costume's are cleared.
+		ca.TimerAction( 0.1f, ()=>{
+			CostumeSkillWork.SetCostumePlay( isComplete );
+			} , this );
 	}
 }

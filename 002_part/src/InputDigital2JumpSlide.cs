@@ -22,7 +22,16 @@ public class InputDigital2JumpSlide : MonoBehaviour {
         }
 		
         bool contain = false;
-        
+        foreach( Touch tch in Input.touches ) {
+			if( rect.Contains(tch.position) ) {
+	            if( tch.deltaPosition.y > jumpLen ) {
+	                G.V.InputGame.m_jumped = true;
+	            }
+				if( tch.deltaPosition.y < -slideLen ) {
+	                G.V.InputGame.m_slide = true;
+	            }
+			}
+        }
         G.V.InputGame.m_slideHold = contain;
         
 		

@@ -180,6 +180,7 @@ public class Item_window_action : MonoBehaviour
 
 		// アイテムパネルの子オブジェクトを非表示
 		m_itemPanel.gameObject.active	= false;
+		gameObject.active	= false;
 	}
 
 	[ContextMenu("Move for Hide")]

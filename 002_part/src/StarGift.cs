@@ -80,7 +80,7 @@ public class StarGift : MonoBehaviour {
 	}
 	
 	public	void	Hit() {
-		G.V.ItemWindow.MoveForAppear() ;
+		G.V.ItemBox.gameObject.active = true ;
 		StarDisable() ;
 	}
 }
