@@ -124,6 +124,7 @@ public class _1_RollingStart : MonoBehaviour {
 
 		// Scoring starts only after the dash wait, so distance covered before this is excluded.
 		m_GameScore.StartScore();
+		G.V.StarGift.SetGift();
 		
 		// Slides the dash sign fully off the left edge, mirroring the entry position.
 		float x_goal = -(800f * m_w_ratio + m_Dash.renderer.bounds.extents.x * 2);
