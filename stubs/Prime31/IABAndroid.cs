@@ -1,6 +1,6 @@
 // Stand-in for Prime31's In-App Billing Android plugin (IABAndroid and IABAndroidManager): calls are logged and
 // answered as a phone without a billing service answers. Nothing here reports a purchase; only a test's own call to
-// a Raise method raises one.
+// a Raise method raises one. Billing support is reported only by the answer to init (unsupported): the store stays shut.
 using System;
 using System.Collections;
 using P31RestKit;
@@ -55,7 +55,7 @@ public static class IABAndroidManager
 	public static event Action transactionsRestoredEvent;
 	public static event Action<string> transactionRestoreFailedEvent;
 
-	public static void RaiseBillingSupported(bool supported) { if (billingSupportedEvent != null) billingSupportedEvent(supported); }
+	internal static void RaiseBillingSupported(bool supported) { if (billingSupportedEvent != null) billingSupportedEvent(supported); }
 	public static void RaisePurchaseSucceeded(string a, string b) { if (purchaseSucceededEvent != null) purchaseSucceededEvent(a, b); }
 	public static void RaisePurchaseSignatureVerified(Hashtable data) { if (purchaseSignatureVerifiedEvent != null) purchaseSignatureVerifiedEvent(data); }
 	public static void RaisePurchaseCancelled(string a, string b) { if (purchaseCancelledEvent != null) purchaseCancelledEvent(a, b); }

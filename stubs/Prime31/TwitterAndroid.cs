@@ -1,6 +1,6 @@
 // Stand-in for Prime31's Twitter Android plugin (TwitterAndroid and TwitterAndroidManager): calls are logged and
 // answered as a phone with no Twitter account signed in answers: the login and every post fail. A test may raise
-// the events itself through the Raise methods.
+// the events itself through the Raise methods; a raised login or request success withdraws the phone's pending answer.
 using System;
 using P31RestKit;
 using UnityEngine;
@@ -44,6 +44,6 @@ public static class TwitterAndroidManager
 	public static void RaiseTwitterInitialized() { if (twitterInitializedEvent != null) twitterInitializedEvent(); }
 	public static void RaiseLoginDidSucceed(string user) { PluginAnswers.Withdraw(); if (loginDidSucceedEvent != null) loginDidSucceedEvent(user); }
 	public static void RaiseLoginDidFail(string error) { if (loginDidFailEvent != null) loginDidFailEvent(error); }
-	public static void RaiseRequestSucceeded(object response) { if (requestSucceededEvent != null) requestSucceededEvent(response); }
+	public static void RaiseRequestSucceeded(object response) { PluginAnswers.Withdraw(); if (requestSucceededEvent != null) requestSucceededEvent(response); }
 	public static void RaiseRequestFailed(string error) { if (requestFailedEvent != null) requestFailedEvent(error); }
 }

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's Application, Time, Screen, SystemInfo, Resources, LayerMask and AndroidJavaClass (Unity
 // is not rebuilt): level loading through the scenes Host registered, platform and screen from Host's settings,
-// simulated time stepped by Host, a plain device, and a fixed layer table.
+// simulated time stepped by Host, a plain device (its OS string a Host setting), and a fixed layer table.
 using System;
 using System.Collections.Generic;
 
@@ -71,7 +71,7 @@ namespace UnityEngine
 	{
 		public static string deviceModel { get { return "Stand-in device"; } }
 		public static string deviceName { get { return "Stand-in device"; } }
-		public static string operatingSystem { get { return "Android OS 4.0.4 / API-15"; } }
+		public static string operatingSystem { get { return Host.OperatingSystem; } }
 	}
 
 	public static class Resources

@@ -1,5 +1,7 @@
-// Stand-in for UnityEngine's immediate-mode GUI (Unity is not rebuilt; OnGUI is never called, nothing is drawn):
-// GUI, GUILayout, GUISkin, GUILayoutOption and Event are here so the scripts compile. Buttons are never pressed.
+// Stand-in for UnityEngine's immediate-mode GUI (Unity is not rebuilt; nothing is drawn): GUI, GUILayout, GUISkin,
+// GUILayoutOption and Event. The host calls OnGUI once a frame (Unity calls it once per GUI event); buttons, labels and
+// text areas drawn in that pass are kept in Host.Drawn, a button whose text the host pressed returns true once, and a
+// character the host typed is in Event.current for that pass. Areas and layout groups place nothing.
 namespace UnityEngine
 {
 	public class GUISkin : Object {}
@@ -15,7 +17,11 @@ namespace UnityEngine
 	public static class GUI
 	{
 		public static GUISkin skin;
-		public static bool Button(Rect position, string text) { return false; }
+		internal static string s_press;
+
+		public static bool Button(Rect position, string text) { return GUILayout.Button(text); }
+
+		internal static void Draw(string kind, string text) { Host.Drawn.Add((kind, text)); }
 	}
 
 	public static class GUILayout
@@ -24,8 +30,16 @@ namespace UnityEngine
 		public static void EndArea() {}
 		public static void BeginHorizontal(params GUILayoutOption[] options) {}
 		public static void EndHorizontal() {}
-		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
-		public static void Label(string text, params GUILayoutOption[] options) {}
-		public static string TextArea(string text, params GUILayoutOption[] options) { return text; }
+
+		public static bool Button(string text, params GUILayoutOption[] options)
+		{
+			GUI.Draw("Button", text);
+			if (GUI.s_press != text) return false;
+			GUI.s_press = null;
+			return true;
+		}
+
+		public static void Label(string text, params GUILayoutOption[] options) { GUI.Draw("Label", text); }
+		public static string TextArea(string text, params GUILayoutOption[] options) { GUI.Draw("TextArea", text); return text; }
 	}
 }

@@ -1,7 +1,8 @@
 // The host's part: what Unity itself does and the game's scripts never call. Scenes registered by build index and
 // name (LoadLevel runs their builder), the frame loop (Awake/OnEnable/OnDisable as objects turn on and off, Start,
-// FixedUpdate, Update, coroutines, animations, LateUpdate, end of frame, Destroy, level loads), simulated time,
-// input for the next frame, trigger callbacks and prefab assets. Used by the example and the tests.
+// FixedUpdate, Update, coroutines, animations, LateUpdate, OnGUI, end of frame, Destroy, level loads), simulated time,
+// input for the next frame (with a GUI button press and a typed character), what OnGUI drew, trigger callbacks and
+// prefab assets. Used by the example and the tests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,6 +13,7 @@ namespace UnityEngine
 	public static class Host
 	{
 		public static RuntimePlatform Platform = RuntimePlatform.Android;
+		public static string OperatingSystem = "Android OS 4.0.4 / API-15";
 		public static SystemLanguage Language = SystemLanguage.English;
 		public static int ScreenWidth = 800;
 		public static int ScreenHeight = 480;
@@ -20,6 +22,8 @@ namespace UnityEngine
 		public static bool QuitRequested;
 		// Exceptions thrown by the scripts' engine-called methods (logged and passed over, as Unity does).
 		public static readonly List<Exception> Exceptions = new List<Exception>();
+		// What OnGUI drew in the last frame: kind (Button, Label, TextArea) and text.
+		public static readonly List<(string Kind, string Text)> Drawn = new List<(string Kind, string Text)>();
 
 		class Scene { internal int m_index; internal string m_name; internal Action m_build; }
 
@@ -35,6 +39,8 @@ namespace UnityEngine
 		static Scene s_asyncScene;
 		static AsyncOperation s_async;
 		static int s_asyncFrames;
+		static string s_press;
+		static char s_typed;
 
 		public static void RegisterScene(int buildIndex, string name, Action build)
 		{
@@ -87,6 +93,14 @@ namespace UnityEngine
 				Resume(1);
 				foreach (Animation a in FindAll(typeof(Animation), false)) if (a.m_on) a.Advance(Time.deltaTime);
 				CallAll("LateUpdate");
+				Drawn.Clear();
+				GUI.s_press = s_press;
+				Event.current.character = s_typed;
+				s_press = null;
+				s_typed = '\0';
+				CallAll("OnGUI");
+				GUI.s_press = null;
+				Event.current.character = '\0';
 				Resume(2);
 				while (s_destroy.Count > 0) {
 					Object[] list = s_destroy.ToArray();
@@ -135,6 +149,9 @@ namespace UnityEngine
 			OpenedURLs.Clear();
 			QuitRequested = false;
 			Exceptions.Clear();
+			Drawn.Clear();
+			s_press = null;
+			s_typed = '\0';
 		}
 
 		// Input for the next frame: touches and keys last that frame; the mouse and axes hold until changed.
@@ -142,6 +159,8 @@ namespace UnityEngine
 		public static void Key(KeyCode key) { Input.s_nextKeys.Add(key); }
 		public static void Mouse(Vector3 pos, bool down) { Input.s_mousePosition = pos; Input.s_nextMouse = down; }
 		public static void Axis(string name, float value) { Input.s_axes[name] = value; }
+		public static void PressButton(string text) { s_press = text; }
+		public static void Type(char character) { s_typed = character; }
 
 		public static void TriggerEnter(Collider self, Collider other)
 		{

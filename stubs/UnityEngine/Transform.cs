@@ -78,7 +78,7 @@ namespace UnityEngine
 		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
 		public void Rotate(Vector3 axis, float angle) { m_localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis); }
 		public void RotateAround(Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle, axis) * rotation; }
-		public void RotateAroundLocal(Vector3 axis, float angle) { Rotate(axis, angle); }
+		public void RotateAroundLocal(Vector3 axis, float angle) { Rotate(axis, angle * Mathf.Rad2Deg); }
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
