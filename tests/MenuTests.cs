@@ -191,7 +191,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void CheckVersionWaitsForTheServerAndANewerAppStopsTheDownloads()
+	public void CheckVersionWaitsForTheServerANewerAppStopsTheDownloadsAndTheAndroidCheckSplitsAtFour()
 	{
 		string file = Path.Combine(s_data, "Info", "Version.txt");
 		string kept = File.ReadAllText(file);
@@ -209,6 +209,14 @@ public class MenuTests : Scene
 			File.WriteAllText(file, kept);
 			G.NeedUpdate = false;
 		}
-		Assert.Equal("4+", Run(new CheckAndroidVersion { lessThanFourEvent = Ev("<4"), graterThanAndEqualToFourEvent = Ev("4+") }));
+		CheckAndroidVersion android = new CheckAndroidVersion { lessThanFourEvent = Ev("<4"), graterThanAndEqualToFourEvent = Ev("4+") };
+		Assert.Equal("4+", Run(android));
+		string os = Host.OperatingSystem;
+		try {
+			Host.OperatingSystem = "Android OS 2.3.6 / API-10";
+			Assert.Equal("<4", Run(android));
+		} finally {
+			Host.OperatingSystem = os;
+		}
 	}
 }
