@@ -1,6 +1,7 @@
 // How a run ends and how a debug start begins, through the game's own code on the example's scenes: the house ad
 // the result screen's Restart and Quit show first (its jump and its next button), the goal scene's tweet on the
-// logged-out Twitter stand-in and with a signed-in user, and the debug start screen that picks the course.
+// logged-out Twitter stand-in and with a signed-in user whose post is accepted, and the debug start screen that picks
+// the course.
 using System;
 using System.IO;
 using UnityEngine;
@@ -112,7 +113,7 @@ public class EndTests : Course
 	}
 
 	[Fact]
-	public void GoalTweetEndsOnItsErrorPanelLoggedOutAndPostsTheGoalTimeOnceSignedIn()
+	public void GoalTweetEndsOnItsErrorPanelLoggedOutAndOnItsSuccessPanelOncePostedSignedIn()
 	{
 		G.gameMode = gameMode.RUN_TO_GOAL;
 		LoadCourse();
@@ -127,7 +128,7 @@ public class EndTests : Course
 		TwitterWaiting tw = GameObject.Find("/SNS").GetComponent<SNS>().m_tw;
 		tw.TwitterBird = Go("Bird", tw.gameObject, false);
 		GameObject error = tw.ErrorMsg = Go("Error", tw.gameObject, false);
-		tw.SuccessMsg = Go("Success", tw.gameObject, false);
+		GameObject success = tw.SuccessMsg = Go("Success", tw.gameObject, false);
 		tw.Camera1 = Go("Camera", tw.gameObject, false);
 		Transform cam = GameObject.Find("/Game Over Screen Goal/OFF/Result_Screen_Goal").GetComponentInChildren<Camera>().transform;
 		GameObject goal = GameObject.Find("GoalPlay");
@@ -149,8 +150,12 @@ public class EndTests : Course
 			goal.SendMessage("ActionForPushedTwitter");
 			RunUntil(() => log.ToString().Split("showLoginDialog").Length == 3, 30);
 			TwitterAndroidManager.RaiseLoginDidSucceed("runner");
-			RunUntil(() => !tw.gameObject.active, 200);
+			RunUntil(() => log.ToString().Contains("postUpdate"), 30);
 			Assert.Contains("within " + (int)G.V.TimeTotalResult + " sec", log.ToString());
+			// The post accepted (the stand-in's no-account answer is withdrawn): the success panel, then the overlay closes.
+			TwitterAndroidManager.RaiseRequestSucceeded(null);
+			RunUntil(() => success.active, 30);
+			RunUntil(() => !tw.gameObject.active, 200);
 			Assert.Equal(0f, cam.position.y);
 		} finally {
 			Console.SetOut(console);
