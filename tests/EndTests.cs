@@ -124,12 +124,9 @@ public class EndTests : Course
 			if (hole.IsWorking()) hole.SendMessage("EndOFAnimation");
 			return CloseItemSelect();
 		}, 1500);
-		// The goal scene's waiting overlay as the scene had it: the bird, the two messages and its camera.
+		// The goal scene's waiting overlay: the bird, the two messages and its camera.
 		TwitterWaiting tw = GameObject.Find("/SNS").GetComponent<SNS>().m_tw;
-		tw.TwitterBird = Go("Bird", tw.gameObject, false);
-		GameObject error = tw.ErrorMsg = Go("Error", tw.gameObject, false);
-		GameObject success = tw.SuccessMsg = Go("Success", tw.gameObject, false);
-		tw.Camera1 = Go("Camera", tw.gameObject, false);
+		GameObject error = tw.ErrorMsg, success = tw.SuccessMsg;
 		Transform cam = GameObject.Find("/Game Over Screen Goal/OFF/Result_Screen_Goal").GetComponentInChildren<Camera>().transform;
 		GameObject goal = GameObject.Find("GoalPlay");
 		Host.Frame();
