@@ -1,10 +1,36 @@
-// Jobs that need the engine's and plugins' own part: the BGM the start flow plays and the game over fades out, the
-// game's immediate-mode screens (OnGUI) read back and pressed, the NPC walker's turn round, the goal tweet's success.
+// Jobs that need the engine's and plugins' own part: the BGM the start flow plays and the game over fades out, the NPC
+// walker's turn round, and the game's immediate-mode screens (OnGUI): the debug servers' URLs after a relaunch that
+// asked for them, and the start screen's debug tools read back, a button pressed by its text and a typed Enter.
+using System;
+using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class HostTests : Course
 {
+	public override void Dispose()
+	{
+		Relaunch();
+		base.Dispose();
+	}
+
+	// A new launch of the app: the server URLs ND chose once for the process are chosen again.
+	static void Relaunch()
+	{
+		foreach (FieldInfo f in typeof(ND).GetFields(BindingFlags.NonPublic | BindingFlags.Static)) if (!f.IsLiteral) f.SetValue(null, null);
+	}
+
+	static void Startz()
+	{
+		Scenes.Register();
+		Application.LoadLevel(0);
+		Host.Frame();
+		Application.LoadLevel("startz");
+		Host.Frame();
+	}
+
 	// The course on a short time limit.
 	static void LoadShortRun()
 	{
@@ -54,5 +80,51 @@ public class HostTests : Course
 		RunUntil(() => goal.Contains(npc.position), 900);
 		RunUntil(() => start.Contains(npc.position), 900);
 		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void DebugServersAskedForShowTheirUrlsOnTheNextLaunch()
+	{
+		ND.RequestUseDebugURLafterReboot();
+		Assert.True(Host.QuitRequested);
+		Relaunch();
+		Scenes.Register();
+		Application.LoadLevel(0);
+		Host.Frame();
+		Assert.Contains(("Button", "SERVER -- " + ND.GetServerURL(URLMODE.DEBUG)), Host.Drawn);
+		Assert.Contains(("Button", "VERSRV -- " + ND.GetVersionURL(URLMODE.DEBUG)), Host.Drawn);
+	}
+
+	[Fact]
+	public void StartScreenDebugToolsCountObjectsTakeAPressedButtonAndEndTextOnEnter()
+	{
+		Startz();
+		Transform debug = GameObject.Find("/Debug").transform;
+		foreach (string n in new[] { "DetectLeak", "DetectLeaks", "IABUIManager", "OpenTouchKeyboardDebug" }) debug.Find(n).gameObject.active = true;
+		Host.Frame();
+		Assert.Contains(("Button", "GameObjects " + Resources.FindObjectsOfTypeAll(typeof(GameObject)).Length), Host.Drawn);
+		Assert.Contains(("Label", "UnityEngine.GameObject: " + Object.FindObjectsOfType(typeof(GameObject)).Length), Host.Drawn);
+
+		// The billing test panel's first button: the stand-in's answer to init reaches the panel's handler.
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try {
+			Host.PressButton("Initialize IAB");
+			Host.Frames(2);
+		} finally {
+			Console.SetOut(console);
+		}
+		Assert.Contains("BillingSupportedEventCalled b = False", log.ToString());
+
+		// The keyboard debug's text area (its text empty, as Unity keeps a string field), once opened, ends on Enter.
+		OpenTouchKeyboardDebug keys = debug.GetComponentInChildren<OpenTouchKeyboardDebug>();
+		keys.m_text = "";
+		keys.m_done = false;
+		Host.Frame();
+		Assert.Contains(("TextArea", ""), Host.Drawn);
+		Host.Type('\n');
+		Host.Frame();
+		Assert.True(keys.m_done);
 	}
 }
