@@ -165,6 +165,14 @@ public static class Scenes
 		player.AddComponent<PlayerItemWork>();
 		player.AddComponent<ExitManChangeManager>();
 		s.PlayerSkillManager = player.AddComponent<PlayerSkillManager>();
+		// The player's shadow: a blank sprite laid flat on the ground.
+		GameObject shadow = Go("Shadow", null);
+		shadow.transform.localScale = new Vector3(1, 0.01f, 1);
+		shadow.AddComponent<MeshFilter>();
+		shadow.AddComponent<MeshRenderer>().material = new Material(Shader.Find("ex2D/Alpha Blended"));
+		pc.m_playerShadowPrefab = Host.MakePrefab(shadow);
+		pc.m_shadowY = 0.01f;
+		player.AddComponent<ExitManShadow>();
 
 		// Touch controls: jump and slide buttons, the left and right areas.
 		GameObject input = Go("InputGame", null);

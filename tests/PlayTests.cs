@@ -1,6 +1,6 @@
 // The course's jobs in play that the example's run does not reach: item pickups and what each does to the player,
 // a continue accepted with a continue item owned, the skills taken at the rolling start, and the pause menu's
-// Restart and Exit.
+// Restart and Exit, and the player's shadow once the player is high.
 using System;
 using UnityEngine;
 using Xunit;
@@ -158,6 +158,20 @@ public class PlayTests : Course
 		RunUntil(() => Application.loadedLevel == 1, 60);
 		Assert.Equal("startz", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ShadowKeepsItsHeightAndFollowsThePlayerOnceHigh()
+	{
+		LoadCourse();
+		StartRun();
+		Transform shadow = GameObject.Find("/ExitManShadow").transform, man = G.V.ExitMan.transform;
+		Assert.Equal(G.V.PlayerCmn.m_shadowY, shadow.GetChild(0).position.y);
+		// A jump here tops out under 3 m; the shadow follows from 4 m up.
+		man.position = new Vector3(3, 5, man.position.z);
+		Host.Frame();
+		Assert.Equal(new Vector3(man.position.x, G.V.PlayerCmn.m_shadowY, man.position.z), shadow.position);
 		Assert.Empty(Host.Exceptions);
 	}
 }
