@@ -336,6 +336,7 @@ public static class Scenes
 		effects.AddComponent<EffectsManager>();
 		GameObject dash = Go("DashEffect", effects);
 		dash.AddComponent<DashEffect>().m_effect = Go("Effect", dash, false);
+		Effects(effects);
 		Go("Events", null).AddComponent<EventManager>();
 		// A train beyond the left wall that passes the player now and then.
 		Box("Train", null, new Vector3(-12, 1.5f, 0), new Vector3(3, 3, 20), "Death_Train").gameObject.AddComponent<TrainControl>().m_waitTime = 5;
@@ -613,5 +614,44 @@ public static class Scenes
 			digits[i] = go.AddComponent<T>();
 		}
 		return digits;
+	}
+
+	// The effects the player's state starts, under /Effects (blank art): the dash zoom, the focus lines and the camera
+	// effect they show with, the dash smoke and the slide smoke (four rows of puffs), the hit effect, the invincible
+	// blink, the follow trail and the 1000 m effect.
+	static void Effects(GameObject effects)
+	{
+		Go("DashZoom", effects).AddComponent<DashZoom>();
+		FocusLineManager focus = Go("FocusLines", effects).AddComponent<FocusLineManager>();
+		focus.m_getEffect = Go("CameraEffect", effects).AddComponent<GetEffect_Camera>();
+		Go("Effect", focus.m_getEffect.gameObject);
+		focus.m_focusLineControler = Go("Lines", focus.m_getEffect.gameObject, 0, 0, 5).AddComponent<FocusLineControler>();
+		for (int i = 0; i < 3; i++) Blank("Line" + i, focus.m_focusLineControler.gameObject);
+		GameObject puff = Blank("Smoke", null);
+		SmokeEffect smoke = Go("DashSmoke", effects).AddComponent<SmokeEffect>();
+		smoke.smokePrefab = Host.MakePrefab(puff);
+		smoke.smokeControllData = new SmokeControllerData();
+		GameObject slide = Go("SlideSmoke", effects);
+		for (int i = 0; i < 4; i++) Blank("Smoke", Go(i.ToString(), slide));
+		slide.AddComponent<SmokeSlideEffect>().smokeControllData = new SmokeControllerData();
+		GameObject hit = Go("HitEffect", effects);
+		Blank("Effect", hit).AddComponent<Animation>();
+		hit.AddComponent<GetEffect>();
+		hit.AddComponent<HitEffect>();
+		Go("Invincible", effects).AddComponent<InvincibleEffect>();
+		Go("FollowTrail", effects).AddComponent<LineRenderer>().gameObject.AddComponent<FollowEffect>();
+		Achieve1000 a1000 = Go("Achieve1000", effects).AddComponent<Achieve1000>();
+		a1000.m_obj = Go("Effect", a1000.gameObject);
+		a1000.m_animObjBG = Blank("BG", a1000.m_obj).AddComponent<Animation>();
+		a1000.m_animObjFE = Blank("FE", a1000.m_obj).AddComponent<Animation>();
+	}
+
+	// A blank sprite with no collider.
+	static GameObject Blank(string name, GameObject parent)
+	{
+		GameObject go = Go(name, parent);
+		go.AddComponent<MeshFilter>();
+		go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("ex2D/Alpha Blended"));
+		return go;
 	}
 }
