@@ -424,6 +424,7 @@ public static class Scenes
 		dash.AddComponent<DashEffect>().m_effect = Go("Effect", dash, false);
 		Effects(effects);
 		Go("Events", null).AddComponent<EventManager>();
+		Go("Analytics", null).AddComponent<Analytics>();
 		// A train beyond the left wall that passes the player now and then.
 		Box("Train", null, new Vector3(-12, 1.5f, 0), new Vector3(3, 3, 20), "Death_Train").gameObject.AddComponent<TrainControl>().m_waitTime = 5;
 	}

@@ -173,7 +173,6 @@ public class ProjectClassTests : Course
 	public void StartStepReportsTheCourseViewToAnalytics()
 	{
 		LoadCourse();
-		Go("Analytics", null).AddComponent<Analytics>();
 		RunUntil(() => Flow("_2_Play").active);
 		Assert.Equal(new[] { Id }, G.Analytics.m_views);
 	}
