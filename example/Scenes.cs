@@ -111,7 +111,7 @@ public static class Scenes
 		Go("DetectLeak", debug, false).AddComponent<DetectLeak>();
 		Go("DetectLeaks", debug, false).AddComponent<DetectLeaks>();
 		Go("IABUIManager", debug, false).AddComponent<IABUIManager>();
-		Go("OpenTouchKeyboardDebug", debug, false).AddComponent<OpenTouchKeyboardDebug>();
+		Go("OpenTouchKeyboardDebug", debug, false).AddComponent<OpenTouchKeyboardDebug>().m_text = "";
 	}
 
 	// The on/off screen a first run is sent to (its screen was an FSM): an empty placeholder.
@@ -562,7 +562,7 @@ public static class Scenes
 		return side;
 	}
 
-	// The left pavement's walkers: one loiters in its area, one goes to its goal and back.
+	// The left pavement's walkers: one loiters in its area, one goes to its goal and walks back backwards.
 	static GameObject Walkers()
 	{
 		GameObject side = Go("Pavement_L", null);
@@ -575,6 +575,7 @@ public static class Scenes
 		round.m_goalObject = Block("Goal", round.gameObject, new Vector3(0, 0, 8), new Vector3(2, 2, 2));
 		round.m_IsAction = true;
 		round.m_velocity = 1.5f;
+		round.m_stepBackForBackward = true;
 		round.m_startPosXRandom = new NpcActionGoStraightOrRound.startPosXRandomClass();
 		Walker(round.gameObject);
 		Host.MakePrefab(side);

@@ -70,15 +70,15 @@ public class HostTests : Course
 	{
 		LoadShortRun();
 		RunToGameOver();
-		// The walker farthest ahead, which the stopped run leaves on the course, set to walk back backwards.
+		// The walker farthest ahead, which the stopped run leaves on the course.
 		NpcActionGoStraightOrRound round = null;
 		foreach (NpcActionGoStraightOrRound r in Object.FindObjectsOfType(typeof(NpcActionGoStraightOrRound)))
 			if (round == null || r.transform.position.z > round.transform.position.z) round = r;
-		round.m_stepBackForBackward = true;
 		Transform npc = round.GetComponentInChildren<Animation>().transform;
 		Bounds start = round.transform.Find("Start").renderer.bounds, goal = round.m_goalObject.renderer.bounds;
 		RunUntil(() => goal.Contains(npc.position), 900);
 		RunUntil(() => start.Contains(npc.position), 900);
+		Assert.True(npc.forward.z * (goal.center.z - start.center.z) > 0);
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -117,9 +117,8 @@ public class HostTests : Course
 		}
 		Assert.Contains("BillingSupportedEventCalled b = False", log.ToString());
 
-		// The keyboard debug's text area (its text empty, as Unity keeps a string field), once opened, ends on Enter.
+		// The keyboard debug starts done; opened by unticking its done box in the Inspector, its text area ends on Enter.
 		OpenTouchKeyboardDebug keys = debug.GetComponentInChildren<OpenTouchKeyboardDebug>();
-		keys.m_text = "";
 		keys.m_done = false;
 		Host.Frame();
 		Assert.Contains(("TextArea", ""), Host.Drawn);
