@@ -80,7 +80,7 @@ public static class Run
 		Renderer adNext = ad.GetComponentsInChildren<AdNext>(true)[0].renderer;
 		Camera adCamera = ad.GetComponentsInChildren<Camera>(true)[0];
 		int run = 0, jumps = 0, step = 0, quiet = 0, contFrames = -1, resultFrames = -1, peepFrames = 0;
-		bool timerRunning = false, slid = false, rollingStart = false;
+		bool timerRunning = false, slid = false, rollingStart = false, box = false;
 		float nextReport = 0, resumeAt = 0;
 		playerBehavior behaviour = G.V.CurrentBehviorType;
 
@@ -130,7 +130,8 @@ public static class Run
 			}
 
 			// The player, once the controls have slid in: run 1 changes lane and back, jumps two cars, slides, then
-			// runs into the cars; run 2 pauses, resumes and keeps to the right lane until the time is out.
+			// runs into the cars; run 2 pauses, resumes and keeps to the right pavement (its stars and trash cans open the
+			// item box) until the time is out.
 			Transform man = G.V.ExitMan.transform;
 			bool canPlay = flows[2].active && G.V.InputGame.m_valid && !rolling.m_Dash.active
 				&& (behaviour == playerBehavior.RUN || behaviour == playerBehavior.WEAKEN || behaviour == playerBehavior.DASH);
@@ -165,8 +166,8 @@ public static class Run
 				}
 			} else if (canPlay && run == 2 && step == 2) {
 				Touch("Area_R", TouchPhase.Stationary);
-				if (man.position.x >= 3) {
-					Say("  input: right lane, x = {0:0.0}", man.position.x);
+				if (man.position.x >= 6) {
+					Say("  input: right pavement, x = {0:0.0}", man.position.x);
 					step = 3;
 				}
 			}
@@ -204,6 +205,13 @@ public static class Run
 				Host.Touch(adCamera.WorldToScreenPoint(adNext.bounds.center), TouchPhase.Ended);
 			}
 
+			// The item box a star or a kicked trash can opens: its roulette draws a skill.
+			if (G.V.ItemBox.gameObject.active != box) {
+				box = !box;
+				if (box) Say("  item box opens at {0:0.0} m", G.V.RunningDistance);
+				else Say("  item box closes: {0} won", G.V.ItemWindow.m_itemPanel.m_item);
+			}
+
 			// The peephole's animation event at the goal.
 			if (play.m_peepHole.IsWorking() && ++peepFrames % 60 == 0) play.m_peepHole.SendMessage("EndOFAnimation");
 
@@ -219,7 +227,7 @@ public static class Run
 		Say("stopped: too many frames");
 	}
 
-	// What physics reports: the player's controller entering an item or an obstacle.
+	// What physics reports to the scripts of both sides: the player's controller entering an item or an obstacle.
 	static void Triggers()
 	{
 		Collider self = G.V.ExitManCharCntr;
@@ -233,6 +241,7 @@ public static class Run
 			} else if (s_touching.Add(c)) {
 				bool invincible = G.V.PlayerManager.m_invincibleTime > 0;
 				Host.TriggerEnter(self, c);
+				Host.TriggerEnter(c, self);
 				if (c.tag == "Item" && !c.transform.parent.gameObject.active) Say("  item taken: {0}, {1:0.#} s left", c.transform.parent.name, G.V.TimeLeft);
 				if (c.tag != "Item") Say("  hit {0} at {1:0.0} m{2}", c.name, G.V.RunningDistance, invincible ? " (invincible)" : "");
 			}
