@@ -710,7 +710,7 @@ public static class Scenes
 
 	// The effects the player's state starts, under /Effects (blank art): the dash zoom, the focus lines and the camera
 	// effect they show with, the dash smoke and the slide smoke (four rows of puffs), the hit effect, the invincible
-	// blink, the follow trail and the 1000 m effect.
+	// blink, the follow trail, the 1000 m effect and the blow lines.
 	static void Effects(GameObject effects)
 	{
 		Go("DashZoom", effects).AddComponent<DashZoom>();
@@ -736,6 +736,27 @@ public static class Scenes
 		a1000.m_obj = Go("Effect", a1000.gameObject);
 		a1000.m_animObjBG = Blank("BG", a1000.m_obj).AddComponent<Animation>();
 		a1000.m_animObjFE = Blank("FE", a1000.m_obj).AddComponent<Animation>();
+		// The blow lines shown round the camera while running, dashing and dying: a set of three lines, each a blank
+		// sprite that plays its clip, which the manager copies up to the most lines a mode shows.
+		BlowEffectManager blow = Go("BlowLines", effects).AddComponent<BlowEffectManager>();
+		blow.m_define = new BlowEffectManager.effectDefineClass[] { Blow(playerBehavior.RUN, 3, 0.5f), Blow(playerBehavior.DASH, 12, 0.2f), Blow(playerBehavior.DEATH, 20, 0.3f) };
+		blow.m_focus = new Vector3(0, 0, 30);
+		blow.m_rangeX = 4;
+		blow.m_rangeY = 3;
+		blow.m_minZ = 2;
+		blow.m_maxZ = 8;
+		GameObject set = Go("BlowEffect", blow.gameObject);
+		set.AddComponent<BlowEffect>();
+		for (int i = 0; i < 3; i++) {
+			Animation line = Blank("Line", Go(i.ToString(), set)).AddComponent<Animation>();
+			line.clip = Clip("Blow");
+			line.AddClip(line.clip, line.clip.name);
+		}
+	}
+
+	static BlowEffectManager.effectDefineClass Blow(playerBehavior behavior, int lines, float interval)
+	{
+		return new BlowEffectManager.effectDefineClass { behavior = behavior.ToString(), isUse = true, numberLines = lines, intervalTime = interval };
 	}
 
 	// A blank sprite with no collider.

@@ -306,4 +306,16 @@ public class ProjectClassTests : Course
 		Host.Frame();
 		Assert.False(effect.active);
 	}
+
+	[Fact]
+	public void BlowLinesPlayRoundTheCameraWhileThePlayerRuns()
+	{
+		LoadCourse();
+		RunUntil(() => Flow("_2_Play").active && G.V.CurrentBehviorType == playerBehavior.RUN);
+		RunUntil(() => Array.Exists(G.V.GAME_CAMERA.GetComponentsInChildren<Animation>(), a => a.isPlaying), 60);
+		BlowEffect[] pool = GameObject.Find("/Effects/BlowLines").GetComponentsInChildren<BlowEffect>(true);
+		Assert.Equal(20, pool.Length);
+		Assert.Equal(3, Array.FindAll(pool, b => b.m_enabled).Length);
+		Assert.Empty(Host.Exceptions);
+	}
 }
