@@ -1,9 +1,12 @@
 // The start menu's jobs (the "startz" scene and its PlayMaker actions) through the game's own code: the item shop
 // paid with distance points, costume selection, the asset bundles fetched from the server stand-in and handed on,
-// the purchase path that stays closed on the billing stand-in, the help page and the version checks.
+// the purchase path that stays closed on the billing stand-in, the help page, the version checks, and the course
+// loaded behind the loading bar.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using HutongGames.PlayMaker;
 using UnityEngine;
@@ -63,6 +66,13 @@ public class MenuTests : Scene
 	}
 
 	static void WaitForDlc(params string[] products) { RunUntil(() => Array.TrueForAll(products, p => G.AssetBundles.GetDlcObject(p) != null)); }
+
+	// The texture offset a script set on the renderer's material (the Material stand-in keeps it and has no getter).
+	static Vector2 Offset(Renderer r)
+	{
+		object values = typeof(Material).GetField("m_values", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(r.sharedMaterial);
+		return (Vector2)((Dictionary<string, object>)values)["_MainTex_ST.offset"];
+	}
 
 	[Fact]
 	public void ItemBoughtWithDistancePointsIsPaidForAndCounted()
@@ -210,5 +220,32 @@ public class MenuTests : Scene
 		} finally {
 			Host.OperatingSystem = os;
 		}
+	}
+
+	[Fact]
+	public void StartZManagerLoadsTheCourseWhileItsBarAndPercentageShowTheProgress()
+	{
+		Startz();
+		StartZLoadingProgress prg = GameObject.Find("StartZManager").GetComponent<StartZManager>().loadPrg;
+		StartZPercentages pc = prg.m_percent;
+		// The digits' cells in their strip, each cell 8/96 wide (11 is blank).
+		Func<int[]> cells = () => Array.ConvertAll(new[] { pc.m_render0, pc.m_render1, pc.m_render2 }, r => (int)Math.Round(Offset(r).x * 12));
+		// The start screen's FSM called LoadScene with the course.
+		GameObject.Find("StartZManager").SendMessage("LoadScene", Scenes.Course);
+		Assert.True(prg.gameObject.active);
+		RunUntil(() => pc.m_percent > 0, 10);
+		Assert.Equal("startz", Application.loadedLevelName);
+		Assert.Equal(0.3f, prg.m_loadingBar.localScale.x, 3);
+		Host.Frame();
+		Assert.Equal(new[] { 11, 2, 9 }, cells());
+
+		RunUntil(() => Application.loadedLevelName == Scenes.Course, 10);
+		Host.Frames(2);
+		Assert.Equal(100, pc.m_percent);
+		Assert.Equal(new[] { 1, 0, 0 }, cells());
+		float shown = Time.time;
+		RunUntil(() => prg == null, 60);
+		Assert.True(Time.time - shown >= 0.9f);
+		Assert.Empty(Host.Exceptions);
 	}
 }
