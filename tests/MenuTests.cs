@@ -1,7 +1,7 @@
 // The start menu's jobs (the "startz" scene and its PlayMaker actions) through the game's own code: the item shop
 // paid with distance points, costume selection, the asset bundles fetched from the server stand-in and handed on,
-// the purchase path that stays closed on the billing stand-in, the help page, the version checks, and the course
-// loaded behind the loading bar.
+// the purchase path that stays closed on the billing stand-in, the help page, the version checks, the course
+// loaded behind the loading bar, and the door menu's Play through the doors to the course.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -246,6 +246,52 @@ public class MenuTests : Scene
 		float shown = Time.time;
 		RunUntil(() => prg == null, 60);
 		Assert.True(Time.time - shown >= 0.9f);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// A touch going down where the camera shows the object.
+	static void Press(GameObject go, Camera cam)
+	{
+		Vector3 p = cam.WorldToScreenPoint(go.GetComponent<Renderer>().bounds.center);
+		Host.Touch(new Vector2(p.x, p.y), TouchPhase.Began);
+		Host.Frame();
+	}
+
+	[Fact]
+	public void PlayLeadsThroughTheDoorSelectToTheChosenDoorsLoadingScreenAndItsCourse()
+	{
+		StartMenu.LoadSceneFile = null;
+		Startz();
+		GameObject menu1 = GameObject.Find("StartMenu1"), play = menu1.transform.Find("Play").gameObject, playOn = menu1.transform.Find("Play_ON").gameObject;
+		StartMenuManager2 m2 = menu1.GetComponent<StartMenuManager1>().m_Next.GetComponent<StartMenuManager2>();
+		GameObject fade = m2.transform.Find("FadeIn").gameObject, door = m2.GetComponentInChildren<StartMenuDoorManager>().m_doorList[0].obj;
+		Camera select = m2.m_SelectCameraObj.GetComponent<Camera>();
+
+		// Play pressed: its pressed image, then the door select seen through its camera fitted to the bound.
+		Assert.False(playOn.active);
+		Press(play, m2.m_CameraMain.GetComponent<Camera>());
+		Assert.True(playOn.active);
+		RunUntil(() => m2.gameObject.active, 30);
+		Assert.False(menu1.active || m2.m_CameraMain.active || fade.active);
+		Assert.Equal(new Vector3(0, 0, -10), select.transform.position);
+		Assert.Equal(5f, select.orthographicSize);
+
+		// A door tapped: it opens, its scene is kept, the fade starts, then the loading screen with the door's art.
+		Host.Frame();
+		Press(door, select);
+		Assert.True(door.animation.isPlaying);
+		RunUntil(() => StartMenu.LoadSceneFile == Scenes.Course, 60);
+		Assert.True(fade.active && fade.renderer.enabled);
+		GameObject loading = m2.m_Next;
+		RunUntil(() => loading.active, 200);
+		Assert.False(m2.gameObject.active);
+		Assert.True(m2.m_CameraMain.active);
+		Host.Frame();
+		StartMenuBackground.LoadingData art = loading.GetComponent<StartMenuBackground>().m_list[0];
+		Assert.Same(art.m_back, loading.transform.Find("Back").renderer.sharedMaterial);
+		Assert.Same(art.m_front, loading.transform.Find("Front").renderer.sharedMaterial);
+		Assert.Equal("startz", Application.loadedLevelName);
+		RunUntil(() => Application.loadedLevelName == Scenes.Course, 30);
 		Assert.Empty(Host.Exceptions);
 	}
 }
