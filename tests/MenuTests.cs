@@ -1,5 +1,5 @@
 // The start menu's jobs (the "startz" scene and its PlayMaker actions) through the game's own code: the item shop
-// paid with distance points, costume selection, the asset bundles fetched from the server stand-in and handed on,
+// paid with distance points, its product display, costume selection, the asset bundles fetched from the server stand-in and handed on,
 // the purchase path that stays closed on the billing stand-in, the help page, the version checks, the course
 // loaded behind the loading bar, and the door menu's Play through the doors to the course.
 using System;
@@ -292,6 +292,28 @@ public class MenuTests : Scene
 		Assert.Same(art.m_front, loading.transform.Find("Front").renderer.sharedMaterial);
 		Assert.Equal("startz", Application.loadedLevelName);
 		RunUntil(() => Application.loadedLevelName == Scenes.Course, 30);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ProductDisplayShowsEachStandProductsRowHidesAModelSetAndBuysNothingWhileBillingIsClosed()
+	{
+		Startz();
+		sz_ProductsDisplay display = GameObject.Find("ProductDisplay").GetComponent<sz_ProductsDisplay>();
+		Renderer r = display.renderer;
+		// A product handed on as the start screen's FSM did: a model set has no row, each of the stand's products has its
+		// row of the ten-row strip.
+		display.SetProduct(dlc_reservedProduct.dlcset_1mdl, 1);
+		Assert.False(r.enabled);
+		List<sz_ItemStand.Element> list = GameObject.Find("ItemStand").GetComponent<sz_ItemStand>().m_product_list;
+		for (int i = 0; i < list.Count; i++) {
+			display.SetProduct(list[i].product, list[i].numOfSkills);
+			Assert.True(r.enabled);
+			Assert.Equal(i / 10f, Offset(r).y, 3);
+		}
+		Assert.False(display.Buy());
+		string error = null;
+		Assert.Equal(AC_InAppBilling.Status.IDLE, G.AC_InAppBilling.GetStatus(ref error));
 		Assert.Empty(Host.Exceptions);
 	}
 }
