@@ -1,7 +1,7 @@
 // The start menu's jobs (the "startz" scene and its PlayMaker actions) through the game's own code: the item shop
-// paid with distance points, its product display, costume selection, the asset bundles fetched from the server stand-in and handed on,
-// the purchase path that stays closed on the billing stand-in, the help page, the version checks, the course
-// loaded behind the loading bar, and the door menu's Play through the doors to the course.
+// paid with distance points, its product display, costume selection, the asset bundles fetched from the server
+// stand-in and handed on, the purchase path that stays closed on the billing stand-in, the help page, the version
+// checks, the course loaded behind the loading bar, and the door menu's Play through the doors to the course.
 using System;
 using System.Collections;
 using System.Collections.Generic;
