@@ -1,7 +1,7 @@
 // How a run ends and how a debug start begins, through the game's own code on the example's scenes: the house ad
 // the result screen's Restart and Quit show first (its jump and its next button), the goal scene's tweet on the
-// logged-out Twitter stand-in and with a signed-in user whose post is accepted, and the debug start screen that picks
-// the course.
+// logged-out Twitter stand-in and with a signed-in user whose post is accepted, the result screen's tweet of the
+// distance run, and the debug start screen that picks the course.
 using System;
 using System.IO;
 using System.Threading;
@@ -127,6 +127,39 @@ public class EndTests : Course
 			Console.SetOut(console);
 		}
 		Assert.True(G.V.TimeTotalResult > 0);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ResultScreenTweetLiftsItsCameraPostsTheDistanceRunSignedInAndPutsTheCameraBack()
+	{
+		LoadCourse();
+		G.V.GameCmn.__defaultPlayerTimeLimit = 5;
+		ResultScreenControl result = RunToResult();
+		Transform cam = G.V.ResultScreenCamera1.transform;
+		Vector3 at = cam.position;
+		TwitterWaiting tw = G.V.SNS.m_tw;
+
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try {
+			// The result screen's Twitter button (the UI kit's call); the user signs in at the dialog.
+			result.ActionForPushedTwitter();
+			Assert.Equal(at + Vector3.up * 20f, cam.position);
+			RunUntil(() => log.ToString().Contains("showLoginDialog"), 30);
+			TwitterAndroidManager.RaiseLoginDidSucceed("runner");
+			RunUntil(() => log.ToString().Contains("postUpdate"), 30);
+			// The run's distance, in the message for a run that ended short of the goal.
+			Assert.Contains("postUpdate \"I ran for " + (int)G.V.RunningDistance + "m at the ", log.ToString());
+			TwitterAndroidManager.RaiseRequestSucceeded(null);
+			RunUntil(() => tw.SuccessMsg.active, 30);
+			RunUntil(() => !tw.gameObject.active, 200);
+			Assert.Equal(at, cam.position);
+		} finally {
+			Console.SetOut(console);
+		}
+		Assert.True(G.V.RunningDistance > 1);
 		Assert.Empty(Host.Exceptions);
 	}
 
