@@ -1,9 +1,12 @@
 // The start menu's jobs (the "startz" scene and its PlayMaker actions) through the game's own code: the item shop
-// paid with distance points, costume selection, the asset bundles fetched from the server stand-in and handed on,
-// the purchase path that stays closed on the billing stand-in, the help page and the version checks.
+// paid with distance points, its product display, costume selection, the asset bundles fetched from the server
+// stand-in and handed on, the purchase path that stays closed on the billing stand-in, the help page, the version
+// checks, the course loaded behind the loading bar, and the door menu's Play through the doors to the course.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using HutongGames.PlayMaker;
 using UnityEngine;
@@ -63,6 +66,13 @@ public class MenuTests : Scene
 	}
 
 	static void WaitForDlc(params string[] products) { RunUntil(() => Array.TrueForAll(products, p => G.AssetBundles.GetDlcObject(p) != null)); }
+
+	// The texture offset a script set on the renderer's material (the Material stand-in keeps it and has no getter).
+	static Vector2 Offset(Renderer r)
+	{
+		object values = typeof(Material).GetField("m_values", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(r.sharedMaterial);
+		return (Vector2)((Dictionary<string, object>)values)["_MainTex_ST.offset"];
+	}
 
 	[Fact]
 	public void ItemBoughtWithDistancePointsIsPaidForAndCounted()
@@ -210,5 +220,100 @@ public class MenuTests : Scene
 		} finally {
 			Host.OperatingSystem = os;
 		}
+	}
+
+	[Fact]
+	public void StartZManagerLoadsTheCourseWhileItsBarAndPercentageShowTheProgress()
+	{
+		Startz();
+		StartZLoadingProgress prg = GameObject.Find("StartZManager").GetComponent<StartZManager>().loadPrg;
+		StartZPercentages pc = prg.m_percent;
+		// The digits' cells in their strip, each cell 8/96 wide (11 is blank).
+		Func<int[]> cells = () => Array.ConvertAll(new[] { pc.m_render0, pc.m_render1, pc.m_render2 }, r => (int)Math.Round(Offset(r).x * 12));
+		// The start screen's FSM called LoadScene with the course.
+		GameObject.Find("StartZManager").SendMessage("LoadScene", Scenes.Course);
+		Assert.True(prg.gameObject.active);
+		RunUntil(() => pc.m_percent > 0, 10);
+		Assert.Equal("startz", Application.loadedLevelName);
+		Assert.Equal(0.3f, prg.m_loadingBar.localScale.x, 3);
+		Host.Frame();
+		Assert.Equal(new[] { 11, 2, 9 }, cells());
+
+		RunUntil(() => Application.loadedLevelName == Scenes.Course, 10);
+		Host.Frames(2);
+		Assert.Equal(100, pc.m_percent);
+		Assert.Equal(new[] { 1, 0, 0 }, cells());
+		float shown = Time.time;
+		RunUntil(() => prg == null, 60);
+		Assert.True(Time.time - shown >= 0.9f);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// A touch going down where the camera shows the object.
+	static void Press(GameObject go, Camera cam)
+	{
+		Vector3 p = cam.WorldToScreenPoint(go.GetComponent<Renderer>().bounds.center);
+		Host.Touch(new Vector2(p.x, p.y), TouchPhase.Began);
+		Host.Frame();
+	}
+
+	[Fact]
+	public void PlayLeadsThroughTheDoorSelectToTheChosenDoorsLoadingScreenAndItsCourse()
+	{
+		StartMenu.LoadSceneFile = null;
+		Startz();
+		GameObject menu1 = GameObject.Find("StartMenu1"), play = menu1.transform.Find("Play").gameObject, playOn = menu1.transform.Find("Play_ON").gameObject;
+		StartMenuManager2 m2 = menu1.GetComponent<StartMenuManager1>().m_Next.GetComponent<StartMenuManager2>();
+		GameObject fade = m2.transform.Find("FadeIn").gameObject, door = m2.GetComponentInChildren<StartMenuDoorManager>().m_doorList[0].obj;
+		Camera select = m2.m_SelectCameraObj.GetComponent<Camera>();
+
+		// Play pressed: its pressed image, then the door select seen through its camera fitted to the bound.
+		Assert.False(playOn.active);
+		Press(play, m2.m_CameraMain.GetComponent<Camera>());
+		Assert.True(playOn.active);
+		RunUntil(() => m2.gameObject.active, 30);
+		Assert.False(menu1.active || m2.m_CameraMain.active || fade.active);
+		Assert.Equal(new Vector3(0, 0, -10), select.transform.position);
+		Assert.Equal(5f, select.orthographicSize);
+
+		// A door tapped: it opens, its scene is kept, the fade starts, then the loading screen with the door's art.
+		Host.Frame();
+		Press(door, select);
+		Assert.True(door.animation.isPlaying);
+		RunUntil(() => StartMenu.LoadSceneFile == Scenes.Course, 60);
+		Assert.True(fade.active && fade.renderer.enabled);
+		GameObject loading = m2.m_Next;
+		RunUntil(() => loading.active, 200);
+		Assert.False(m2.gameObject.active);
+		Assert.True(m2.m_CameraMain.active);
+		Host.Frame();
+		StartMenuBackground.LoadingData art = loading.GetComponent<StartMenuBackground>().m_list[0];
+		Assert.Same(art.m_back, loading.transform.Find("Back").renderer.sharedMaterial);
+		Assert.Same(art.m_front, loading.transform.Find("Front").renderer.sharedMaterial);
+		Assert.Equal("startz", Application.loadedLevelName);
+		RunUntil(() => Application.loadedLevelName == Scenes.Course, 30);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ProductDisplayShowsEachStandProductsRowHidesAModelSetAndBuysNothingWhileBillingIsClosed()
+	{
+		Startz();
+		sz_ProductsDisplay display = GameObject.Find("ProductDisplay").GetComponent<sz_ProductsDisplay>();
+		Renderer r = display.renderer;
+		// A product handed on as the start screen's FSM did: a model set has no row, each of the stand's products has its
+		// row of the ten-row strip.
+		display.SetProduct(dlc_reservedProduct.dlcset_1mdl, 1);
+		Assert.False(r.enabled);
+		List<sz_ItemStand.Element> list = GameObject.Find("ItemStand").GetComponent<sz_ItemStand>().m_product_list;
+		for (int i = 0; i < list.Count; i++) {
+			display.SetProduct(list[i].product, list[i].numOfSkills);
+			Assert.True(r.enabled);
+			Assert.Equal(i / 10f, Offset(r).y, 3);
+		}
+		Assert.False(display.Buy());
+		string error = null;
+		Assert.Equal(AC_InAppBilling.Status.IDLE, G.AC_InAppBilling.GetStatus(ref error));
+		Assert.Empty(Host.Exceptions);
 	}
 }
