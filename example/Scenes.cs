@@ -41,6 +41,7 @@ public static class Scenes
 		GameObject init = Go("_startzInit", null);
 		startzInit si = init.AddComponent<startzInit>();
 		init.AddComponent<PlayMakerFSM>();
+		Go("BugFix", null).AddComponent<BugFix>();
 		sz_ItemStand stand = Go("ItemStand", null).AddComponent<sz_ItemStand>();
 		stand.m_product_list = new System.Collections.Generic.List<sz_ItemStand.Element>();
 		for (dlc_reservedProduct p = dlc_reservedProduct.DLC_SKILL_START + 1; p < dlc_reservedProduct.DLC_SKILL_END; p++) {
@@ -76,11 +77,13 @@ public static class Scenes
 		// The door menu: title buttons, then the door select with its fade, then the loading screen of the chosen door.
 		GameObject menu1 = Go("StartMenu1", null), menu2 = Go("StartMenu2", null, false), next = Go("StartMenuLoading", null, false);
 		menu1.AddComponent<StartMenuManager1>().m_Next = menu2;
+		float y = -160;
 		foreach (string n in new string[] { "Exit", "Option", "Play" }) {
-			GameObject b = Quad(n, menu1, 0, 0, 160, 60);
+			GameObject b = Quad(n, menu1, 0, y, 160, 60);
 			b.AddComponent<exViewportPosition>();
 			b.AddComponent<StartMenuButtonCntrol>().m_waitsec = 0.2f;
-			Quad(n + "_ON", menu1, 0, 0, 160, 60).AddComponent<exViewportPosition>();
+			Quad(n + "_ON", menu1, 0, y, 160, 60).AddComponent<exViewportPosition>();
+			y += 80;
 		}
 		StartMenuManager2 m2 = menu2.AddComponent<StartMenuManager2>();
 		m2.m_Next = next;
@@ -621,6 +624,7 @@ public static class Scenes
 		s.m_tw.Camera1 = Go("Camera", tw, false);
 		s.m_tw.Camera1.AddComponent<Camera>();
 		Go("AndroidTwitter", sns).AddComponent<AndroidTwitter>().m_SNS = s;
+		s.m_courseName.Add(new SNS.Lang { id = Course, eng = Course, jpn = Course });
 		return s;
 	}
 

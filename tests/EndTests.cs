@@ -151,7 +151,7 @@ public class EndTests : Course
 			TwitterAndroidManager.RaiseLoginDidSucceed("runner");
 			RunUntil(() => log.ToString().Contains("postUpdate"), 30);
 			// The run's distance, in the message for a run that ended short of the goal.
-			Assert.Contains("postUpdate \"I ran for " + (int)G.V.RunningDistance + "m at the ", log.ToString());
+			Assert.Contains("postUpdate \"I ran for " + (int)G.V.RunningDistance + "m at the " + Id + " ", log.ToString());
 			TwitterAndroidManager.RaiseRequestSucceeded(null);
 			RunUntil(() => tw.SuccessMsg.active, 30);
 			RunUntil(() => !tw.gameObject.active, 200);

@@ -67,12 +67,8 @@ public class MenuTests : Scene
 
 	static void WaitForDlc(params string[] products) { RunUntil(() => Array.TrueForAll(products, p => G.AssetBundles.GetDlcObject(p) != null)); }
 
-	// The texture offset a script set on the renderer's material (the Material stand-in keeps it and has no getter).
-	static Vector2 Offset(Renderer r)
-	{
-		object values = typeof(Material).GetField("m_values", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(r.sharedMaterial);
-		return (Vector2)((Dictionary<string, object>)values)["_MainTex_ST.offset"];
-	}
+	// The texture offset a script set on the renderer's material.
+	static Vector2 Offset(Renderer r) { return r.sharedMaterial.GetTextureOffset("_MainTex"); }
 
 	[Fact]
 	public void ItemBoughtWithDistancePointsIsPaidForAndCounted()
@@ -270,7 +266,7 @@ public class MenuTests : Scene
 		// Play pressed: its pressed image, then the door select seen through its camera fitted to the bound.
 		Assert.False(playOn.active);
 		Press(play, m2.m_CameraMain.GetComponent<Camera>());
-		Assert.True(playOn.active);
+		Assert.True(playOn.active && !menu1.transform.Find("Exit_ON").gameObject.active);
 		RunUntil(() => m2.gameObject.active, 30);
 		Assert.False(menu1.active || m2.m_CameraMain.active || fade.active);
 		Assert.Equal(new Vector3(0, 0, -10), select.transform.position);

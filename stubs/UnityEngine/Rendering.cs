@@ -115,6 +115,7 @@ namespace UnityEngine
 		public void SetTexture(string propertyName, Texture texture) { m_values[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { m_values[propertyName + "_ST.offset"] = offset; }
+		public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "_ST.offset", Vector2.zero); }
 		public void SetTextureScale(string propertyName, Vector2 scale) { m_values[propertyName + "_ST.scale"] = scale; }
 	}
 
