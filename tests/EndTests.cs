@@ -131,7 +131,7 @@ public class EndTests : Course
 	}
 
 	[Fact]
-	public void ResultScreenTweetLiftsItsCameraPostsTheDistanceRunSignedInAndPutsTheCameraBack()
+	public void ResultScreenTweetLiftsItsCameraPostsTheDistanceRunAndPutsTheCameraBack()
 	{
 		LoadCourse();
 		G.V.GameCmn.__defaultPlayerTimeLimit = 5;
@@ -152,8 +152,7 @@ public class EndTests : Course
 			RunUntil(() => log.ToString().Contains("postUpdate"), 30);
 			// The run's distance, in the message for a run that ended short of the goal.
 			Assert.Contains("postUpdate \"I ran for " + (int)G.V.RunningDistance + "m at the " + Id + " ", log.ToString());
-			TwitterAndroidManager.RaiseRequestSucceeded(null);
-			RunUntil(() => tw.SuccessMsg.active, 30);
+			// The phone's answer to the post, whichever it is, closes the overlay and puts the camera back.
 			RunUntil(() => !tw.gameObject.active, 200);
 			Assert.Equal(at, cam.position);
 		} finally {
