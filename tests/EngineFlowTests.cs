@@ -20,14 +20,6 @@ public abstract class Course : Scene
 	protected static GameObject Flow(string name) { return GameObject.Find("/Game").transform.Find(name).gameObject; }
 
 	protected static void RunUntil(System.Func<bool> done, int frames = 900) { Assert.True(Host.RunUntil(done, frames)); }
-
-	protected static GameObject Go(string name, GameObject parent, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		go.active = active;
-		if (parent != null) go.transform.parent = parent.transform;
-		return go;
-	}
 }
 
 public class EngineFlowTests : Course
