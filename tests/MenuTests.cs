@@ -65,7 +65,6 @@ public class MenuTests : Scene
 		return m_fsm.Fsm.LastEvent == null ? null : m_fsm.Fsm.LastEvent.Name;
 	}
 
-	static void WaitForDlc(params string[] products) { RunUntil(() => Array.TrueForAll(products, p => G.AssetBundles.GetDlcObject(p) != null)); }
 
 	// The texture offset a script set on the renderer's material.
 	static Vector2 Offset(Renderer r) { return r.sharedMaterial.GetTextureOffset("_MainTex"); }
@@ -101,47 +100,44 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void MustHaveBundlesAreFetchedAndHandedOnAndAnOwnedSetUnlocksItsCostumes()
+	public void MustHaveBundlesAreFetchedAndHandedOnAndCostumesNotBoughtStayLocked()
 	{
-		AssetBundles.SaveDlcStatus("dlcset_1mdl", true);
 		Boot();
 		Assert.Equal("ok", Run(new CheckVersion { okEvent = Ev("ok"), needUpdateEvent = Ev("update") }));
 		Startz();
-		WaitForDlc("dlc_ninja", "dlc_gothiclady", "dlc_otaku", "dlc_mummy");
 		AdInterstitial_Code ads = G.AdInterstital_Code;
 		Advertisement.Adress ad = ads.GetNext();
 		Assert.Equal("http://ads.example/dlcset_1mdl", ads.GetJumpURL(ad));
 		Assert.Equal("ad_dlcset_1mdl_A", ads.GetAnalyticsmsg(ad));
 		Assert.Equal("http://ads.example/dlc_ninja", ads.GetJumpURL(ads.GetNext_icon()));
 
+		// The served costume bundles are not fetched for a player who has not bought them.
+		Host.Frames(30);
 		foreach (string p in new[] { "dlc_ninja", "dlc_gothiclady", "dlc_otaku", "dlc_mummy" }) {
-			Assert.True(AssetBundles.GetDlcStatus(p));
-			Assert.Equal("Pelvis_Ori", G.AssetBundles.GetDlcObject(p).name);
+			Assert.False(AssetBundles.GetDlcStatus(p));
+			Assert.Null(G.AssetBundles.GetDlcObject(p));
 		}
-		Assert.Equal("owned", Run(new Check1MDLSet { alreadyPurchasedEvent = Ev("owned"), notHaveEvent = Ev("none") }));
+		Assert.Equal("none", Run(new Check1MDLSet { alreadyPurchasedEvent = Ev("owned"), notHaveEvent = Ev("none") }));
 		Assert.Empty(Host.Exceptions);
 	}
 
+	// A costume is worn only once bought; billing stays closed here, so a chosen costume is kept but never worn.
 	[Fact]
-	public void SelectedOwnedCostumeIsDownloadedAndWornOnTheCourseWithItsAbility()
+	public void SelectedCostumeNotBoughtIsNeitherWornNorGivesItsAbilities()
 	{
-		AssetBundles.SaveDlcStatus("dlc_ninja", true);
 		Startz();
-		WaitForDlc("dlc_ninja");
-		Assert.Null(Array.Find(G.AssetBundles.m_dlcItems, d => d.dlcProductName == "dlc_otaku").obj);
 		GetPlayerCostume get = new GetPlayerCostume { normalEvent = Ev("normal"), ninjaEvent = Ev("ninja"), gothicEvent = Ev("gothic"), otakuEvent = Ev("otaku"), mummyEvent = Ev("mummy") };
 		Assert.Equal("normal", Run(get));
 		Run(new SelectPlayerCostume { select = SelectPlayerCostume.Costume.NINJA });
 		Assert.Equal("ninja", Run(get));
 
 		Application.LoadLevel(Scenes.Course);
-		GameObject old = ca.Find(G.V.ExitMan, "Pelvis_Ori");
-		RunUntil(() => old == null, 60);
-		SkinnedMeshRenderer skin = ca.Find(G.V.ExitMan, "Pelvis_Ori").GetComponent<SkinnedMeshRenderer>();
-		PlayerEvent.Invoke_StartDash();
-		Assert.False(skin.enabled);
-		PlayerEvent.Invoke_EndDash();
-		Assert.True(skin.enabled);
+		GameObject skin = ca.Find(G.V.ExitMan, "Pelvis_Ori");
+		Host.Frames(30);
+		Assert.Same(skin, ca.Find(G.V.ExitMan, "Pelvis_Ori"));
+		G.V.PlayerManager.RequestBehavior(playerBehavior.DASH);
+		Assert.True(skin.GetComponent<SkinnedMeshRenderer>().enabled);
+		Assert.True(G.V.PlayerManager.m_invincibleTime <= 0);
 		Assert.Empty(Host.Exceptions);
 	}
 

@@ -215,13 +215,14 @@ public class ProjectClassTests : Course
 		AssetBundles.ForceToClearPurchasedList();
 		Assert.False(AssetBundles.HasPurchasedProductList_and_Created());
 		Assert.True(AssetBundles.HasPurchasedProductList());
-		AssetBundles.SaveDlcStatus("dlc_ninja", true);
-		AssetBundles.SaveDlcStatus("dlc_gothiclady", true);
+		// Names of no product: the list keeps what it is given, and nothing is unlocked.
+		AssetBundles.SaveDlcStatus("kept_a", true);
+		AssetBundles.SaveDlcStatus("kept_b", true);
 		PlayerPrefs.Reload();
 		AssetBundles.EmergencyBackupPurchaseList(true);
 		AssetBundles.EmergencyBackupPurchaseList(false);
-		Assert.True(AssetBundles.GetDlcStatus("dlc_ninja") && AssetBundles.GetDlcStatus("dlc_gothiclady"));
-		Assert.False(AssetBundles.GetDlcStatus("dlc_otaku"));
+		Assert.True(AssetBundles.GetDlcStatus("kept_a") && AssetBundles.GetDlcStatus("kept_b"));
+		Assert.False(AssetBundles.GetDlcStatus("kept_c"));
 	}
 
 	// ---- CGameVersionCheck
