@@ -3,7 +3,6 @@
 // logged-out Twitter stand-in and with a signed-in user whose post is accepted, the result screen's tweet of the
 // distance run, and the debug start screen that picks the course.
 using System;
-using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -100,10 +99,7 @@ public class EndTests : Course
 		GameObject goal = GameObject.Find("GoalPlay");
 		Host.Frame();
 
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try {
+		Logged(log => {
 			// The result screen's Twitter button (the UI kit's call): no account, so the login fails.
 			goal.SendMessage("ActionForPushedTwitter");
 			Assert.Equal(20f, cam.position.y);
@@ -123,9 +119,7 @@ public class EndTests : Course
 			RunUntil(() => success.active, 30);
 			RunUntil(() => !tw.gameObject.active, 200);
 			Assert.Equal(0f, cam.position.y);
-		} finally {
-			Console.SetOut(console);
-		}
+		});
 		Assert.True(G.V.TimeTotalResult > 0);
 		Assert.Empty(Host.Exceptions);
 	}
@@ -140,10 +134,7 @@ public class EndTests : Course
 		Vector3 at = cam.position;
 		TwitterWaiting tw = G.V.SNS.m_tw;
 
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try {
+		Logged(log => {
 			// The result screen's Twitter button (the UI kit's call); the user signs in at the dialog.
 			result.ActionForPushedTwitter();
 			Assert.Equal(at + Vector3.up * 20f, cam.position);
@@ -155,9 +146,7 @@ public class EndTests : Course
 			// The phone's answer to the post, whichever it is, closes the overlay and puts the camera back.
 			RunUntil(() => !tw.gameObject.active, 200);
 			Assert.Equal(at, cam.position);
-		} finally {
-			Console.SetOut(console);
-		}
+		});
 		Assert.True(G.V.RunningDistance > 1);
 		Assert.Empty(Host.Exceptions);
 	}

@@ -1,7 +1,6 @@
 // Jobs that need the engine's and plugins' own part: the BGM the start flow plays and the game over fades out, the NPC
 // walker's turn round, and the game's immediate-mode screens (OnGUI): the debug servers' URLs after a relaunch that
 // asked for them, and the start screen's debug tools read back, a button pressed by its text and a typed Enter.
-using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -106,15 +105,10 @@ public class HostTests : Course
 		Assert.Contains(("Label", "UnityEngine.GameObject: " + Object.FindObjectsOfType(typeof(GameObject)).Length), Host.Drawn);
 
 		// The billing test panel's first button: the stand-in's answer to init reaches the panel's handler.
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try {
+		StringWriter log = Logged(_ => {
 			Host.PressButton("Initialize IAB");
 			Host.Frames(2);
-		} finally {
-			Console.SetOut(console);
-		}
+		});
 		Assert.Contains("BillingSupportedEventCalled b = False", log.ToString());
 
 		// The keyboard debug starts done; opened by unticking its done box in the Inspector, its text area ends on Enter.

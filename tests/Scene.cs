@@ -17,6 +17,20 @@ public abstract class Scene : IDisposable
 		Host.Reset();
 	}
 
+	// What the console printed while the steps ran (the plugin stand-ins log their calls there); the steps may read it.
+	protected static StringWriter Logged(Action<StringWriter> steps)
+	{
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try {
+			steps(log);
+		} finally {
+			Console.SetOut(console);
+		}
+		return log;
+	}
+
 	public virtual void Dispose()
 	{
 		Host.Reset();
