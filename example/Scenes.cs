@@ -256,11 +256,7 @@ public static class Scenes
 		player.AddComponent<ExitManChangeManager>();
 		s.PlayerSkillManager = player.AddComponent<PlayerSkillManager>();
 		// The player's shadow: a blank sprite laid flat on the ground.
-		GameObject shadow = Go("Shadow", null);
-		shadow.transform.localScale = new Vector3(1, 0.01f, 1);
-		shadow.AddComponent<MeshFilter>();
-		shadow.AddComponent<MeshRenderer>().material = new Material(Shader.Find("ex2D/Alpha Blended"));
-		pc.m_playerShadowPrefab = Host.MakePrefab(shadow);
+		pc.m_playerShadowPrefab = Host.MakePrefab(Quad("Shadow", null, 0, 0, 1, 0.01f));
 		pc.m_shadowY = 0.01f;
 		player.AddComponent<ExitManShadow>();
 
@@ -449,11 +445,9 @@ public static class Scenes
 	// A blank sprite: a renderer of w x h pixels at (x, y) from the screen centre.
 	static GameObject Quad(string name, GameObject parent, float x, float y, float w, float h)
 	{
-		GameObject go = Go(name, parent);
+		GameObject go = Blank(name, parent);
 		go.transform.position = new Vector3(x, y, 0);
 		go.transform.localScale = new Vector3(w, h, 1);
-		go.AddComponent<MeshFilter>();
-		go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("ex2D/Alpha Blended"));
 		return go;
 	}
 
@@ -703,10 +697,9 @@ public static class Scenes
 	{
 		T[] digits = new T[n];
 		for (int i = 0; i < n; i++) {
-			GameObject go = Go(prefix + i, parent, 0.3f - 0.1f * i, y, 0);
+			GameObject go = Blank(prefix + i, parent);
+			go.transform.localPosition = new Vector3(0.3f - 0.1f * i, y, 0);
 			go.transform.localScale = new Vector3(0.1f, 0.25f, 1);
-			go.AddComponent<MeshFilter>();
-			go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("ex2D/Alpha Blended"));
 			digits[i] = go.AddComponent<T>();
 		}
 		return digits;
