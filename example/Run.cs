@@ -38,10 +38,7 @@ public static class Run
 		version.Reset();
 		version.okEvent = new FsmEvent("ok");
 		version.needUpdateEvent = new FsmEvent("need_update");
-		fsm.RunAction(version);
-		Host.RunUntil(() => !fsm.IsRunning, 1000);
-		Say("boot: version check {0}: this app {1}, on the server '{2}'", fsm.Fsm.LastEvent == null ? "-" : fsm.Fsm.LastEvent.Name,
-			VersionAndroid.Version, G.VersionOnServer);
+		Say("boot: version check {0}: this app {1}, on the server '{2}'", RunAction(fsm, version), VersionAndroid.Version, G.VersionOnServer);
 		fsm.RunAction(new CheckBWStart());
 		Say("boot: first-run check loaded {0}", Application.loadedLevelName);
 		if (Application.loadedLevelName != "startz") Application.LoadLevel("startz");
@@ -52,9 +49,7 @@ public static class Run
 		sync.Reset();
 		sync.OkEvent = new FsmEvent("OK");
 		sync.NGEvent = new FsmEvent("NG");
-		fsm.RunAction(sync);
-		Host.RunUntil(() => !fsm.IsRunning, 1000);
-		Say("startz: server sync {0}: user {1} ({2}), hs_town_len on the server '{3}'", fsm.Fsm.LastEvent == null ? "-" : fsm.Fsm.LastEvent.Name,
+		Say("startz: server sync {0}: user {1} ({2}), hs_town_len on the server '{3}'", RunAction(fsm, sync),
 			G.UserInfoManager.GetUserID(), G.UserInfoManager.GetUserName(), G.AClient.GetUserVal(UserKey.HS_TOWN_LEN));
 
 		Application.LoadLevel(Scenes.Course);
@@ -63,6 +58,14 @@ public static class Run
 		PlayCourse();
 		Say("best on {0} saved: {1} m, distance points {2}, total distance {3} m", Scenes.Course,
 			G.UserInfoManager.GetCourseBestLen(Scenes.Course), G.UserInfoManager.GetDistancePoint(), G.UserInfoManager.GetTotalDistance());
+	}
+
+	// An action of a scene's FSM, run as PlayMaker ran it until it finished: the event it sent, or "-".
+	static string RunAction(PlayMakerFSM fsm, FsmStateAction action)
+	{
+		fsm.RunAction(action);
+		Host.RunUntil(() => !fsm.IsRunning, 1000);
+		return fsm.Fsm.LastEvent == null ? "-" : fsm.Fsm.LastEvent.Name;
 	}
 
 	static void PlayCourse()
