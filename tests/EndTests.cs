@@ -32,14 +32,6 @@ public class EndTests : Course
 		return result;
 	}
 
-	// A tap lifted where the camera shows the object.
-	static void Tap(GameObject go, Camera cam)
-	{
-		Vector3 p = cam.WorldToScreenPoint(go.GetComponent<Renderer>().bounds.center);
-		Host.Touch(new Vector2(p.x, p.y), TouchPhase.Ended);
-		Host.Frame();
-	}
-
 	[Fact]
 	public void ResultButtonsShowTheHouseAdFirstWhoseJumpOpensItsLinkAndWhoseNextGoesOnToRestartOrQuit()
 	{
@@ -61,10 +53,10 @@ public class EndTests : Course
 		result.ActionForPushedRestart();
 		RunUntil(() => panel.active, 30);
 		Assert.False(over.m_gameOverGUI.active);
-		Tap(ad, cam);
+		Touch(ad, cam, TouchPhase.Ended);
 		Assert.Equal(new[] { "http://ads.example/dlcset_1mdl" }, Host.OpenedURLs);
 		Assert.True(panel.active && over.gameObject.active);
-		Tap(next, cam);
+		Touch(next, cam, TouchPhase.Ended);
 		Assert.False(panel.active || over.gameObject.active);
 		Assert.True(Flow("_4_ResetStart").active);
 
@@ -72,8 +64,8 @@ public class EndTests : Course
 		result = RunToResult();
 		result.ActionForPushedQuit();
 		RunUntil(() => panel.active, 30);
-		Tap(ad, cam);
-		Tap(next, cam);
+		Touch(ad, cam, TouchPhase.Ended);
+		Touch(next, cam, TouchPhase.Ended);
 		Assert.Equal("startz", Application.loadedLevelName);
 		Assert.Equal(new[] { "http://ads.example/dlcset_1mdl", "http://ads.example/dlcset_1mdl" }, Host.OpenedURLs);
 		Assert.Equal(1f, Time.timeScale);

@@ -241,14 +241,6 @@ public class MenuTests : Scene
 		Assert.Empty(Host.Exceptions);
 	}
 
-	// A touch going down where the camera shows the object.
-	static void Press(GameObject go, Camera cam)
-	{
-		Vector3 p = cam.WorldToScreenPoint(go.GetComponent<Renderer>().bounds.center);
-		Host.Touch(new Vector2(p.x, p.y), TouchPhase.Began);
-		Host.Frame();
-	}
-
 	[Fact]
 	public void PlayLeadsThroughTheDoorSelectToTheChosenDoorsLoadingScreenAndItsCourse()
 	{
@@ -261,7 +253,7 @@ public class MenuTests : Scene
 
 		// Play pressed: its pressed image, then the door select seen through its camera fitted to the bound.
 		Assert.False(playOn.active);
-		Press(play, m2.m_CameraMain.GetComponent<Camera>());
+		Touch(play, m2.m_CameraMain.GetComponent<Camera>(), TouchPhase.Began);
 		Assert.True(playOn.active && !menu1.transform.Find("Exit_ON").gameObject.active);
 		RunUntil(() => m2.gameObject.active, 30);
 		Assert.False(menu1.active || m2.m_CameraMain.active || fade.active);
@@ -270,7 +262,7 @@ public class MenuTests : Scene
 
 		// A door tapped: it opens, its scene is kept, the fade starts, then the loading screen with the door's art.
 		Host.Frame();
-		Press(door, select);
+		Touch(door, select, TouchPhase.Began);
 		Assert.True(door.animation.isPlaying);
 		RunUntil(() => StartMenu.LoadSceneFile == Scenes.Course, 60);
 		Assert.True(fade.active && fade.renderer.enabled);

@@ -31,6 +31,14 @@ public abstract class Scene : IDisposable
 		return log;
 	}
 
+	// A touch for one frame where the camera shows the object.
+	protected static void Touch(GameObject go, Camera cam, TouchPhase phase)
+	{
+		Vector3 p = cam.WorldToScreenPoint(go.GetComponent<Renderer>().bounds.center);
+		Host.Touch(new Vector2(p.x, p.y), phase);
+		Host.Frame();
+	}
+
 	public virtual void Dispose()
 	{
 		Host.Reset();
