@@ -16,19 +16,14 @@ public class EndTests : Course
 		base.Dispose();
 	}
 
-	// The item select screen's OK, which its FSM gave: the screen closes itself.
-	static bool CloseItemSelect()
-	{
-		GameObject select = Flow("_2_Play").GetComponent<_2_Play>().m_rollingStart.m_SelecItems;
-		if (select.active) select.SetActiveRecursively(false);
-		return false;
-	}
-
 	// A run until the result screen is up: the short time limit runs out, and with no continue item the dialog closes.
 	static ResultScreenControl RunToResult()
 	{
 		ResultScreenControl result = Flow("_3_GameOver").GetComponent<_3_GameOver>().m_gameOverGUI.GetComponent<ResultScreenControl>();
-		RunUntil(() => CloseItemSelect() || result.m_obj.active, 1500);
+		RunUntil(() => {
+			CloseItemSelect();
+			return result.m_obj.active;
+		}, 1500);
 		return result;
 	}
 
@@ -82,7 +77,8 @@ public class EndTests : Course
 		RunUntil(() => {
 			if (Application.loadedLevelName == "Goal") return true;
 			if (hole.IsWorking()) hole.SendMessage("EndOFAnimation");
-			return CloseItemSelect();
+			CloseItemSelect();
+			return false;
 		}, 1500);
 		// The goal scene's waiting overlay: the bird, the two messages and its camera.
 		TwitterWaiting tw = GameObject.Find("/SNS").GetComponent<SNS>().m_tw;

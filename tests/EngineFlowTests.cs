@@ -20,6 +20,25 @@ public abstract class Course : Scene
 	protected static GameObject Flow(string name) { return GameObject.Find("/Game").transform.Find(name).gameObject; }
 
 	protected static void RunUntil(System.Func<bool> done, int frames = 900) { Assert.True(Host.RunUntil(done, frames)); }
+
+	// The item select screen's OK, which its FSM gave: the screen closes itself.
+	protected static void CloseItemSelect()
+	{
+		GameObject select = Flow("_2_Play").GetComponent<_2_Play>().m_rollingStart.m_SelecItems;
+		if (select.active) select.SetActiveRecursively(false);
+	}
+
+	// The rolling start up to play: the item select screen closes as its FSM did (skills set up), then the countdown.
+	protected static void StartRun(System.Action select = null)
+	{
+		_1_RollingStart rolling = Flow("_2_Play").GetComponent<_2_Play>().m_rollingStart;
+		RunUntil(() => rolling.m_SelecItems.active);
+		if (select != null) select();
+		G.V.PlayerSkillManager.SetUpSkill();
+		rolling.m_SelecItems.SetActiveRecursively(false);
+		RunUntil(() => !G.V.IsInRollingStart);
+		Assert.Equal(playerBehavior.RUN, G.V.CurrentBehviorType);
+	}
 }
 
 public class EngineFlowTests : Course

@@ -40,9 +40,8 @@ public class HostTests : Course
 	// The run until its time is out; the item select screen's OK as its FSM gave it.
 	static void RunToGameOver()
 	{
-		_1_RollingStart rolling = Flow("_2_Play").GetComponent<_2_Play>().m_rollingStart;
 		RunUntil(() => {
-			if (rolling.m_SelecItems.active) rolling.m_SelecItems.SetActiveRecursively(false);
+			CloseItemSelect();
 			return Flow("_3_GameOver").active;
 		}, 1500);
 	}

@@ -1,24 +1,11 @@
 // The course's jobs in play that the example's run does not reach: item pickups and what each does to the player,
 // a continue accepted with a continue item owned, the skills taken at the rolling start, and the pause menu's
 // Restart and Exit, and the player's shadow once the player is high.
-using System;
 using UnityEngine;
 using Xunit;
 
 public class PlayTests : Course
 {
-	// The rolling start up to play: the item select screen closes as its FSM did (skills set up), then the countdown.
-	static void StartRun(Action select = null)
-	{
-		_1_RollingStart rolling = Flow("_2_Play").GetComponent<_2_Play>().m_rollingStart;
-		RunUntil(() => rolling.m_SelecItems.active);
-		if (select != null) select();
-		G.V.PlayerSkillManager.SetUpSkill();
-		rolling.m_SelecItems.SetActiveRecursively(false);
-		RunUntil(() => !G.V.IsInRollingStart);
-		Assert.Equal(playerBehavior.RUN, G.V.CurrentBehviorType);
-	}
-
 	// An item the course laid on the pavement (a root named by the item's script, a trigger child tagged Item), once
 	// the course has laid one.
 	static Collider Item<T>() where T : Component

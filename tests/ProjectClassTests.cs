@@ -39,14 +39,6 @@ public class ProjectClassTests : Course
 		RunUntil(() => Flow("_1_Start").active);
 	}
 
-	// The item select screen's OK, which its FSM gave: the screen closes itself.
-	static bool CloseItemSelect()
-	{
-		GameObject select = GameObject.Find("/Game/_1_RollingStart").GetComponent<_1_RollingStart>().m_SelecItems;
-		if (select.active) select.SetActiveRecursively(false);
-		return true;
-	}
-
 	// ---- ca
 	[Fact]
 	public void SAwakeResolvesItsPathsToInactiveObjectsToo()
@@ -115,7 +107,10 @@ public class ProjectClassTests : Course
 		RunUntil(() => G.V.IsInRollingStart);
 		Assert.Equal(LayerMask.NameToLayer("NoDisplay"), pause.transform.GetChild(0).gameObject.layer);
 		Assert.False(pause.m_valid || G.V.InputGame.m_valid);
-		RunUntil(() => CloseItemSelect() && !G.V.IsInRollingStart);
+		RunUntil(() => {
+			CloseItemSelect();
+			return !G.V.IsInRollingStart;
+		});
 		Assert.Equal(place, pause.transform.position);
 		Assert.Equal(LayerMask.NameToLayer("GUI"), pause.transform.GetChild(0).gameObject.layer);
 		Assert.True(pause.m_valid && G.V.InputGame.m_valid);
