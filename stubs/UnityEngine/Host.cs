@@ -39,8 +39,6 @@ namespace UnityEngine
 		static Scene s_asyncScene;
 		static AsyncOperation s_async;
 		static int s_asyncFrames;
-		static string s_press;
-		static char s_typed;
 
 		public static void RegisterScene(int buildIndex, string name, Action build)
 		{
@@ -94,10 +92,6 @@ namespace UnityEngine
 				foreach (Animation a in FindAll(typeof(Animation), false)) if (a.m_on) a.Advance(Time.deltaTime);
 				CallAll("LateUpdate");
 				Drawn.Clear();
-				GUI.s_press = s_press;
-				Event.current.character = s_typed;
-				s_press = null;
-				s_typed = '\0';
 				CallAll("OnGUI");
 				GUI.s_press = null;
 				Event.current.character = '\0';
@@ -150,8 +144,8 @@ namespace UnityEngine
 			QuitRequested = false;
 			Exceptions.Clear();
 			Drawn.Clear();
-			s_press = null;
-			s_typed = '\0';
+			GUI.s_press = null;
+			Event.current.character = '\0';
 		}
 
 		// Input for the next frame: touches and keys last that frame; the mouse and axes hold until changed.
@@ -159,8 +153,8 @@ namespace UnityEngine
 		public static void Key(KeyCode key) { Input.s_nextKeys.Add(key); }
 		public static void Mouse(Vector3 pos, bool down) { Input.s_mousePosition = pos; Input.s_nextMouse = down; }
 		public static void Axis(string name, float value) { Input.s_axes[name] = value; }
-		public static void PressButton(string text) { s_press = text; }
-		public static void Type(char character) { s_typed = character; }
+		public static void PressButton(string text) { GUI.s_press = text; }
+		public static void Type(char character) { Event.current.character = character; }
 
 		public static void TriggerEnter(Collider self, Collider other)
 		{
