@@ -141,6 +141,27 @@ public class MenuTests : Scene
 		Assert.Empty(Host.Exceptions);
 	}
 
+	// With the server down the DLC list never comes: nothing is owned, and a chosen costume is not worn.
+	[Fact]
+	public void WithTheServerDownNoCostumeIsOwnedAndAChosenOneIsNotWorn()
+	{
+		Boot();
+		GameServer.Stop();
+		Host.Frames(60);
+		Application.LoadLevel("startz");
+		Host.Frame();
+		m_fsm = GameObject.Find("_startzInit").GetComponent<PlayMakerFSM>();
+		Assert.Null(G.AssetBundles.m_dlcItems);
+		Assert.Equal("none", Run(new Check1MDLSet { alreadyPurchasedEvent = Ev("owned"), notHaveEvent = Ev("none") }));
+		Run(new SelectPlayerCostume { select = SelectPlayerCostume.Costume.NINJA });
+
+		Application.LoadLevel(Scenes.Course);
+		GameObject skin = ca.Find(G.V.ExitMan, "Pelvis_Ori");
+		Host.Frames(30);
+		Assert.Same(skin, ca.Find(G.V.ExitMan, "Pelvis_Ori"));
+		Assert.Empty(Host.Exceptions);
+	}
+
 	[Fact]
 	public void PurchasesStayClosedWithoutTheLicenceAndAnOfficialDevice()
 	{

@@ -257,6 +257,7 @@ public class AssetBundles : MonoBehaviour { // 全端末共通同じ動きをす
 	/// </summary>
 	private Data Find(string pn)
 	{
+		if( m_dlcItems == null) return null;
 		foreach (var d in m_dlcItems) {
 			if( d.dlcProductName == pn)
 			{

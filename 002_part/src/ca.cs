@@ -26,10 +26,10 @@ public static class ca {
 			return m_object.transform;
 		}
 		/// <summary>
-		/// The renderer's bounds with the centre measured from the object's position.
+		/// The renderer's bounds with the centre measured from the object's position, whether it is switched on or off.
 		/// </summary>
 		public Bounds GetRendererBounds(){
-			Bounds bounds = m_object.GetComponentInChildren<Renderer>().bounds;
+			Bounds bounds = m_object.GetComponentsInChildren<Renderer>(true)[0].bounds;
 			bounds.center -= m_object.transform.position;
 			return bounds;
 		}
