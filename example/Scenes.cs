@@ -17,13 +17,11 @@ public static class Scenes
 	}
 
 	// The services that live across scenes (each keeps its object on load): the ranking client, billing, the offer
-	// wall, the help page check, the banner and the asset bundles the version check waits on; and the boot's FSM.
+	// wall, the help page check, the banner and the asset bundles the version check waits on; the house-ad code they
+	// set up; Game Center and iAd, which remove themselves off their phones; and the boot's FSM.
 	static void Boot()
 	{
-		GameObject svc = Go("ClientSvc", null);
-		svc.AddComponent<ClientSvcManager>();
-		svc.AddComponent<ClientSvc>();
-		svc.AddComponent<UserInfoManager>();
+		ClientService();
 		Go("AC_InAppBilling", null).AddComponent<AC_InAppBilling>().m_use = true;
 		Go("AppDriverApp", null).AddComponent<AppDriverApp>();
 		Go("ACheckHelpHtml", null).AddComponent<ACheckHelpHtml>();
@@ -31,7 +29,20 @@ public static class Scenes
 		admob.AddComponent<AdMob>().m_use = true;
 		Go("AdMobAndroidAdapterForTD", admob).AddComponent<AdMobAndroidAdapterForTD>();
 		Bundles();
+		Go("AdInterstitial", null).AddComponent<AdInterstitial_Code>();
+		Go("AppleGameCenter", null).AddComponent<AppleGameCenter>();
+		Go("Ad_iAd", null).AddComponent<Ad_iAd>().m_use = true;
 		Go("_boot", null).AddComponent<PlayMakerFSM>();
+	}
+
+	// The ranking client with the user's records; startz makes one from it when it is the first scene.
+	static GameObject ClientService()
+	{
+		GameObject svc = Go("ClientSvc", null);
+		svc.AddComponent<ClientSvcManager>();
+		svc.AddComponent<ClientSvc>();
+		svc.AddComponent<UserInfoManager>();
+		return svc;
 	}
 
 	// The start screen: startzInit with the item stand, the FSM that syncs with the server and starts the course, the
@@ -55,6 +66,7 @@ public static class Scenes
 			count.AddComponent<sz_ItemCounter>().m_skill = skill;
 		}
 		si.ItemStand = stand;
+		si.dbg_ClientSVC_prefab = Host.MakePrefab(ClientService);
 		Quad("ProductDisplay", stand.gameObject, 0, 0, 200, 60).AddComponent<sz_ProductsDisplay>();
 		Go("AdInterstitial", null).AddComponent<AdInterstitial_Code>();
 		Bundles();
@@ -137,6 +149,7 @@ public static class Scenes
 		Go("RenderingQueueDefines", null).AddComponent<RenderingQueueDefines>();
 		Go("start3D", null).AddComponent<start3D>();
 		Go("AdInterstitial", null).AddComponent<AdInterstitial_Code>();
+		Diagnostics();
 
 		GameObject cams = Go("Cameras", null);
 		cams.AddComponent<CameraManager>();
@@ -307,7 +320,7 @@ public static class Scenes
 		Go("No", cont).AddComponent<GUIContinue2No>();
 		GameObject peep = Quad("PeepHole", guiRoot, 0, 0, 800, 480);
 		peep.GetComponent<Renderer>().enabled = false;
-		peep.AddComponent<Animation>();
+		peep.AddComponent<Animation>().clip = Clip("PeepHole");
 		PeepHole peepHole = peep.AddComponent<PeepHole>();
 		peepHole.m_scale = 3;
 		GameObject gameOver = Go("GameOver", guiRoot, false);
@@ -318,6 +331,10 @@ public static class Scenes
 		result.m_reffer = Go("ResultLayout", gameOver);
 		result.m_mat = new Material(Shader.Find("ex2D/Alpha Blended"));
 		result.m_resultScreenTextures = new ResultScreenControl.deathPanelSet[0];
+		// The course's icon, drawn with its entry's texture.
+		StageIconControl icon = Go("StageIcon", gameOver).AddComponent<StageIconControl>();
+		icon.m_stageIcon = Quad("Icon", icon.gameObject, -250, 100, 100, 100);
+		icon.m_data = new StageIconControl.dataset[] { new StageIconControl.dataset { name = Course, tex = new Texture2D(100, 100, TextureFormat.ARGB32, false) } };
 		// The score and high score digits, laid out as their ResultLayout twins, drawn from ResultScreenAsset's cells.
 		foreach (string n in new string[] { "Score", "HiScore" }) {
 			float y = n == "Score" ? 0.5f : -0.5f;
@@ -339,6 +356,7 @@ public static class Scenes
 		GameCmn gameCmn = game.AddComponent<GameCmn>();
 		GameScore score = game.AddComponent<GameScore>();
 		s.AppleGameCenter_3D = game.AddComponent<AppleGameCenter_3D>();
+		game.AddComponent<Ad_iAd_3D>();
 		GameObject parts = Go("GUIParts", game);
 		Go("Time", Go("GameInfo", parts, false)).AddComponent<GUITimer>();
 		InputGUIControl igc = Go("InputGUIControl", parts).AddComponent<InputGUIControl>();
@@ -499,6 +517,29 @@ public static class Scenes
 		return ab3;
 	}
 
+	// A developer's diagnostics, kept in the scene and switched off: the frame rate and the platform list (ex2D labels
+	// kept at their screen corners) and the coroutine tests.
+	static void Diagnostics()
+	{
+		GameObject debug = Go("Debug", null);
+		Label<FrameRate>(debug, -390, 230, exPlane.Anchor.TopLeft);
+		Label<GUIDbgPlatformInfo>(debug, -390, -230, exPlane.Anchor.BotLeft);
+		Go("CoroutineTest", debug, false).AddComponent<CoroutineTest>();
+		Go("CoroutineTest2", debug, false).AddComponent<CoroutineTest2>();
+		Go("CoroutineTest3", debug, false).AddComponent<CoroutineTest3>();
+	}
+
+	// A switched-off ex2D label at (x, y) with T, kept at its anchor's corner of the screen.
+	static void Label<T>(GameObject parent, float x, float y, exPlane.Anchor anchor) where T : Component
+	{
+		GameObject go = Blank(typeof(T).Name, parent);
+		go.active = false;
+		go.transform.position = new Vector3(x, y, 0);
+		go.AddComponent<exSpriteFont>().anchor = anchor;
+		go.AddComponent<GUIex2DAdjustScreen>();
+		go.AddComponent<T>();
+	}
+
 	// The left and right lane areas of a control set.
 	static void Lanes(GameObject set)
 	{
@@ -604,7 +645,8 @@ public static class Scenes
 		return clip;
 	}
 
-	// The Twitter overlay: the bird while waiting, the error and success messages and the camera that shows them.
+	// The Twitter overlay: the bird that spins while waiting, the error and success messages and the camera that shows
+	// them.
 	static SNS Sns()
 	{
 		GameObject sns = Go("SNS", null);
@@ -613,12 +655,14 @@ public static class Scenes
 		GameObject tw = Go("TwitterWaiting", sns, false);
 		s.m_tw = tw.AddComponent<TwitterWaiting>();
 		s.m_tw.TwitterBird = Go("TwitterBird", tw, false);
+		s.m_tw.TwitterBird.AddComponent<TwittweBird>();
 		s.m_tw.ErrorMsg = Go("ErrorMsg", tw, false);
 		s.m_tw.SuccessMsg = Go("SuccessMsg", tw, false);
 		s.m_tw.Camera1 = Go("Camera", tw, false);
 		s.m_tw.Camera1.AddComponent<Camera>();
 		Go("AndroidTwitter", sns).AddComponent<AndroidTwitter>().m_SNS = s;
 		s.m_courseName.Add(new SNS.Lang { id = Course, eng = Course, jpn = Course });
+		s.m_courseName.Add(new SNS.Lang { id = "OFC", eng = "OFC", jpn = "OFC" });
 		return s;
 	}
 
@@ -724,7 +768,7 @@ public static class Scenes
 		for (int i = 0; i < 4; i++) Blank("Smoke", Go(i.ToString(), slide));
 		slide.AddComponent<SmokeSlideEffect>().smokeControllData = new SmokeControllerData();
 		GameObject hit = Go("HitEffect", effects);
-		Blank("Effect", hit).AddComponent<Animation>();
+		Blank("Effect", hit).AddComponent<Animation>().clip = Clip("Hit");
 		hit.AddComponent<GetEffect>();
 		hit.AddComponent<HitEffect>();
 		Go("Invincible", effects).AddComponent<InvincibleEffect>();
@@ -732,7 +776,9 @@ public static class Scenes
 		Achieve1000 a1000 = Go("Achieve1000", effects).AddComponent<Achieve1000>();
 		a1000.m_obj = Go("Effect", a1000.gameObject);
 		a1000.m_animObjBG = Blank("BG", a1000.m_obj).AddComponent<Animation>();
+		a1000.m_animObjBG.clip = Clip("BG");
 		a1000.m_animObjFE = Blank("FE", a1000.m_obj).AddComponent<Animation>();
+		a1000.m_animObjFE.clip = Clip("FE");
 		// The blow lines shown round the camera while running, dashing and dying: a set of three lines, each a blank
 		// sprite that plays its clip, which the manager copies up to the most lines a mode shows.
 		BlowEffectManager blow = Go("BlowLines", effects).AddComponent<BlowEffectManager>();

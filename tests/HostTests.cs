@@ -1,6 +1,7 @@
 // Jobs that need the engine's and plugins' own part: the BGM the start flow plays and the game over fades out, the NPC
-// walker's turn round, and the game's immediate-mode screens (OnGUI): the debug servers' URLs after a relaunch that
-// asked for them, and the start screen's debug tools read back, a button pressed by its text and a typed Enter.
+// walker's turn round, the game's immediate-mode screens (OnGUI): the debug servers' URLs after a relaunch that
+// asked for them, and the start screen's debug tools read back, a button pressed by its text and a typed Enter; and
+// the house ads that a boot staying up sets up after its timer.
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -118,5 +119,14 @@ public class HostTests : Course
 		Host.Type('\n');
 		Host.Frame();
 		Assert.True(keys.m_done);
+	}
+
+	[Fact]
+	public void BootThatStaysUpFiveSecondsSetsUpTheHouseAds()
+	{
+		Scenes.Register();
+		Application.LoadLevel(0);
+		Host.Frames(5 * 60 + 10);
+		Assert.Empty(Host.Exceptions);
 	}
 }
