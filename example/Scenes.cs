@@ -300,7 +300,21 @@ public static class Scenes
 		hud.m_MeterDigit = Digits<GUIStaticsAtlas>("Meter_", statics, 4, 0.25f);
 		hud.m_SecDigit = Digits<GUIStaticsAtlas>("Second_", statics, 3, 0);
 		hud.m_TotalTimeDigit = Digits<GUIStaticsAtlas>("Total_", statics, 3, -0.25f);
+		// The item select screen: each skill's picture drawn from its atlases' cells (blank), the info text and OK.
 		GameObject selectItems = Go("SelectItems", guiRoot, false);
+		Texture blank = new Texture2D(128, 640, TextureFormat.ARGB32, false);
+		float x = -300;
+		foreach (System.Type t in new System.Type[] { typeof(GUIRollingStartSkillSelectDash), typeof(GUIRollingStartSkillSelectFree), typeof(GUIRollingStartSkillSelectHiJump), typeof(GUIRollingStartSkillSelectSlow) }) {
+			GameObject sel = Go(t.Name, selectItems);
+			sel.AddComponent(t);
+			GUIRollingStartSkillAtlas atlas = Quad("GUIRollingStartSkillAtlas", sel, x, 60, 120, 120).AddComponent<GUIRollingStartSkillAtlas>();
+			atlas.m_DashSpeedUpAtlas = atlas.m_SkillAtlas = atlas.m_SkillAtlas_2 = atlas.m_OKAtlas = blank;
+			x += 200;
+		}
+		GameObject info = Go("GUIRollingStartSkillSelectInfo", selectItems, 0, -80, 0);
+		info.AddComponent<TextMesh>();
+		info.AddComponent<GUIRollingStartSkillSelectInfo>();
+		Quad("GUIRollingStartSkillSelectOK", selectItems, 0, -180, 160, 60).AddComponent<GUIRollingStartSkillSelectOK>();
 		GameObject cont = Go("Continue", guiRoot, false);
 		GUIContinue2 continue2 = cont.AddComponent<GUIContinue2>();
 		Go("Yes", cont).AddComponent<GUIContinue2Yes>();
@@ -650,7 +664,8 @@ public static class Scenes
 		return go;
 	}
 
-	// The debug start: its screen (a camera, two pages: the start and next buttons, then a back button) picks the course.
+	// The debug start: its screen (a camera, two pages: the start and next buttons, then a back button, each page with
+	// its cheats) picks the course and the cheats the run uses.
 	static GameObject DebugStart(GameObject game, GameObject next, GameObject course)
 	{
 		GameObject dbg = Go("_00_DebugStartScreen", game, false);
@@ -667,8 +682,29 @@ public static class Scenes
 		page0.transform.Find("Start").gameObject.AddComponent<StartGameButton>();
 		Block("Next", page0, new Vector3(300, 0, 0), new Vector3(100, 60, 1)).AddComponent<NextPage>();
 		Block("Back", page1, new Vector3(-300, 0, 0), new Vector3(100, 60, 1)).AddComponent<BackPage>();
+		// The course, auto run, time limit and undead count on the first page; items, NPCs, the forced camera, the input
+		// method and the BGM on the second; each page scaled to the screen.
+		Cheat<CourceDataTextChange>(page0, 180);
+		Cheat<AutoRunTextChange>(page0, 100);
+		Cheat<RunningTimeTextChange>(page0, -100);
+		Cheat<UnDeadModeTextChange>(page0, -180);
+		Cheat<ItemOnOff>(page1, 180);
+		Cheat<NpcOnOff>(page1, 90);
+		Cheat<StartCameraSelect>(page1, 0);
+		Cheat<InputStartSelect>(page1, -90);
+		Cheat<SSBgmOnOff>(page1, -180);
+		page0.AddComponent<SSScalePage>();
+		page1.AddComponent<SSScalePage>();
 		screen.AddComponent<DebugStartScreen>();
 		return dbg;
+	}
+
+	// A cheat of the debug screen: a touchable blank label across the page, with the font its script writes to.
+	static void Cheat<T>(GameObject page, float y) where T : Component
+	{
+		GameObject go = Block(typeof(T).Name, page, new Vector3(0, y, 0), new Vector3(400, 60, 1));
+		go.AddComponent<exSpriteFont>();
+		go.AddComponent<T>();
 	}
 
 	// The left pavement's items, off the lanes: half milk, first-aid kit, toilet paper, tablet and milk.
