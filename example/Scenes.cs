@@ -189,6 +189,13 @@ public static class Scenes
 		cd.m_startingObjs_Platform = new GameObject[] { road, road, road };
 		cd.m_backGroundObj = Go("Background", null, false);
 		Go("Sky", cd.m_backGroundObj, false);
+		// The course's rail beyond the left wall: its train (scenery, no collider) runs from the start mark to the end
+		// mark and starts again.
+		GameObject rail = Go("Rail", cd.m_backGroundObj, -20, 1.5f, 0);
+		TrainControlNeo train = Blank("Train", rail).AddComponent<TrainControlNeo>();
+		train.transform.localScale = new Vector3(3, 3, 20);
+		train.m_startMark = Go("StartMark", rail);
+		train.m_endMark = Go("EndMark", rail, 0, 0, 300);
 		LevelCmn.featureSet[] features = new LevelCmn.featureSet[(int)LevelCmn.partEnum.NUM];
 		for (int i = 0; i < features.Length; i++) features[i] = new LevelCmn.featureSet();
 		features[(int)LevelCmn.partEnum.PLATFORM] = Feature(road);
@@ -197,7 +204,18 @@ public static class Scenes
 		features[(int)LevelCmn.partEnum.GROUND_ITEM_R] = Feature(Pavement());
 		features[(int)LevelCmn.partEnum.GROUND_L] = Feature(Walkers());
 		features[(int)LevelCmn.partEnum.GROUND_ITEM_L] = Feature(PavementItems());
-		cd.m_courses = new LevelCmn.courseSet[] { new LevelCmn.courseSet { courseName = Course, length = 1000, features = features } };
+		// Two course sets a run passes through: the street, then a stretch with no cars.
+		LevelCmn.featureSet[] noCars = (LevelCmn.featureSet[])features.Clone();
+		noCars[(int)LevelCmn.partEnum.NPC] = new LevelCmn.featureSet();
+		cd.m_courses = new LevelCmn.courseSet[] { new LevelCmn.courseSet { courseName = Course, length = 400, features = features },
+			new LevelCmn.courseSet { courseName = Course + "_NoCars", length = 600, features = noCars } };
+		// The course's light and its haze: linear fog from 50 m to 300 m.
+		cd.m_ambientLight = new Color(0.5f, 0.5f, 0.55f, 1);
+		cd.m_fog = true;
+		cd.m_fogColor = new Color(0.75f, 0.8f, 0.85f, 1);
+		cd.m_fogMode = FogMode.Linear;
+		cd.m_fogStartDistance = 50;
+		cd.m_fogEndDistance = 300;
 
 		GameObject platforms = Go("Platforms", null, false);
 		platforms.AddComponent<PlatformManager>();
@@ -424,6 +442,15 @@ public static class Scenes
 		Effects(effects);
 		Go("Events", null).AddComponent<EventManager>();
 		Go("Analytics", null).AddComponent<Analytics>();
+		// Blossom petals showered over the road at the start: a pool of petals from two prefabs, a few dropped each second.
+		ShowerBlossom shower = Go("ShowerBlossom", null, 0, 5, 30).AddComponent<ShowerBlossom>();
+		shower.m_prefabs = new GameObject[] { Petal("Petal0"), Petal("Petal1") };
+		shower.m_numberOfBlossom = 20;
+		shower.m_startNumberOfBlossom = 4;
+		shower.m_hight = 10;
+		shower.m_width = 16;
+		shower.m_depth = 40;
+		shower.m_periodtimeOfShowup = 1;
 		// A train beyond the left wall that passes the player now and then.
 		Box("Train", null, new Vector3(-12, 1.5f, 0), new Vector3(3, 3, 20), "Death_Train").gameObject.AddComponent<TrainControl>().m_waitTime = 5;
 	}
@@ -749,6 +776,15 @@ public static class Scenes
 			line.clip = Clip("Blow");
 			line.AddClip(line.clip, line.clip.name);
 		}
+	}
+
+	// A blossom petal: a blank sprite with its body and its own update.
+	static GameObject Petal(string name)
+	{
+		GameObject petal = Blank(name, null);
+		petal.AddComponent<Rigidbody>();
+		petal.AddComponent<ShowerBlossomUpdate>();
+		return Host.MakePrefab(petal);
 	}
 
 	static BlowEffectManager.effectDefineClass Blow(playerBehavior behavior, int lines, float interval)

@@ -84,4 +84,40 @@ public class EngineFlowTests : Course
 		Assert.True(G.V.InputGame.transform.Find("Digital2").gameObject.active);
 		Assert.False(G.V.InputGame.transform.Find("Digital").gameObject.active);
 	}
+
+	[Fact]
+	public void TheRailTrainRunsFromItsStartMarkToItsEndMarkAndStartsAgain()
+	{
+		LoadCourse();
+		RunUntil(() => Flow("_1_Start").active);
+		TrainControlNeo train = G.V.CourseDataManager.m_CourseData.m_backGroundObj.GetComponentInChildren<TrainControlNeo>();
+		Vector3 start = train.m_startMark.transform.position, end = train.m_endMark.transform.position;
+		RunUntil(() => train.transform.position.z > start.z + 1);
+		Assert.False(train.m_startMark.active || train.m_endMark.active);
+		Assert.Equal(start.x, train.transform.position.x);
+		RunUntil(() => train.transform.position.z > end.z - 1, 2000);
+		RunUntil(() => train.transform.position.z < start.z + 1);
+		RunUntil(() => train.transform.position.z > start.z);
+		Assert.Equal(start.x, train.transform.position.x);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ARunPassesIntoTheSecondCourseSetUnderTheCoursesFogAndLight()
+	{
+		RenderSettings.fog = false; // as a scene starts
+		LoadCourse();
+		StartRun();
+		CourseData cd = G.V.CourseDataManager.m_CourseData;
+		Assert.True(RenderSettings.fog);
+		Assert.Equal(cd.m_fogMode, RenderSettings.fogMode);
+		Assert.Equal(cd.m_fogColor, RenderSettings.fogColor);
+		Assert.Equal(cd.m_fogStartDistance, RenderSettings.fogStartDistance);
+		Assert.Equal(cd.m_fogEndDistance, RenderSettings.fogEndDistance);
+		Assert.Equal(cd.m_ambientLight, RenderSettings.ambientLight);
+
+		Assert.Same(cd.m_courses[0], G.V.CourseManager.dbg_cur_courseSet);
+		RunUntil(() => G.V.CourseManager.dbg_cur_courseSet == cd.m_courses[1], 3000);
+		Assert.True(G.V.RunningRealDistance > cd.m_courses[0].length && G.V.TimeLeft > 0);
+	}
 }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum FogMode { ExponentialSquared = 3 }
+	public enum FogMode { Linear = 1, ExponentialSquared = 3 }
 
 	public enum TextureFormat { ARGB32 = 5 }
 
