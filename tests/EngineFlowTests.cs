@@ -120,4 +120,17 @@ public class EngineFlowTests : Course
 		RunUntil(() => G.V.CourseManager.dbg_cur_courseSet == cd.m_courses[1], 3000);
 		Assert.True(G.V.RunningRealDistance > cd.m_courses[0].length && G.V.TimeLeft > 0);
 	}
+
+	[Fact]
+	public void BlossomsDroppedFallBelowTheShowerAndAreDroppedAgain()
+	{
+		LoadCourse();
+		ShowerBlossom shower = GameObject.Find("ShowerBlossom").GetComponent<ShowerBlossom>();
+		RunUntil(() => shower.transform.childCount > 0 && shower.transform.GetChild(0).gameObject.active);
+		GameObject petal = shower.transform.GetChild(0).gameObject;
+		RunUntil(() => !petal.active);
+		Assert.True(petal.transform.position.y < shower.transform.position.y - shower.m_hight / 2);
+		RunUntil(() => petal.active);
+		Assert.Empty(Host.Exceptions);
+	}
 }

@@ -86,6 +86,7 @@ namespace UnityEngine
 				Input.NextFrame();
 				RunStarts();
 				CallAll("FixedUpdate");
+				foreach (Rigidbody r in FindAll(typeof(Rigidbody), false)) r.Step(Time.deltaTime);
 				Resume(0);
 				CallAll("Update");
 				Resume(1);

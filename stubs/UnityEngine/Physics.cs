@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's physics (Unity is not rebuilt; nothing is simulated): colliders are boxes that follow
 // their transform; CharacterController.Move moves its transform and lands on the top of a collider under it;
-// Physics.Raycast tests the ray against the live colliders' bounds; Rigidbody holds its velocity.
+// Physics.Raycast tests the ray against the live colliders' bounds; a Rigidbody that is not kinematic falls and
+// moves by its velocity each physics step.
 using System;
 using System.Collections.Generic;
 
@@ -80,6 +81,13 @@ namespace UnityEngine
 		public Vector3 velocity;
 
 		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
+
+		internal void Step(float dt)
+		{
+			if (isKinematic) return;
+			velocity += new Vector3(0, -9.81f, 0) * dt;
+			transform.position += velocity * dt;
+		}
 		public void Sleep() {}
 		public void WakeUp() {}
 	}
