@@ -29,7 +29,6 @@ public static class Scenes
 		admob.AddComponent<AdMob>().m_use = true;
 		Go("AdMobAndroidAdapterForTD", admob).AddComponent<AdMobAndroidAdapterForTD>();
 		Bundles();
-		Go("AdInterstitial", null).AddComponent<AdInterstitial_Code>();
 		Go("AppleGameCenter", null).AddComponent<AppleGameCenter>();
 		Go("Ad_iAd", null).AddComponent<Ad_iAd>().m_use = true;
 		Go("_boot", null).AddComponent<PlayMakerFSM>();
@@ -68,7 +67,6 @@ public static class Scenes
 		si.ItemStand = stand;
 		si.dbg_ClientSVC_prefab = Host.MakePrefab(ClientService);
 		Quad("ProductDisplay", stand.gameObject, 0, 0, 200, 60).AddComponent<sz_ProductsDisplay>();
-		Go("AdInterstitial", null).AddComponent<AdInterstitial_Code>();
 		Bundles();
 		Go("AdMob_StartZ", null).AddComponent<AdMob_StartZ>();
 
@@ -148,7 +146,6 @@ public static class Scenes
 		Go("BugFix", null).AddComponent<BugFix>();
 		Go("RenderingQueueDefines", null).AddComponent<RenderingQueueDefines>();
 		Go("start3D", null).AddComponent<start3D>();
-		Go("AdInterstitial", null).AddComponent<AdInterstitial_Code>();
 		Diagnostics();
 
 		GameObject cams = Go("Cameras", null);
@@ -542,9 +539,10 @@ public static class Scenes
 	}
 
 	// AssetBundles3D with its prefab: the asset bundle service on the published URLs, fetching the house ads and the
-	// DLC list at start.
+	// DLC list at start; and the house-ad code it sets up once they are in.
 	static AssetBundles3D Bundles()
 	{
+		Go("AdInterstitial", null).AddComponent<AdInterstitial_Code>();
 		AssetBundles3D ab3 = Go("AssetBundles3D", null).AddComponent<AssetBundles3D>();
 		ab3.m_assetBundles_prefab = Host.MakePrefab(() => {
 			GameObject o = Go("AssetBundles", null);

@@ -49,6 +49,11 @@ public class MenuTests : Scene
 	{
 		if (m_fsm == null) Boot();
 		Assert.True(Host.RunUntil(() => { Thread.Sleep(1); return G.AssetBundles != null && (G.NeedUpdate || G.AssetBundles.m_dlcItems != null); }, 250));
+		LoadStartz();
+	}
+
+	void LoadStartz()
+	{
 		Application.LoadLevel("startz");
 		Host.Frame();
 		m_fsm = GameObject.Find("_startzInit").GetComponent<PlayMakerFSM>();
@@ -148,9 +153,7 @@ public class MenuTests : Scene
 		Boot();
 		GameServer.Stop();
 		Host.Frames(60);
-		Application.LoadLevel("startz");
-		Host.Frame();
-		m_fsm = GameObject.Find("_startzInit").GetComponent<PlayMakerFSM>();
+		LoadStartz();
 		Assert.Null(G.AssetBundles.m_dlcItems);
 		Assert.Equal("none", Run(new Check1MDLSet { alreadyPurchasedEvent = Ev("owned"), notHaveEvent = Ev("none") }));
 		Run(new SelectPlayerCostume { select = SelectPlayerCostume.Costume.NINJA });
