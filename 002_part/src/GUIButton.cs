@@ -104,7 +104,7 @@ public class GUIButton : MonoBehaviour
 	void OnEnable()
 	{
 		m_pushed = false;
-		Init();
+		StartCoroutine(Init());
 
 		if(m_renderObj != null && m_renderObj.animation != null && m_renderObj.animation.enabled) {
 			// Scales playback speed by the inverse of timeScale so the fade keeps real-time length
@@ -120,7 +120,7 @@ public class GUIButton : MonoBehaviour
 	{
 		if(m_renderObj.animation != null && m_renderObj.animation.enabled) {
 			if(Time.timeScale != 0 && Time.timeScale != 1){
-				m_renderObj.animation["Fade_On"].speed = 1.0f/Time.timeScale;
+				m_renderObj.animation["On_Fade_Out"].speed = 1.0f/Time.timeScale;
 			}
 			m_renderObj.animation.Play("On_Fade_Out");
 			S.Log(this.name+": Play On_Fade_Out");

@@ -31,7 +31,7 @@ public class GUIPauseRollingStartMove : MonoBehaviour
 	{
 		yield return StartCoroutine(ca.RollingStartMove_coroutine(
 			m_pauseObj,new Vector3(m_startX,m_pauseObj.transform.position.y,m_pauseObj.transform.position.z),
-			1.0f,
+			m_time,
 			MultiScreen.Anchor.RightCenter
 			));
 

@@ -36,10 +36,9 @@ public class GUISkillRollingStartMove : MonoBehaviour
 	
 	IEnumerator StartMove_coroutine()
 	{
-		// The passed duration is fixed at 1.0, so m_time has no effect.
 		yield return StartCoroutine(ca.RollingStartMove_coroutine(m_skillBtnObj, 
 		                                                  new Vector3(m_skillBtnObj.transform.position.x, m_startY, m_skillBtnObj.transform.position.z), 
-		                                                  1.0f, 
+		                                                  m_time, 
 		                                                  MultiScreen.Anchor.BotCenter));
 		
 		

@@ -31,11 +31,10 @@ public class GUIStaticsRollingStartMove : MonoBehaviour
 	
 	IEnumerator StartMove_coroutine()
 	{
-		// The duration passed is fixed at 1.0, so m_time has no effect.
 		yield return 
 			StartCoroutine(ca.RollingStartMove_coroutine(m_staticsObj, 
 		                                                  new Vector3(m_staticsObj.transform.position.x, m_startY, m_staticsObj.transform.position.z), 
-		                                                  1.0f, 
+		                                                  m_time, 
 		                                                  MultiScreen.Anchor.TopCenter));
 		
 		// The countdown only starts once the panel has finished sliding in.

@@ -36,7 +36,7 @@ public class InputGame : MonoBehaviour {
         }
         set
         {
-            if (value != __isAnalogOrDigital)
+            if (value != isAnalogOrDigital)
             {
                 __isAnalogOrDigital = value;
                 PlayerPrefs.SetInt("isAnalogOrDigital", __isAnalogOrDigital ? 1 : 0);

@@ -238,8 +238,7 @@ public class Item_window_action : MonoBehaviour
 		foreach( RateTable table in m_ratioTable )
 		{
 			sum	+= table.ratio;
-			// Because the test is <=, the first entry gets one extra roll value.
-			if( rnd <= sum )
+			if( rnd < sum )
 			{
 				return table.item;
 			}
@@ -263,9 +262,7 @@ public class Item_window_action : MonoBehaviour
 		}
 		else
 		{
-			// The int Random.Range excludes its max, so the last table entry never shows during
-			// the dummy spin. A table of length 1 always gives index 0.
-			int index			= Random.Range( 0, m_ratioTable.Length -1 );
+			int index			= Random.Range( 0, m_ratioTable.Length );
 			m_displayItem		= m_ratioTable[ index ].item;
 			m_itemPanel.m_item	= m_displayItem;
 			m_itemPanel.DisplayItem();
