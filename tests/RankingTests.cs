@@ -265,4 +265,35 @@ public class RankingTests : Scene
 		Assert.StartsWith("[CS100] Download Error=", error.outMessage.Value);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void ARenameTheServerDoesNotTakeIsReportedAsAnError()
+	{
+		Boot(User("7", "Rin"));
+		G.UserInfoManager.SetUserID("7");
+		Assert.Equal("OK", Sync());
+		// "na" is the service's placeholder for no value, so the server keeps the old name.
+		Run(new UpdateDBUserName { username = "na" });
+		Wait(() => !G.AClient.IsBusy());
+		GetDBError error = new GetDBError { outMessage = new FsmString() };
+		Run(error);
+		Assert.StartsWith("[CSM004]", error.outMessage.Value);
+		Assert.Equal("Rin", G.UserInfoManager.GetUserName());
+	}
+
+	[Fact]
+	public void OnADeviceWithACommaDecimalMarkTheSyncReadsAndSendsPointDecimals()
+	{
+		Boot(User("7", "Rin", "hs_town_time", "55.25"));
+		G.UserInfoManager.SetUserID("7");
+		G.UserInfoManager.SetCourseBestTime("Town", 42.5f);
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+		try {
+			Assert.Equal("OK", Sync());
+		} finally {
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
+		Assert.Equal("42.5", G.AClient.GetUserVal(UserKey.HS_TOWN_TIME));
+	}
 }

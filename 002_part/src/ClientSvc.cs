@@ -146,11 +146,10 @@ public class ClientSvc : MonoBehaviour {
         }
 
         Hashtable ht1 = PerseText(download.text);
-        // PerseText returns null when the tags are missing or the Base64 is bad, so this call
-        // throws on such a reply.
-        if (ht1.Contains("ERROR"))
+        // PerseText returns null when the tags are missing or the Base64 is bad.
+        if (ht1 == null || ht1.Contains("ERROR"))
         {
-            m_latestErrorMessage = (string)ht1["ERROR"];
+            m_latestErrorMessage = ht1 == null ? "[CS101] Parse Error" : (string)ht1["ERROR"];
             m_toplists = null;
         }
         else
@@ -283,9 +282,8 @@ public class ClientSvc : MonoBehaviour {
 			return 0f;
 		}
 	
-		// float.Parse uses the current culture, so a device that uses a comma as the decimal mark
-		// can misread "1.5" or throw.
-		return float.Parse(value);
+		// The server writes a point as the decimal mark, whatever the device's culture.
+		return float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
     public string GetUserInfo(UserKey key)
@@ -439,9 +437,9 @@ public class ClientSvc : MonoBehaviour {
         }
 
         Hashtable ht1 = PerseText(download.text);
-        if (ht1.Contains("ERROR"))
+        if (ht1 == null || ht1.Contains("ERROR"))
         {
-            m_latestErrorMessage = (string)ht1["ERROR"];
+            m_latestErrorMessage = ht1 == null ? "[CS202] Parse Error" : (string)ht1["ERROR"];
             m_positionList = null;
         }
         else

@@ -272,7 +272,7 @@ public class ClientSvcManager : MonoBehaviour
 			float point = m_clientSvc.GetUserInfoAsFloat(key);
 			if ( highScoreInGame != 0 && highScoreInGame != point ){
                 keys.Add(key);
-                vals.Add(highScoreInGame.ToString());
+                vals.Add(highScoreInGame.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
 		};
 		
@@ -399,7 +399,6 @@ public IEnumerator UpdateBestScoreFlow(){
     /// </summary>
     public string GetUserVal( UserKey key )
     {
-		m_errormsg = string.Empty;		
         string keystr = key.ToString().ToLower();
 		
 		int id = GetUserID();

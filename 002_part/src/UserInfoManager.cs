@@ -236,7 +236,7 @@ public class UserInfoManager : MonoBehaviour
     private bool _setHighScore(string savekey, float val) {
         float currentScore = _getHighScore(savekey);
         // Only a strictly greater length is written, truncated, e.g. 123.9 becomes 123.
-        if (val >= 0.0f && val > currentScore) {
+        if (val >= 0.0f && (int)val > currentScore) {
             ZDBUtil.SetInt(savekey, (int)val);
             return true;
         } else {
