@@ -55,7 +55,7 @@ public class AwardStar : MonoBehaviour {
 			}
 			// Indexing materials gives this renderer its own material copy, so the tint does not
 			// spread to other stars sharing the asset.
-			mr.materials[0].SetColor( "Main Color", col);
+			mr.materials[0].SetColor( "_Color", col);
 			
 		} else if ( v == 3) {
 			m_poop.gameObject.SetActiveRecursively( true);

@@ -32,7 +32,7 @@ public class FadeInOut : MonoBehaviour
         {
             m_textures[i] = new Texture2D(1, 1, TextureFormat.ARGB32, false);
             //最初に黒にしておく
-            m_textures[i].SetPixel(0, 0, new Color(0, 0, 0, i / 256f));
+            m_textures[i].SetPixel(0, 0, new Color(0, 0, 0, i / 255f));
             m_textures[i].Apply();
         }
         Material material = new Material(Shader.Find("ex2D/Alpha Blended"));
@@ -47,6 +47,8 @@ public class FadeInOut : MonoBehaviour
         }
     }
     private void Work() {
+        // A fade still running would keep swapping textures over the new one.
+        StopAllCoroutines();
         renderer.enabled = true;
         // Just past the near plane so the quad sits in front of everything the camera draws.
         transform.position = m_camera.transform.position + new Vector3(0, 0, m_camera.nearClipPlane + 0.1f);
@@ -103,6 +105,8 @@ public class FadeInOut : MonoBehaviour
             renderer.material.mainTexture = m_textures[(int)i];
             i += Time.deltaTime / step_time;
         }
+        // Ends opaque, whichever level the last step reached.
+        renderer.material.mainTexture = m_textures[255];
     }
 
     /// <summary>

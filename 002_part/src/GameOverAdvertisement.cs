@@ -98,7 +98,7 @@ public class GameOverAdvertisement : MonoBehaviour
     {
         Texture tex = this.renderer.material.mainTexture;
         // Height is fixed at 10 units and width follows the texture: 1024x512 gives 20x10.
-        float scaleX = 10 * tex.width / tex.height;
+        float scaleX = 10f * tex.width / tex.height;
 
         // The next button is then centred on the ad's top-right corner.
         transform.localScale = new Vector3(scaleX, 10, 1);

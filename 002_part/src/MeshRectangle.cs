@@ -12,8 +12,8 @@ public class MeshRectangle : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		m_mf = GetComponent<MeshFilter>();
-		// Builds a 1x1 quad centred on this object's pivot.
-		m_mf.mesh = CreateOneRectangle(1f, 1f);
+		// Builds an m_width x m_height quad centred on this object's pivot.
+		m_mf.mesh = CreateOneRectangle(m_width, m_height);
 		
 		if(Application.isEditor){ 
 			// Necessary in editor mode, otherwise the shader refer to wierd mesh.
@@ -38,7 +38,7 @@ public class MeshRectangle : MonoBehaviour {
 		vertices[3] = new Vector3(+ w, + h, 0);
 
 		for(int i = 0; i < normals.Length; i++)
-			normals[i] = Vector3.up;
+			normals[i] = -Vector3.forward;
 
 		// UVs cover the whole texture once, with (0,0) at the bottom-left corner and (1,1) at the
 		// top-right.

@@ -44,6 +44,7 @@ public class MultiScreen {
 			case Anchor.BotCenter:		return Adjust_BotCenter(org);
 			case Anchor.Center:			return Adjust_Center(org);
 			case Anchor.RightCenter:	return Adjust_RightCenter(org);
+			case Anchor.LeftCenter:		return Adjust_LeftCenter(org);
 		}
 
 		Debug.LogError("UnExpected!");
@@ -52,8 +53,14 @@ public class MultiScreen {
 
 	static Vector3 Adjust_RightCenter(Vector3 org){
 		float deltaX_ref = ca.RefScreen_TopRight().x - org.x;
-		float deltaX = ca.Screen_TopRight().x - deltaX_ref * ratio_w;
-		return new Vector3(deltaX, org.y, org.z);
+		float deltaX = (float)BugFix.V.ScreenWidth / 2f - deltaX_ref * ratio_w;
+		return new Vector3(deltaX, org.y * ratio, org.z);
+	}
+
+	static Vector3 Adjust_LeftCenter(Vector3 org){
+		float deltaX_ref = org.x - ca.RefScreen_TopLeft().x;
+		float deltaX = - (float)BugFix.V.ScreenWidth / 2f + deltaX_ref * ratio_w;
+		return new Vector3(deltaX, org.y * ratio, org.z);
 	}
 
 	static Vector3 Adjust_BotRight(Vector3 org){
@@ -72,7 +79,7 @@ public class MultiScreen {
 	static Vector3 Adjust_BotCenter(Vector3 org){
 		float cur_delta_y = org.y - -240f;
 		float deltaY = cur_delta_y * ratio_h - (float)BugFix.V.ScreenHight / 2f;
-		return new Vector3(org.x, deltaY, org.z);
+		return new Vector3(org.x * ratio, deltaY, org.z);
 	}
 	static Vector3 Adjust_TopCenter(Vector3 org){
 		float x = org.x * ratio;
@@ -106,8 +113,8 @@ public class MultiScreen {
 	static Vector3 Adjust_TopLeft(Vector3 org){
 		float deltaX_ref = Mathf.Abs(ca.RefScreen_TopLeft().x - org.x);
 		float deltaY_ref = Mathf.Abs(ca.RefScreen_TopLeft().y - org.y);
-		float deltaX = -(float)Screen.width / 2f + deltaX_ref * ratio;
-		float deltaY = (float)Screen.height / 2f - deltaY_ref * ratio;
+		float deltaX = -(float)BugFix.V.ScreenWidth / 2f + deltaX_ref * ratio;
+		float deltaY = (float)BugFix.V.ScreenHight / 2f - deltaY_ref * ratio;
 
 		return new Vector3(deltaX, deltaY, org.z);
 	}

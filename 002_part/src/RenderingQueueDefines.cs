@@ -47,6 +47,8 @@ public class RenderingQueueDefines : MonoBehaviour
 			return FadeCartain;
 		case RenderingQueue.ControlButtons:
 			return ControlButtons;
+		case RenderingQueue.ControlArea:
+			return ControlArea;
 		case RenderingQueue.Icons:
 			return Icons;
 		case RenderingQueue.ItemWindow:

@@ -111,6 +111,7 @@ namespace UnityEngine
 
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public void SetColor(string propertyName, Color color) { m_values[propertyName] = color; }
+		public Color GetColor(string propertyName) { return Get(propertyName, Color.black); }
 		public void SetFloat(string propertyName, float value) { m_values[propertyName] = value; }
 		public void SetTexture(string propertyName, Texture texture) { m_values[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
