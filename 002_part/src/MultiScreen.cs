@@ -54,13 +54,13 @@ public class MultiScreen {
 	static Vector3 Adjust_RightCenter(Vector3 org){
 		float deltaX_ref = ca.RefScreen_TopRight().x - org.x;
 		float deltaX = (float)BugFix.V.ScreenWidth / 2f - deltaX_ref * ratio_w;
-		return new Vector3(deltaX, org.y * ratio, org.z);
+		return new Vector3(deltaX, org.y, org.z);
 	}
 
 	static Vector3 Adjust_LeftCenter(Vector3 org){
 		float deltaX_ref = org.x - ca.RefScreen_TopLeft().x;
 		float deltaX = - (float)BugFix.V.ScreenWidth / 2f + deltaX_ref * ratio_w;
-		return new Vector3(deltaX, org.y * ratio, org.z);
+		return new Vector3(deltaX, org.y, org.z);
 	}
 
 	static Vector3 Adjust_BotRight(Vector3 org){
