@@ -163,4 +163,24 @@ public class EndTests : Course
 		Assert.Same(town.GetComponent<CourseData>(), G.V.CourseDataManager.m_CourseData);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	// The time running out while a bump into a walker still knocks the player back: the player stays dead behind the
+	// result screen.
+	[Fact]
+	public void TimeOutDuringAKnockbackLeavesThePlayerDead()
+	{
+		LoadCourse();
+		G.V.GameCmn.__defaultPlayerTimeLimit = 5;
+		StartRun();
+		// The clock shows 0 for the last second (30 frames); the half-second knockback starts 10 frames before its end.
+		RunUntil(() => G.V.TimeLeft < 1);
+		Host.Frames(20);
+		Host.TriggerEnter(G.V.ExitManCharCntr, Array.Find(G.V.Platforms.GetComponentsInChildren<Collider>(), c => c.tag == "MobNPC"));
+		Assert.Equal(playerBehavior.HITSTH, G.V.CurrentBehviorType);
+		RunToResult();
+		Host.Frames(30);
+		Assert.Equal("Time Out", G.V.CauseOfDeath);
+		Assert.Equal(playerBehavior.DEATH, G.V.CurrentBehviorType);
+		Assert.Empty(Host.Exceptions);
+	}
 }

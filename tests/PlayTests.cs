@@ -161,4 +161,22 @@ public class PlayTests : Course
 		Assert.Equal(new Vector3(man.position.x, G.V.PlayerCmn.m_shadowY, man.position.z), shadow.position);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	// A bump into a walker as the pause button fades, then the pause menu's Restart while the knockback still runs, in a
+	// run with free turn: the next run, set up without free turn, starts running and cannot turn in a jump or slide.
+	[Fact]
+	public void RunAfterARestartDuringAKnockbackStartsRunningWithOnlyItsOwnSkills()
+	{
+		LoadCourse();
+		StartRun(() => G.V.PlayerSkillManager.skillFreeTurn = 1);
+		Tap("Pause_r");
+		Take(System.Array.Find(G.V.Platforms.GetComponentsInChildren<Collider>(), c => c.tag == "MobNPC"));
+		RunUntil(() => Flow("_2_Play").GetComponentInChildren<_2a_Pause>().m_restart.gameObject.active, 60);
+		Assert.Equal(playerBehavior.HITSTH, G.V.CurrentBehviorType);
+		Tap("Restart_r");
+		RunUntil(() => Flow("_2_Play").active);
+		StartRun(() => G.V.PlayerSkillManager.skillFreeTurn = 0);
+		Assert.False(G.V.PlayerCmn.m_behaviorData.jump.enableTurn || G.V.PlayerCmn.m_behaviorData.slide.enableTurn);
+		Assert.Empty(Host.Exceptions);
+	}
 }

@@ -68,7 +68,7 @@ public class BonusCmn : MonoBehaviour {
 };
 /// <summary>
 /// Counts down once; UpdateTimer is true only on the frame the timer crosses below zero, and false
-/// afterwards.
+/// afterwards. A timer of zero fires on its first update.
 /// </summary>
 public class timerCounter
 {
@@ -80,7 +80,7 @@ public class timerCounter
 
 	public bool UpdateTimer()
 	{
-		if (m_timer > 0f)
+		if (m_timer >= 0f)
 		{
 			m_timer -= Time.deltaTime;
 			if (m_timer < 0f)

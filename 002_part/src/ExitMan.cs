@@ -185,7 +185,8 @@ public class ExitManAttachItem : MonoBehaviour
 		kari.transform.localScale = target.transform.localScale;
 
 		// Destroy takes effect at the end of the frame, so the old node still exists during this
-		// frame.
+		// frame; it is deactivated first, so the renderer lookup after the swap skips it.
+		target.SetActiveRecursively(false);
 		Destroy(target);
 	}
 
@@ -193,7 +194,7 @@ public class ExitManAttachItem : MonoBehaviour
 	public void Attach()
 	{
 		Change(m_dlc_Pelvis_Ori);
-		// The renderer is fetched again after the attachment. Detach skips this refetch.
+		// The renderer is fetched again after the attachment, as after Detach.
 		G.V.ExitMan.GetComponent<ExitMan>().ReconfigSkin();
 	}
 
@@ -201,6 +202,7 @@ public class ExitManAttachItem : MonoBehaviour
 	public void Detach()
 	{
 		Change(m_ref_Pelvis_Ori);
+		G.V.ExitMan.GetComponent<ExitMan>().ReconfigSkin();
 	}
 }
 
@@ -286,7 +288,7 @@ public class ExitManChangeManager : MonoBehaviour
 		temp.m_ref_Pelvis_Ori = m_ref_Pelvis_Ori;
 
 		G.V.ExitMan.SetActiveRecursively( false );
-		temp.Attach();
+		temp.Detach();
 		G.V.ExitMan.SetActiveRecursively( true );
 	}
 

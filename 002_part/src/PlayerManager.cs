@@ -503,6 +503,11 @@ public class PlayerManager : MonoBehaviour {
         RequestBehavior(playerBehavior.RUN);
     }
     public void NortifyGameEnded() {
+        // A knockback still running ends with the game, so it cannot later turn the dead player
+        // back to WEAKEN, and a continue's request is not refused.
+        StopAllCoroutines();
+        m_banFromRequest = false;
+        G.V.PlayerCollider.enabled = true;
         RequestMode_internal(playerBehavior.DEATH);
     }
 
@@ -554,6 +559,12 @@ public class PlayerManager : MonoBehaviour {
 
     [ContextMenu("Reset Start")]
     public void Restart() {
+        // A knockback cut short by the restart, or by deactivating this object before it, leaves
+        // no ban on requests, disabled collider or invincibility for the next run.
+        StopAllCoroutines();
+        m_banFromRequest = false;
+        G.V.PlayerCollider.enabled = true;
+        m_invincibleTime = -1;
 
         m_playerMotionCntr.SetMotion(playerMotion.IDLE, G.V.PlayerCmn.m_motionData.crossfade_time_default);
         G.V.CurrentBehviorType = playerBehavior.IDLE;

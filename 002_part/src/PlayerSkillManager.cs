@@ -67,6 +67,10 @@ public class PlayerSkillManager : MonoBehaviour {
         if(skillFreeTurn!=0){
             G.V.PlayerCmn.m_behaviorData.jump.enableTurn = true;
             G.V.PlayerCmn.m_behaviorData.slide.enableTurn = true;
+        }else{
+            // Without the skill, turning is off again after a run that had it.
+            G.V.PlayerCmn.m_behaviorData.jump.enableTurn = false;
+            G.V.PlayerCmn.m_behaviorData.slide.enableTurn = false;
         }
         // The jump force is multiplied by 1 + skillHiJump, so one skill gives double force.
         G.V.PlayerCmn.m_behaviorData.jump.up_force=m_savedDefaultJumpForce*(1+skillHiJump);

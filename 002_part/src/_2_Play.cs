@@ -115,8 +115,8 @@ public class _2_Play : MonoBehaviour {
 				float time     = G.V.TimeTotalResult;
 				float bestTime = G.UserInfoManager.GetCourseBestTime(G.CurrentCourseID);
 
-				// Without covering the full goal distance, the stored best becomes 99999,
-				// replacing any earlier best.
+				// Without covering the full goal distance, 99999 is passed; SetCourseBestTime keeps
+				// only a faster time, so an earlier best stays.
 				if(G.V.RunningDistance < G.V.GoalDistance)
 					bestTime = 99999f;
 				else
