@@ -129,4 +129,22 @@ public class HostTests : Course
 		Host.Frames(5 * 60 + 10);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	// A release build (its asset bundles set to RELEASE) uses the release servers and shows no debug server URLs.
+	[Fact]
+	public void ReleaseBuildUsesTheReleaseServers()
+	{
+		try {
+			Scenes.Register();
+			Application.LoadLevel(0);
+			GameObject.Find("AssetBundles3D").GetComponent<AssetBundles3D>().m_assetBundles_prefab.GetComponent<AssetBundles>().m_urlMode = URLMODE.RELEASE;
+			Host.Frames(2);
+			Assert.Equal(ND.GetServerURL(URLMODE.RELEASE), ND.GetServerURL());
+			Assert.Equal(ND.GetRankingURL(URLMODE.RELEASE), ND.GetRankingURL());
+			Host.Frame();
+			Assert.DoesNotContain(Host.Drawn, d => d.Text.StartsWith("SERVER"));
+		} finally {
+			AssetBundles.s_urlMode = URLMODE.AUTO;
+		}
+	}
 }

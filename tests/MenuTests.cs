@@ -87,8 +87,9 @@ public class MenuTests : Scene
 
 		WithdrawDistancePoint pay = new WithdrawDistancePoint { distancePointOfPayment = price.Price_DistancePointer, OKEvent = Ev("OK"), NGEvent = Ev("NG") };
 		Assert.Equal("OK", Run(pay));
-		// GiveItemToUser never finishes: its state is left by another event.
-		m_fsm.RunAction(new GiveItemToUser { itemName = "dlc_dashspeed_a" });
+		// GiveItemToUser finishes, for a known item and for an unknown one.
+		Run(new GiveItemToUser { itemName = "dlc_dashspeed_a" });
+		Run(new GiveItemToUser { itemName = "none" });
 		Assert.Equal("NG", Run(pay));
 		GetMyDistancePoint mine = new GetMyDistancePoint { myDistancePoint = new FsmInt() };
 		Run(mine);
@@ -323,5 +324,39 @@ public class MenuTests : Scene
 		string error = null;
 		Assert.Equal(AC_InAppBilling.Status.IDLE, G.AC_InAppBilling.GetStatus(ref error));
 		Assert.Empty(Host.Exceptions);
+	}
+
+	// In the editor a set bought before the DLC list came is kept as bought; its download waits for the list.
+	[Fact]
+	public void SetBoughtInTheEditorBeforeTheDlcListCameIsKeptWithoutAnError()
+	{
+		RuntimePlatform platform = Host.Platform;
+		try {
+			Host.Platform = RuntimePlatform.WindowsEditor;
+			Boot();
+			GameServer.Stop();
+			Host.Frames(60);
+			LoadStartz();
+			Assert.Equal("bought", Run(new Buy1MDLSet { successPurchasedEvent = Ev("bought"), canelledPurchaseEvent = Ev("cancelled") }));
+			Host.Frames(2);
+			Assert.True(AssetBundles.GetDlcStatus("dlcset_1mdl"));
+			Assert.Null(G.AssetBundles.GetDlcObject("dlcset_1mdl"));
+			Assert.Empty(Host.Exceptions);
+		} finally {
+			Host.Platform = platform;
+		}
+	}
+
+	// The bundles fetched once are taken from the cache on the next launch, even with the server unreachable.
+	[Fact]
+	public void BundlesFetchedOnceComeFromTheCacheOnTheNextLaunch()
+	{
+		Startz();
+		GameServer.Stop();
+		Host.Reset();
+		Scenes.Register();
+		Application.LoadLevel(0);
+		RunUntil(() => G.AssetBundles != null && G.AssetBundles.m_dlcItems != null, 250);
+		Assert.NotNull(G.AssetBundles.GetObject(AB_ID.GAMEOVER_AD));
 	}
 }

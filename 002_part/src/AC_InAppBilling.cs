@@ -544,7 +544,10 @@ public class AC_InAppBilling : MonoBehaviour
             {
                 if (c >= '0' && c <= '9')
                 {
-                    Aver = int.Parse(c.ToString());
+                    Aver = Aver * 10 + int.Parse(c.ToString());
+                }
+                else if (Aver > 0)
+                {
                     break;
                 }
             }

@@ -216,7 +216,7 @@ public class AssetBundles : MonoBehaviour { // 全端末共通同じ動きをす
 		Data dlc_i = Find (id);	// d_i is a prot
 		// A set product unlocks each linked product: each is marked purchased, then loaded if it
 		// isn't loaded yet.
-		if (dlc_i.useType == UseType.DLC_SET && dlc_i.obj != null) {	// Dlc is productsLinked Products List
+		if (dlc_i != null && dlc_i.useType == UseType.DLC_SET && dlc_i.obj != null) {	// Dlc is productsLinked Products List
 			ACDLC_ProductsListForSetItem apls = ((GameObject)dlc_i.obj).GetComponent<ACDLC_ProductsListForSetItem>();
 			foreach (var pn in apls.productNames)
 			{
@@ -297,13 +297,14 @@ public class AssetBundles : MonoBehaviour { // 全端末共通同じ動きをす
 	}
 	IEnumerator Download_sub(Data d)
 	{
+		if (d == null) yield break;
 		if (d.obj != null) {
 			S.Log(d.dlcProductName + " Alrady loaded");
 			yield break;
 		}
 		
 		// - - AssetBundles Load
-		string adr1 = ND.GetServerURL() + "/" + GetPlatform1Chr() + "/" + d.filename + ".unity3d?time=" + Guid.NewGuid();
+		string adr1 = ND.GetServerURL() + "/" + GetPlatform1Chr() + "/" + d.filename + ".unity3d";
 
 		// With the same URL and cache version, Unity returns the cached bundle instead of fetching
 		// it again.
@@ -321,6 +322,7 @@ public class AssetBundles : MonoBehaviour { // 全端末共通同じ動きをす
 				d.runningError = DateTime.Now.ToShortTimeString() + "<OK>";
 				S.Log ("<OK>:" + adr1);
 			}
+			m_download.assetBundle.Unload(false);
 		}
 		// Disposed on every path; only the extracted mainAsset is kept in obj.
 		m_download.Dispose();

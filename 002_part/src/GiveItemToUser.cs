@@ -14,9 +14,11 @@ public class GiveItemToUser : FsmStateAction
         if (element == null)
         {
             Debug.LogError("Unexepected! " + ToString());
+            Finish();
             return;
         }
         // Adds numOfSkills units of the skill to the existing count.
         ItemBuyManager.AddNumToItem(element.skill, element.numOfSkills);
+        Finish();
     }
 }

@@ -98,9 +98,13 @@ public class ND
 			_serverURL = GetServerURL(URLMODE.DROPBOX);
 			_versionURL = GetVersionURL(URLMODE.DROPBOX);
 			_rankingURL = GetRankingURL(URLMODE.DROPBOX);
+		}else if (AssetBundles.s_urlMode == URLMODE.RELEASE){
+			_useDebugURL = false;
+			_serverURL = GetServerURL(URLMODE.RELEASE);
+			_versionURL = GetVersionURL(URLMODE.RELEASE);
+			_rankingURL = GetRankingURL(URLMODE.RELEASE);
 		} else {
-			// Every mode that is neither AUTO nor DROPBOX, RELEASE included, gets the debug
-			// servers here.
+			// DEBUG gets the debug servers here.
 			_useDebugURL = true;
 			_serverURL = GetServerURL(URLMODE.DEBUG);
 			_versionURL = GetVersionURL(URLMODE.DEBUG);

@@ -22,6 +22,9 @@ namespace UnityEngine
 
 		public Object mainAsset { get { return m_mainAsset; } }
 
+		// Objects taken from the bundle stay as they are; nothing else is held here.
+		public void Unload(bool unloadAllLoadedObjects) {}
+
 		internal static AssetBundle FromBytes(byte[] bytes)
 		{
 			JsonDocument doc;

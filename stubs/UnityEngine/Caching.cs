@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's Caching (Unity is not rebuilt): the bundle cache that WWW.LoadFromCacheOrDownload
-// fills, kept in memory (URL without its query, plus version -> bytes).
+// fills, kept in memory (the whole URL, plus version -> bytes).
 using System.Collections.Generic;
 
 namespace UnityEngine

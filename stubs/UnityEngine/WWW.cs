@@ -50,8 +50,7 @@ namespace UnityEngine
 
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
-			int q = url.IndexOf('?');
-			string key = (q < 0 ? url : url.Substring(0, q)) + "#" + version;
+			string key = url + "#" + version;
 			byte[] cached;
 			lock (Caching.s_bundles) Caching.s_bundles.TryGetValue(key, out cached);
 			return new WWW(url, cached, key);
