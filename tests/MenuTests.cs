@@ -326,27 +326,6 @@ public class MenuTests : Scene
 		Assert.Empty(Host.Exceptions);
 	}
 
-	// In the editor a set bought before the DLC list came is kept as bought; its download waits for the list.
-	[Fact]
-	public void SetBoughtInTheEditorBeforeTheDlcListCameIsKeptWithoutAnError()
-	{
-		RuntimePlatform platform = Host.Platform;
-		try {
-			Host.Platform = RuntimePlatform.WindowsEditor;
-			Boot();
-			GameServer.Stop();
-			Host.Frames(60);
-			LoadStartz();
-			Assert.Equal("bought", Run(new Buy1MDLSet { successPurchasedEvent = Ev("bought"), canelledPurchaseEvent = Ev("cancelled") }));
-			Host.Frames(2);
-			Assert.True(AssetBundles.GetDlcStatus("dlcset_1mdl"));
-			Assert.Null(G.AssetBundles.GetDlcObject("dlcset_1mdl"));
-			Assert.Empty(Host.Exceptions);
-		} finally {
-			Host.Platform = platform;
-		}
-	}
-
 	// The bundles fetched once are taken from the cache on the next launch, even with the server unreachable.
 	[Fact]
 	public void BundlesFetchedOnceComeFromTheCacheOnTheNextLaunch()

@@ -32,13 +32,16 @@ public class CheckAndroidVersion : FsmStateAction
 
         // find first digit
         int majorVersion = 0;
-        // Only the first digit is read, e.g. "android os 4.4.2" gives 4. With no digit, the value
-        // stays 0 and takes lessThanFourEvent.
+        // The first run of digits is read, e.g. "android os 4.4.2" gives 4 and "android os 10" gives 10.
+        // With no digit, the value stays 0 and takes lessThanFourEvent.
         foreach (char t in osVersion)
         {
             if (t >= '0' && t <= '9')
             {
-                majorVersion = int.Parse("" + t);
+                majorVersion = majorVersion * 10 + int.Parse("" + t);
+            }
+            else if (majorVersion > 0)
+            {
                 break;
             }
         }
