@@ -133,4 +133,56 @@ public class EngineFlowTests : Course
 		RunUntil(() => petal.active);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	// A shorter backward limit than lies behind, with enough ahead: the oldest stage is cleared and no stage is
+	// spawned; once cleared it is no longer counted behind the player, so no other stage is cleared.
+	[Fact]
+	public void AStageClearedWithoutASpawnIsNoLongerCountedBehindThePlayer()
+	{
+		LoadCourse();
+		StartRun();
+		PlatformStage stage = G.V.PlatformStage;
+		RunUntil(() => stage.m_oldest_index == 1);
+		Host.Frames(10);
+		int next = stage.m_next_index;
+		G.V.Platforms.GetComponent<PlatformWatchPlayer>().m_BackwardLen = 50;
+		Host.Frames(5);
+		Assert.Equal(2, stage.m_oldest_index);
+		Assert.Equal(next, stage.m_next_index);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// A pool manager holding a series beside a pool with no spare copy: while the series' first piece is in use, the
+	// scan hands out none of it.
+	[Fact]
+	public void ASeriesWhoseFirstPieceIsInUseIsNotHandedOutAgain()
+	{
+		LoadCourse();
+		RunUntil(() => G.V.PlatformManager.m_start_done);
+		GameObject car = G.V.CourseDataManager.m_CourseData.m_levelData.m_dataList[(int)LevelCmn.partEnum.NPC].prefabs[0].prefab;
+		SeriesData series = new GameObject("Series").AddComponent<SeriesData>();
+		series.seriesPrefabs = new GameObject[] { car, car };
+		CloneManager npcs = new GameObject("Npcs").AddComponent<CloneManager>();
+		npcs.part = LevelCmn.partEnum.NPC;
+		npcs.CreateCloneALL(new LevelCmn.dataSet { percents = new int[] { 100, 0 }, prefabs = new LevelCmn.prefabElement[] {
+			new LevelCmn.prefabElement { prefab = car }, new LevelCmn.prefabElement { isSeries = true, seriesData = series } } }, 1);
+		// The car's one copy and the series' first piece are placed, out of their pools.
+		npcs.m_list[0].list[0].transform.parent = null;
+		npcs.m_list[1].list[0].transform.parent = null;
+		Assert.Null(npcs.GetCloneForNextPlatform(false));
+	}
+
+	// The combined mesh vanish test on a mesh none of whose parts can vanish ends, and the frame goes on (the frames run
+	// aside, so that one that never ends fails the test).
+	[Fact]
+	public void TheVanishTestWithNothingToVanishLetsTheFrameEnd()
+	{
+		GameObject test = new GameObject("VanishTest");
+		GameObject combined = new GameObject("Combined");
+		combined.transform.parent = test.transform;
+		combined.AddComponent<MeshFilter>();
+		combined.AddComponent<CombinedMeshController>().org_mesh = new Mesh();
+		test.AddComponent<CombinedMeshVanishTest>();
+		Assert.True(System.Threading.Tasks.Task.Run(() => Host.Frames(90)).Wait(10000));
+	}
 }

@@ -83,7 +83,7 @@ public class BlowEffect : MonoBehaviour {
 		
 		Transform t2;
 		
-		t2 = transform.GetChild(anim_index);
+		t2 = m_anim[anim_index].transform.parent;
 		// Moved under the camera so it stays in view while it plays, then brought back.
 		t2.parent = G.V.GAME_CAMERA.transform;
 		t2.localPosition =

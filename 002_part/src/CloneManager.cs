@@ -87,8 +87,8 @@ public class CloneManager : MonoBehaviour {
 		if (result == -1) {
 			for (int i=0; i<seq.Length; i++) {
 				int index = seq[i];
-				// Negative entries in seq are skipped.
-				if (index >= 0 && m_list[index].cloneParent.transform.GetChildCount() > 0) {
+				// Negative entries in seq are skipped, and so is a series whose first piece is in use.
+				if (index >= 0 && m_list[index].cloneParent.transform.GetChildCount() > 0 && (!m_list[index].isSeries || m_list[index].cloneParent.transform == m_list[index].list[0].transform.parent)) {
 					result = index;
 					break;
 				}
@@ -102,7 +102,7 @@ public class CloneManager : MonoBehaviour {
 			// index wraps, it only retries the same pools.
 			while (result == -1) {
 				result = index;
-				if (m_list[result].cloneParent.transform.GetChildCount() > 0) {
+				if (m_list[result].cloneParent.transform.GetChildCount() > 0 && (!m_list[result].isSeries || m_list[result].cloneParent.transform == m_list[result].list[0].transform.parent)) {
 					break;
 				}
 				

@@ -35,8 +35,8 @@ public class CombinedMeshVanishTest : MonoBehaviour {
 	/// The test.
 	/// </returns>
 	IEnumerator Test(){
-		// With no controllers, the test ends at once.
-		if (cmc == null || cmc.Length == 0 ){
+		// With no controllers or nothing to vanish, the test ends at once.
+		if (cmc == null || cmc.Length == 0 || list.Count == 0 ){
 			yield break;
 		}
 		yield return new WaitForSeconds(1);

@@ -144,8 +144,8 @@ public class LevelCmn : MonoBehaviour {
 					Debug.LogError( dbgstr + "pg.prefabNo<0 :" + pg.prefab.name + " : " + id );
 				}
 			}
-			// The table has a fixed 1000 slots. If percents total more than 100, writing past the
-			// end throws after the error is logged.
+			// The table has a fixed 1000 slots. If percents total more than 100, the error is logged
+			// and what does not fit is left out.
 			selectTable	= new int[1000];
 			bool[] checkList	= new bool[prefabs.Length];
 			for ( int i = 0; i < checkList.Length; i++ ) {
@@ -159,6 +159,7 @@ public class LevelCmn : MonoBehaviour {
 				for ( int i = 0; i < (int)(pg.percent*10); i++ ) {
 					if ( cnt >= selectTable.Length ) {
 						Debug.LogError( dbgstr + "sum(" + cnt+") >= selectTable.Length" + pg.prefab.name + " : percent = " +pg.percent + " : " + id );
+						break;
 					}
 					selectTable[cnt]			= pg.prefabNo;
 					cnt++;

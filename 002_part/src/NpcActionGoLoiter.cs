@@ -69,9 +69,8 @@ public class NpcActionGoLoiter : MonoBehaviour {
 
 
 	void SetTarget() {
-		// The y extent is used for the local z offset.
 		float a = m_areaObject.renderer.bounds.extents.x;
-		float b = m_areaObject.renderer.bounds.extents.y;
+		float b = m_areaObject.renderer.bounds.extents.z;
 		float x = Random.Range(-a, a);
 		float z = Random.Range(-b, b);
 

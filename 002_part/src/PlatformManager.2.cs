@@ -92,8 +92,7 @@ public class PlatformStage : MonoBehaviour
 
         // 念のためnanをセットしておく
         float distance = float.NaN;
-        // The cached list is rebuilt only after GetNextStage has cleared it. CleanOldStage does
-        // not clear it, so a removed stage can stay in the list until the next spawn.
+        // The cached list is rebuilt only after GetNextStage or CleanOldStage has cleared it.
         if (m_current == null)
         {
             // This is the count of live stages. When it is zero, the list is empty and both
@@ -212,6 +211,7 @@ public class PlatformStage : MonoBehaviour
         // The "x" suffix marks a cleared slot in the hierarchy until GetNextStage renames it.
         pss.name += "x";
         CleanStage(pss);
+        m_current = null;
     }
 
     private static void CleanStage(PlatformStageSet pss)

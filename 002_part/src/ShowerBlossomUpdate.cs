@@ -47,7 +47,7 @@ public class ShowerBlossomUpdate : MonoBehaviour {
 		{
 			float	t = 0.0f ;
 			while( t < 0.5f ) {
-				yield return null ;
+				yield return new WaitForFixedUpdate() ;
 				// First half second pushes by m_force (negative by default, so down), then a
 				// weaker push of -0.4 times it the other way.
 				rigidbody.AddForce( Vector3.up * m_force * Time.fixedDeltaTime ) ;
@@ -58,7 +58,7 @@ public class ShowerBlossomUpdate : MonoBehaviour {
 		{
 			float	t = 0.0f ;
 			while( t < 0.5f ) {
-				yield return null ;
+				yield return new WaitForFixedUpdate() ;
 				rigidbody.AddForce( Vector3.up * -0.4f * m_force * Time.fixedDeltaTime ) ;
 				t += Time.fixedDeltaTime ;
 			}

@@ -35,8 +35,7 @@ public class Substitute_iTween : MonoBehaviour {
                 S.Log("m_path does not have enouth points.");
                 return;
             }
-            m_bMoving = true;
-            m_translateObjectByLength.Init(m_path);
+            m_bMoving = m_translateObjectByLength.Init(m_path);
             // Speed is total length divided by time, e.g. a path 30 long over 3 s moves 10 units
             // per second.
             m_speed = m_translateObjectByLength.m_total_len / time;
@@ -74,13 +73,11 @@ public class Substitute_iTween : MonoBehaviour {
             m_pathlen = new float[DEFAULT_MAX_PATH_POINTS];
         }
 
-        public void Init(Vector3[] path) {
+        public bool Init(Vector3[] path) {
             m_path = path;
-            // The check runs before any lengths are computed, so a longer path leaves the old
-            // lengths and total in place.
             if (m_path.Length > DEFAULT_MAX_PATH_POINTS) {
                 Debug.LogError("Exceeded path length");
-                return;
+                return false;
             }
             m_total_len = 0;
             int i;
@@ -93,6 +90,7 @@ public class Substitute_iTween : MonoBehaviour {
             for (; i < DEFAULT_MAX_PATH_POINTS; ++i) {
                 m_pathlen[i] = float.NaN;
             }
+            return true;
         }
 
         /// <summary>
