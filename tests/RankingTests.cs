@@ -282,15 +282,21 @@ public class RankingTests : Scene
 	}
 
 	[Fact]
-	public void OnADeviceWithACommaDecimalMarkTheSyncReadsAndSendsPointDecimals()
+	public void OnADeviceWithACommaDecimalMarkTheSyncAndTheRankingListReadPointDecimals()
 	{
 		Boot(User("7", "Rin", "hs_town_time", "55.25"));
 		G.UserInfoManager.SetUserID("7");
 		G.UserInfoManager.SetCourseBestTime("Town", 42.5f);
 		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
 		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+		ListDBRanking list = new ListDBRanking { m_OK = Ev("OK"), m_NG = Ev("NG"), bIncrement = new FsmBool(), m_courseList = new[] { UserKey.HS_TOWN_TIME } };
+		foreach (FieldInfo f in typeof(ListDBRanking).GetFields().Where(f => f.FieldType == typeof(FsmString))) f.SetValue(list, new FsmString());
 		try {
 			Assert.Equal("OK", Sync());
+			// The ranking list reads the server's point decimals and shows them in the device's form.
+			Assert.Equal("OK", Run(list));
+			Assert.Equal(new[] { "7", "Rin", "42,5" }, Row(list, 1));
+			Assert.Equal("42,5", list.userScore.Value);
 		} finally {
 			System.Globalization.CultureInfo.CurrentCulture = culture;
 		}

@@ -69,10 +69,10 @@ public class ListDBRanking : HutongGames.PlayMaker.FsmStateAction
 		// char.IsDigit at index 0 throws on an empty string, so value must be non-empty.
 		if ( char.IsDigit( value, 0 ) ) {
 			if (course.ToString().ToLower().Contains("_len")) {
-				value = float.Parse( value ).ToString( "f0" );
+				value = float.Parse( value, System.Globalization.CultureInfo.InvariantCulture ).ToString( "f0" );
 			}
 			else {
-				value = float.Parse( value ).ToString( "f1" );
+				value = float.Parse( value, System.Globalization.CultureInfo.InvariantCulture ).ToString( "f1" );
 			}
 		}
 		if (id == G.UserInfoManager.GetUserID()) {
@@ -215,7 +215,7 @@ public class ListDBRanking : HutongGames.PlayMaker.FsmStateAction
 		string val = G.AClient.GetUserVal(m_courseList[m_cur]);
 		// A score of zero, or one that cannot be parsed, is shown as "N/A".
 		try {
-			float n = float.Parse(val);
+			float n = float.Parse(val, System.Globalization.CultureInfo.InvariantCulture);
 			if( 0 == n ) {
 				val = "N/A";
 			}
@@ -228,11 +228,11 @@ public class ListDBRanking : HutongGames.PlayMaker.FsmStateAction
 		// "N/A" starts with a letter, so it skips the numeric formatting.
 		if ( char.IsDigit( val, 0 ) ) {
 			if (m_courseList[m_cur].ToString().ToLower().Contains("_len")) {
-				float f = float.Parse(val);
+				float f = float.Parse(val, System.Globalization.CultureInfo.InvariantCulture);
 				val = f.ToString("f0");
 			}
 			else {
-				float f = float.Parse(val);
+				float f = float.Parse(val, System.Globalization.CultureInfo.InvariantCulture);
 				val = f.ToString("f1");
 			}
 		}

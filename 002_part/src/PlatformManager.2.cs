@@ -228,6 +228,8 @@ public class PlatformStage : MonoBehaviour
         if (pss.groud_l) pss.groud_l.RestoreWithDeactivation();
         if (pss.groudItem_r) pss.groudItem_r.RestoreWithDeactivation();
         if (pss.groudItem_l) pss.groudItem_l.RestoreWithDeactivation();
+        // The slot is used again for a later stage, which may get no copy for a part.
+        System.Array.Clear(pss.list, 0, pss.list.Length);
     }
 
     [ContextMenu("Reset Start")]
