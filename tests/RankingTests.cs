@@ -302,4 +302,40 @@ public class RankingTests : Scene
 		}
 		Assert.Equal("42.5", G.AClient.GetUserVal(UserKey.HS_TOWN_TIME));
 	}
+
+	// A reply that is not the service's, such as a hotspot's sign-in page, ends the sync NG with a parse error.
+	[Fact]
+	public void AReplyThatIsNotTheServicesEndsTheSyncNGWithAParseError()
+	{
+		Boot(User("7", "Rin"));
+		G.UserInfoManager.SetUserID("7");
+		Assert.Equal("OK", Sync());
+		System.Net.Sockets.TcpListener page = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		page.Start();
+		new Thread(() => {
+			try {
+				for (;;) {
+					using (System.Net.Sockets.TcpClient c = page.AcceptTcpClient()) {
+						StreamReader request = new StreamReader(c.GetStream(), Encoding.ASCII);
+						int length = 0;
+						for (string line; (line = request.ReadLine()) != ""; )
+							if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(line.Substring(15));
+						request.Read(new char[length], 0, length);
+						byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 20\r\nConnection: close\r\n\r\n<html>Sign in</html>");
+						c.GetStream().Write(reply, 0, reply.Length);
+					}
+				}
+			} catch (Exception) {}
+		}) { IsBackground = true }.Start();
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ((System.Net.IPEndPoint)page.LocalEndpoint).Port);
+		try {
+			Assert.Equal("NG", Sync());
+		} finally {
+			page.Stop();
+		}
+		GetDBError error = new GetDBError { outMessage = new FsmString() };
+		Run(error);
+		Assert.Contains("Parse Error", error.outMessage.Value);
+		Assert.Empty(Host.Exceptions);
+	}
 }
