@@ -255,6 +255,9 @@ public class RankingTests : Scene
 		GameServer.Stop();
 		Assert.Equal("NG", Sync());
 		Assert.Equal("N/A", G.UserInfoManager.GetUserID());
+		GetDBError first = new GetDBError { outMessage = new FsmString() };
+		Run(first);
+		Assert.StartsWith("[CS300] Download Error=", first.outMessage.Value);
 
 		Serve();
 		Assert.Equal("OK", Sync());

@@ -376,6 +376,7 @@ public class ClientSvc : MonoBehaviour {
         if (download.error != null)
         {
             Debug.Log(" DOWNLOAD ERROR - " + download.error);
+            m_latestErrorMessage = "[CS300] Download Error=" + download.error;
             yield break;
         }
         Debug.Log(download.text);
@@ -393,6 +394,7 @@ public class ClientSvc : MonoBehaviour {
         else
         {
             m_userInfo = null;
+            m_latestErrorMessage = ht1 == null ? "[CS301] Parse Error" : (string)ht1["ERROR"];
             Debug.Log("NG");
         }
 	}
