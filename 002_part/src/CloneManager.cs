@@ -46,6 +46,15 @@ public class CloneManager : MonoBehaviour {
 
 
 	/// <summary>
+	/// A pool can give a copy when it has one spare; a series only when its first piece is back in
+	/// the pool, meaning the whole series is free.
+	/// </summary>
+	bool HasFreeCopy(int index) {
+		return m_list[index].cloneParent.transform.GetChildCount() > 0
+			&& (!m_list[index].isSeries || m_list[index].cloneParent.transform == m_list[index].list[0].transform.parent);
+	}
+
+	/// <summary>
 	/// Continues a running series first, then tries the course's choice, then the first pool in seq
 	/// with spare copies, then a round-robin scan.
 	/// </summary>
@@ -88,7 +97,7 @@ public class CloneManager : MonoBehaviour {
 			for (int i=0; i<seq.Length; i++) {
 				int index = seq[i];
 				// Negative entries in seq are skipped, and so is a series whose first piece is in use.
-				if (index >= 0 && m_list[index].cloneParent.transform.GetChildCount() > 0 && (!m_list[index].isSeries || m_list[index].cloneParent.transform == m_list[index].list[0].transform.parent)) {
+				if (index >= 0 && HasFreeCopy(index)) {
 					result = index;
 					break;
 				}
@@ -102,7 +111,7 @@ public class CloneManager : MonoBehaviour {
 			// index wraps, it only retries the same pools.
 			while (result == -1) {
 				result = index;
-				if (m_list[result].cloneParent.transform.GetChildCount() > 0 && (!m_list[result].isSeries || m_list[result].cloneParent.transform == m_list[result].list[0].transform.parent)) {
+				if (HasFreeCopy(result)) {
 					break;
 				}
 				
