@@ -107,6 +107,14 @@ public class RankingTests : Scene
 		Assert.Equal("120", G.AClient.GetUserVal(UserKey.HS_TRAIN_LEN));
 	}
 
+	// The ranking list action over these courses, with its string outputs as the FSM's variables.
+	static ListDBRanking RankingList(params UserKey[] courses)
+	{
+		ListDBRanking list = new ListDBRanking { m_OK = Ev("OK"), m_NG = Ev("NG"), bIncrement = new FsmBool(), m_courseList = courses };
+		foreach (FieldInfo f in typeof(ListDBRanking).GetFields().Where(f => f.FieldType == typeof(FsmString))) f.SetValue(list, new FsmString());
+		return list;
+	}
+
 	static string[] Row(ListDBRanking list, int rank)
 	{
 		return new[] { "rankingId_", "rankingName_", "rankingValue_" }
@@ -124,9 +132,7 @@ public class RankingTests : Scene
 		G.UserInfoManager.SetCourseBestLen("TR", 1250f);
 		Assert.Equal("OK", Sync());
 
-		ListDBRanking list = new ListDBRanking { m_OK = Ev("OK"), m_NG = Ev("NG"), bIncrement = new FsmBool(),
-			m_courseList = new[] { UserKey.HS_TRAIN_LEN, UserKey.HS_TOWN_TIME } };
-		foreach (FieldInfo f in typeof(ListDBRanking).GetFields().Where(f => f.FieldType == typeof(FsmString))) f.SetValue(list, new FsmString());
+		ListDBRanking list = RankingList(UserKey.HS_TRAIN_LEN, UserKey.HS_TOWN_TIME);
 		Assert.Equal("OK", Run(list));
 		Assert.Equal(new[] { "5", "P5", "1250" }, Row(list, 1));
 		Assert.Equal(new[] { "12", "P12", "1200" }, Row(list, 2));
@@ -292,8 +298,7 @@ public class RankingTests : Scene
 		G.UserInfoManager.SetCourseBestTime("Town", 42.5f);
 		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
 		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
-		ListDBRanking list = new ListDBRanking { m_OK = Ev("OK"), m_NG = Ev("NG"), bIncrement = new FsmBool(), m_courseList = new[] { UserKey.HS_TOWN_TIME } };
-		foreach (FieldInfo f in typeof(ListDBRanking).GetFields().Where(f => f.FieldType == typeof(FsmString))) f.SetValue(list, new FsmString());
+		ListDBRanking list = RankingList(UserKey.HS_TOWN_TIME);
 		try {
 			Assert.Equal("OK", Sync());
 			// The ranking list reads the server's point decimals and shows them in the device's form.
