@@ -505,10 +505,17 @@ public class PlayerManager : MonoBehaviour {
     public void NortifyGameEnded() {
         // A knockback still running ends with the game, so it cannot later turn the dead player
         // back to WEAKEN, and a continue's request is not refused.
+        EndKnockback();
+        RequestMode_internal(playerBehavior.DEATH);
+    }
+
+    /// <summary>
+    /// Stops a running knockback and lifts its ban on requests and its disabled collider.
+    /// </summary>
+    private void EndKnockback() {
         StopAllCoroutines();
         m_banFromRequest = false;
         G.V.PlayerCollider.enabled = true;
-        RequestMode_internal(playerBehavior.DEATH);
     }
 
     private void SetPlayerStartPosition() {
@@ -561,9 +568,7 @@ public class PlayerManager : MonoBehaviour {
     public void Restart() {
         // A knockback cut short by the restart, or by deactivating this object before it, leaves
         // no ban on requests, disabled collider or invincibility for the next run.
-        StopAllCoroutines();
-        m_banFromRequest = false;
-        G.V.PlayerCollider.enabled = true;
+        EndKnockback();
         m_invincibleTime = -1;
 
         m_playerMotionCntr.SetMotion(playerMotion.IDLE, G.V.PlayerCmn.m_motionData.crossfade_time_default);
