@@ -254,9 +254,6 @@ public static class ca {
 	public static Vector3 Screen_TopLeft(){
 		return new Vector3(-Screen.width / 2f, Screen.height / 2f, 0f);
 	}
-	public static Vector3 Screen_TopRight(){
-		return new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
-	}
 	public static Vector3 RefScreen_TopLeft(){
 		return new Vector3(-400f, 240f, 0f);
 	}
