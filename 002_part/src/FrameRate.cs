@@ -31,14 +31,14 @@ public class FrameRate : MonoBehaviour
 		}
 		
 		//30フレームごと
-		if(Time.frameCount % tick == 00)
+		if(Time.frameCount % tick == 0)
 		{
 			//平均値を表示
-			int total_framerate = m_total_of_framerate / tick;
+			int average_framerate = m_total_of_framerate / tick;
 			m_spritefont.text = null;
 			
 			//フレームレート表示
-			m_spritefont.text = total_framerate.ToString("d2");
+			m_spritefont.text = average_framerate.ToString("d2");
 			m_total_of_framerate = 0;
 		}
 	}
