@@ -23,10 +23,10 @@ public class GUIParent : MonoBehaviour
 	}
 	public GUILabel GetLabel(string name)
 	{
-		GUILabel[] btns = GetComponentsInChildren<GUILabel>();
-		foreach(GUILabel btn in btns){
-			if(btn.gameObject.name == name){
-				return btn;
+		GUILabel[] labels = GetComponentsInChildren<GUILabel>();
+		foreach(GUILabel label in labels){
+			if(label.gameObject.name == name){
+				return label;
 			}
 		}
 		return null;
