@@ -133,13 +133,13 @@ public class GUIDigitalTimer : MonoBehaviour {
 
 		if(d0 >= 10)	d0 = 0;
 
-		this.SetDiditInPlace(0,d0,ref uvs);
-		this.SetDiditInPlace(1,d1,ref uvs);
-		this.SetDiditInPlace(2,d2,ref uvs);
+		this.SetDigitInPlace(0,d0,ref uvs);
+		this.SetDigitInPlace(1,d1,ref uvs);
+		this.SetDigitInPlace(2,d2,ref uvs);
 
 		this.mf.mesh.uv = uvs;
 	}
-	private void SetDiditInPlace(int place,int num,ref Vector2[] uv)
+	private void SetDigitInPlace(int place,int num,ref Vector2[] uv)
 	{
 		for(int i=0;i<4;i++){
 			uv[this.placeData[place,i]] = this.dd[num].uv[i];
