@@ -70,22 +70,20 @@ public class GUIStatics : MonoBehaviour
 		m_TotalTimeDigit[2].SetNumber(digit[2]);
 	}
 	
-	private void CalcDigit(int t, ref int[] a)
+	private void CalcDigit(int t, ref int[] digit)
 	{
 		// Zero or negative values leave the default, so zero shows as a single 0.
 		if(t <= 0)
 			return;
 
-		for(int i = 0; i < a.Length; ++i)
+		for(int i = 0; i < digit.Length; ++i)
 		{
-			int k = pow10[i];
-			int j = t / k;
+			int j = t / pow10[i];
 			// Stops at the first power larger than t; for 305, j runs 305, 30, 3, giving digits 5,
 			// 0, 3.
 			if(j == 0) break;
 			
-			int m = j % 10;
-			a[i]=m;
+			digit[i]=j % 10;
 		}
 	}
 }
