@@ -7,7 +7,7 @@ public class GUIStaticsAtlas : MonoBehaviour
 	/// <summary>
 	/// One texel of the 512-wide atlas.
 	/// </summary>
-	readonly float p = 1.0f/512.0f;
+	readonly float texel = 1.0f/512.0f;
 	
 	readonly Vector2 window_uv_pos = new Vector2(0, 383.0f/512.0f);
 	readonly Vector2 window_uv_scale = new Vector2(501.0f/512.0f, 32.0f/256.0f);
@@ -38,7 +38,7 @@ public class GUIStaticsAtlas : MonoBehaviour
 		for(int i = 0; i < 10; ++i)
 		{
 			// Digit cells are 42 texels wide side by side; digit 3 starts at 126/512.
-			float x = (42)*i*p;
+			float x = (42)*i*texel;
 			number_uv[i] = new Vector2(x, number_uv_start_pos.y);
 		}
 	}
@@ -47,7 +47,7 @@ public class GUIStaticsAtlas : MonoBehaviour
 	{
 		for(int i = 0; i < 10; ++i)
 		{
-			float x = (42)*i*p;
+			float x = (42)*i*texel;
 			number2_uv[i] = new Vector2(x, number2_uv_start_pos.y);
 		}
 	}
