@@ -114,7 +114,7 @@ public class GUIRollingStartSkillAtlas : MonoBehaviour
 		}
 		
 		// Each atlas holds five rows of 0.2 height; index 3 gives an offset of 0.6.
-		Vector2 pos = new Vector2(0.0f, (float)map.index/5.0f);
+		Vector2 pos = new Vector2(0.0f, map.index/5.0f);
 		Vector2 scale = new Vector2(1.0f, 0.2f);
 		renderer.material.SetTextureOffset("_MainTex", pos);
 		renderer.material.SetTextureScale("_MainTex", scale);
