@@ -243,7 +243,7 @@ public class FadeEffect : MonoBehaviour {
 
         // Scales the mesh to 101% of the screen in pixels so edges never show a gap.
         transform.localScale = new Vector3(Screen.width / renderer.bounds.size.x * 1.01f, Screen.height / renderer.bounds.size.y * 1.01f, transform.localScale.z);
-        transform.position = new Vector3(-(float)Screen.width / 2f * 1.01f, -(float)Screen.height / 2f * 1.01f, transform.position.z);
+        transform.position = new Vector3(-Screen.width / 2f * 1.01f, -Screen.height / 2f * 1.01f, transform.position.z);
         s_show_z = transform.position.z;
         // 10 units past the far clip plane keeps the hidden curtain out of view.
         s_hide_z = m_GUI_CAMERA.transform.position.z + m_GUI_CAMERA.farClipPlane + 10f;      
