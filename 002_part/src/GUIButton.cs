@@ -94,8 +94,8 @@ public class GUIButton : MonoBehaviour
 			return;
 		}
 
-		foreach(Touch obj in Input.touches) {
-			Check(obj.position, obj.phase == TouchPhase.Ended);
+		foreach(Touch touch in Input.touches) {
+			Check(touch.position, touch.phase == TouchPhase.Ended);
 		}
 		if(G.V.InputGame.dbg_isPC){
 			Check(Input.mousePosition,Input.GetMouseButtonDown(0));
@@ -165,9 +165,9 @@ public class GUIButton : MonoBehaviour
 	IEnumerator DelayPushed()
 	{
 		// Counts frames at an assumed 25 fps: 0.5 s gives 12.5, so 13 frames.
-		float waitFlames = m_delayPushedTime / 0.04f;
+		float waitFrames = m_delayPushedTime / 0.04f;
 		dbg_runningDelayPushed = true;
-		for(float i=0;i<waitFlames;i++){
+		for(float i=0;i<waitFrames;i++){
 			yield return new WaitForEndOfFrame();
 		}
 		m_pushed = true;
