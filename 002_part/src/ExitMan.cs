@@ -267,28 +267,28 @@ public class ExitManChangeManager : MonoBehaviour
 
 	void ChangeSkin( Object o )
 	{
-		ExitManAttachItem temp = GetComponentInChildren<ExitManAttachItem>();
-		if(temp==null){ return; }
-		temp.m_ref_Pelvis_Ori = m_ref_Pelvis_Ori;
-		temp.m_dlc_Pelvis_Ori = (GameObject)o;
+		ExitManAttachItem attachItem = GetComponentInChildren<ExitManAttachItem>();
+		if(attachItem==null){ return; }
+		attachItem.m_ref_Pelvis_Ori = m_ref_Pelvis_Ori;
+		attachItem.m_dlc_Pelvis_Ori = (GameObject)o;
 
 		// The object is deactivated during the swap and reactivated afterwards, so the new
 		// hierarchy initialises together.
-		temp.gameObject.SetActiveRecursively( false );
-		temp.Attach();
-		temp.gameObject.SetActiveRecursively( true );
+		attachItem.gameObject.SetActiveRecursively( false );
+		attachItem.Attach();
+		attachItem.gameObject.SetActiveRecursively( true );
 
-		temp.animation.Play("Start");//表示
+		attachItem.animation.Play("Start");//表示
 	}
 
 	[ContextMenu("Reset")]
 	public void Reset()
 	{
-		ExitManAttachItem temp = G.V.ExitMan.GetComponent<ExitManAttachItem>();
-		temp.m_ref_Pelvis_Ori = m_ref_Pelvis_Ori;
+		ExitManAttachItem attachItem = G.V.ExitMan.GetComponent<ExitManAttachItem>();
+		attachItem.m_ref_Pelvis_Ori = m_ref_Pelvis_Ori;
 
 		G.V.ExitMan.SetActiveRecursively( false );
-		temp.Detach();
+		attachItem.Detach();
 		G.V.ExitMan.SetActiveRecursively( true );
 	}
 
