@@ -46,11 +46,11 @@ public class GUIAdIcomShowUp : MonoBehaviour
 		m_render.transform.localEulerAngles = new Vector3(0,90,0);
 		ca.changeLayer(gameObject,LayerMask.NameToLayer("GUI"));
 		// Turns from 90 to 0 degrees about Y; at m_speed 100 this takes about 0.9 s.
-		float param = 90;
-		while(param >= 0){
-			m_render.transform.localEulerAngles = new Vector3(0,param,0);
+		float angle = 90;
+		while(angle >= 0){
+			m_render.transform.localEulerAngles = new Vector3(0,angle,0);
 			yield return null;
-			param -= m_speed * Time.deltaTime;
+			angle -= m_speed * Time.deltaTime;
 		}
 		m_button.m_valid = true;
 	}
