@@ -9,13 +9,13 @@ public class playerSlide {
     private playerBehavior m_saveBehavior;
 
     private float m_timeout;
-    private float m_timeout2;
+    private float m_maxTimeout;
     private float m_saveSpeed;
 
     private playerSlide(playerBehavior behavior, float mintime, float maxtime, float speed) {
         m_saveBehavior = behavior;
         m_timeout = mintime;
-        m_timeout2 = maxtime;
+        m_maxTimeout = maxtime;
         m_saveSpeed = speed;
 
         m_flickHold.SetFlicked();
@@ -25,7 +25,7 @@ public class playerSlide {
     private InputFlickHold m_flickHold = new InputFlickHold();
     /// <summary>
     /// m_timeout is the minimum slide time, and holding the input keeps it from running out.
-    /// m_timeout2 is the hard limit; once it runs out, the slide ends whether or not the input is
+    /// m_maxTimeout is the hard limit; once it runs out, the slide ends whether or not the input is
     /// held.
     /// </summary>
     private void Update_playerSlide(bool bHold) {
@@ -35,11 +35,11 @@ public class playerSlide {
         if (m_timeout > 0) {
             m_timeout -= Time.deltaTime;
         }
-        if (m_timeout2 > 0) {
-            m_timeout2 -= Time.deltaTime;
+        if (m_maxTimeout > 0) {
+            m_maxTimeout -= Time.deltaTime;
         }
 
-        if (m_timeout2 > 0) {
+        if (m_maxTimeout > 0) {
             if (hold) {
                 // Holding keeps the minimum timer just above 0, so CheckTimeout stays false while
                 // the slide lasts.
