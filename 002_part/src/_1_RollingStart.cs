@@ -76,7 +76,7 @@ public class _1_RollingStart : MonoBehaviour {
 			                                             ,m_3sec.transform.localPosition.y,m_3sec.transform.localPosition.z);
 		}
 
-		float count = Time.time + m_3secWait;
+		float end_time = Time.time + m_3secWait;
 
 		m_3sec.transform.localPosition = new Vector3(dst_x
 		                                             ,m_3sec.transform.localPosition.y,m_3sec.transform.localPosition.z);
@@ -85,24 +85,24 @@ public class _1_RollingStart : MonoBehaviour {
 
 
 		// The countdown is timed with Time.time, so it follows timeScale and halts while paused.
-		while ( Time.time < count) {
+		while ( Time.time < end_time) {
 			yield return new WaitForEndOfFrame ();
 		}
-		count = Time.time + 1f;
+		end_time = Time.time + 1f;
 		m_3sec.active = false;
 		m_2sec.active = true;
 
-		while ( Time.time < count) {
+		while ( Time.time < end_time) {
 			yield return new WaitForEndOfFrame ();
 		}
-		count = Time.time + 1f;
+		end_time = Time.time + 1f;
 		m_2sec.active = false;
 		m_1sec.active = true;
 
-		while ( Time.time < count) {
+		while ( Time.time < end_time) {
 			yield return new WaitForEndOfFrame ();
 		}
-		count = Time.time + m_DashWait;
+		end_time = Time.time + m_DashWait;
 		m_1sec.active = false;
 
 		
@@ -116,7 +116,7 @@ public class _1_RollingStart : MonoBehaviour {
 		m_AdIconShowUp.gameObject.SetActiveRecursively (true);
 		m_AdIconShowUp.StartMove();
 
-		while ( Time.time < count) {
+		while ( Time.time < end_time) {
 			yield return new WaitForEndOfFrame ();
 		}
 		
