@@ -76,8 +76,7 @@ public class _3_GameOver : MonoBehaviour {
         G.V.InputGame.m_inputMethod = inputMethods.None;
         G.V.InputGame.PerformChanged();
 			
-        float timeScale = 0.0001f;
-        Time.timeScale = timeScale;
+        Time.timeScale = 0.0001f;
         float tm = Time.time;
         // Time.time advances at timeScale, so waiting m_sec * timeScale of game time equals about
         // m_sec real seconds; 1.0 * 0.0001 is 0.0001 game seconds.
