@@ -13,7 +13,7 @@ public class _1_Start : MonoBehaviour {
 	void Start () {
 		m_bDoneStart=true;
 		m_time    = G.V.GUITimer;
-		if (m_time == false) {
+		if (m_time == null) {
 			S.Log("m_time==null");	
 		}
 		G.V.CauseOfDeath = string.Empty;

@@ -18,7 +18,7 @@ public class _2_Play : MonoBehaviour {
 		bDoneStart = true;
 		m_timer    = G.V.GUITimer;
 		
-		if (m_timer == false) {
+		if (m_timer == null) {
 			Debug.LogError("m_timer==null");	
 		}
 		
