@@ -20,9 +20,9 @@ public class InputDigitalLeft : MonoBehaviour {
         // Rect is built once, from area_lr bounds offset by half the screen, when its width is
         // still zero.
         if (rect.width == 0.0f) {
-            Bounds b4v = area_lr.Bounds_L;
-            Rect v1 = new Rect(b4v.center.x - b4v.extents.x, b4v.center.y - b4v.extents.y, b4v.size.x, b4v.size.y);
-            rect = new Rect(v1.x + Screen.width / 2, v1.y + Screen.height / 2, v1.width, v1.height);
+            Bounds bounds = area_lr.Bounds_L;
+            Rect boundsRect = new Rect(bounds.center.x - bounds.extents.x, bounds.center.y - bounds.extents.y, bounds.size.x, bounds.size.y);
+            rect = new Rect(boundsRect.x + Screen.width / 2, boundsRect.y + Screen.height / 2, boundsRect.width, boundsRect.height);
         }
 
         if (G.V.InputGame) {

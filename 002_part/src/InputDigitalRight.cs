@@ -18,9 +18,9 @@ public class InputDigitalRight : MonoBehaviour {
 	void Update () {
         bool contain = false;
         if( rect.width == 0.0f ) {
-            Bounds b4v = area_lr.Bounds_R;
-            Rect v1 = new Rect(b4v.center.x - b4v.extents.x, b4v.center.y - b4v.extents.y, b4v.size.x, b4v.size.y);
-            rect = new Rect(v1.x + Screen.width / 2, v1.y + Screen.height / 2, v1.width, v1.height);
+            Bounds bounds = area_lr.Bounds_R;
+            Rect boundsRect = new Rect(bounds.center.x - bounds.extents.x, bounds.center.y - bounds.extents.y, bounds.size.x, bounds.size.y);
+            rect = new Rect(boundsRect.x + Screen.width / 2, boundsRect.y + Screen.height / 2, boundsRect.width, boundsRect.height);
 		}
 		
                 if(G.V.InputGame) {

@@ -13,10 +13,10 @@ public class InputDigitalSlide : MonoBehaviour {
 
         void Update() {
             if( rect.width == 0.0f ) {
-                Bounds b4v = rendr.bounds;
+                Bounds bounds = rendr.bounds;
 
-                Rect v1 = new Rect( b4v.center.x - b4v.extents.x, b4v.center.y - b4v.extents.y, b4v.size.x, b4v.size.y );
-                rect = new Rect( v1.x + Screen.width/ 2, v1.y + Screen.height/ 2,  v1.width, v1.height );
+                Rect boundsRect = new Rect( bounds.center.x - bounds.extents.x, bounds.center.y - bounds.extents.y, bounds.size.x, bounds.size.y );
+                rect = new Rect( boundsRect.x + Screen.width/ 2, boundsRect.y + Screen.height/ 2,  boundsRect.width, boundsRect.height );
             }
 
             bool contain = false;
