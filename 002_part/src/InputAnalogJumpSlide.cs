@@ -11,7 +11,7 @@ public class InputAnalogJumpSlide : MonoBehaviour {
 	public int slideLen = 6;
 
     void Start() {
-        rect = new Rect( (float)Screen.width / 2.0f, 0.0f, (float)Screen.width / 2.0f, (float)Screen.height );
+        rect = new Rect( Screen.width / 2.0f, 0.0f, Screen.width / 2.0f, Screen.height );
 		// The inspector lengths are scaled by ca.Hight and truncated to whole pixels.
 		jumpLen  = (int)ca.Hight( jumpLen );
 		slideLen = (int)ca.Hight( slideLen );

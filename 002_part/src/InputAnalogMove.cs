@@ -22,7 +22,7 @@ public class InputAnalogMove : MonoBehaviour {
 
 
 
-        range = new Rect( 0.0f, 0.0f, (float)Screen.width /2.0f, (float)Screen.height );
+        range = new Rect( 0.0f, 0.0f, Screen.width /2.0f, Screen.height );
 
         Bounds bounds;
         bounds = rangeLeft.GetComponentInChildren<Renderer>().bounds;
@@ -32,7 +32,7 @@ public class InputAnalogMove : MonoBehaviour {
 
         Rect rect = ca.GetRectFromBounds(bounds);
 
-        s_range = new Rect(rect.x, 0.0f, rect.width, (float)Screen.height);
+        s_range = new Rect(rect.x, 0.0f, rect.width, Screen.height);
         s_range_center_x = s_range.x + s_range.width / 2.0f;
     }
 

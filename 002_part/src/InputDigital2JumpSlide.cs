@@ -10,7 +10,7 @@ public class InputDigital2JumpSlide : MonoBehaviour {
 	public int slideLen = 6;
 
     void Start() {
-        rect = new Rect( 0, 0, (float)Screen.width, (float)Screen.height );
+        rect = new Rect( 0, 0, Screen.width, Screen.height );
 		jumpLen  = (int)ca.Hight( jumpLen );
 		slideLen = (int)ca.Hight( slideLen );
     }
