@@ -29,8 +29,7 @@ public class InputGame : MonoBehaviour {
             if (__isFirstAccessIsAnalogOrDigital)
             {
                 __isFirstAccessIsAnalogOrDigital = false;
-                int iii = PlayerPrefs.GetInt("isAnalogOrDigital");
-                __isAnalogOrDigital = (iii != 0) ? true : false;
+                __isAnalogOrDigital = (PlayerPrefs.GetInt("isAnalogOrDigital") != 0) ? true : false;
             }
             return __isAnalogOrDigital;
         }
@@ -88,30 +87,30 @@ public class InputGame : MonoBehaviour {
     /// </summary>
     public float GetLeftRight() {
         if( !m_valid ){ return 0.0f; }
-        float a = (m_left ? -1.0f : 0.0f) + (m_right ? 1.0f : 0.0f);
+        float leftRight = (m_left ? -1.0f : 0.0f) + (m_right ? 1.0f : 0.0f);
         m_right = m_left = false;
-        return a;
+        return leftRight;
     }
 
     public float GetForwardBack() {
         if( !m_valid ){ return 0.0f; }
-        float a = (m_down ? -1.0f : 0.0f) + (m_up ? 1.0f : 0.0f);
+        float forwardBack = (m_down ? -1.0f : 0.0f) + (m_up ? 1.0f : 0.0f);
         m_down = m_up = false;
-        return a;
+        return forwardBack;
     }
 
     public bool IsJumpPressed() {
         if( !m_valid ){ return false; }
-        bool a = m_jumped;
+        bool pressed = m_jumped;
         m_jumped = false;
-        return a;
+        return pressed;
     }
 
     public bool IsSlidePressed() {
         if( !m_valid ){ return false; }
-        bool a = m_slide;
+        bool pressed = m_slide;
         m_slide = false;
-        return a;
+        return pressed;
     }
 
     /// <summary>
