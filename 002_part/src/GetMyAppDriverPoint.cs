@@ -14,8 +14,7 @@ public class GetMyAppDriverPoint : FsmStateAction
         // Any failure, such as a missing client or non-numeric text, leaves the value at 0.
         try
         {
-            string APDip = G.AClient.GetUserVal(UserKey.APPDRIVER_POINT);
-            myAppDriverPoint.Value = int.Parse(APDip);
+            myAppDriverPoint.Value = int.Parse(G.AClient.GetUserVal(UserKey.APPDRIVER_POINT));
         }
         catch { }
 
