@@ -27,11 +27,11 @@ public class InputAnalogMove2Button : MonoBehaviour {
         // pl.position.x as analog
         // analogval as tgt analog
         float tgtAna = cv.getRoundAnalog(iam.analogval); 
-        float plan = playerTransform.position.x / cv.hlen;
+        float plAna = playerTransform.position.x / cv.hlen;
 
-        if (tgtAna > plan + cv.nth) {
+        if (tgtAna > plAna + cv.nth) {
             G.V.InputGame.m_right = true;
-        } else if (tgtAna < plan - cv.nth) {
+        } else if (tgtAna < plAna - cv.nth) {
             G.V.InputGame.m_left = true;
         }
         // NaN from InputAnalogMove passes straight through to this target.
