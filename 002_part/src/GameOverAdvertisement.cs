@@ -111,13 +111,13 @@ public class GameOverAdvertisement : MonoBehaviour
         m_next.collider.enabled = true;
 
         // 次へボタンが画面内に入り切っているかどうかだけ、ここでチェックする
-        float hRadian = BugFix.V.ScreenWidth * m_camera.orthographicSize / BugFix.V.ScreenHight;
+        float halfWidth = BugFix.V.ScreenWidth * m_camera.orthographicSize / BugFix.V.ScreenHight;
 
-        // hRadian is half the visible width in world units, e.g. 960x640 with size 5 gives 7.5.
+        // halfWidth is half the visible width in world units, e.g. 960x640 with size 5 gives 7.5.
         // The test uses world x, so it assumes a camera centred at x 0.
-        if (m_next.transform.position.x + m_next.renderer.bounds.extents.x > hRadian)
+        if (m_next.transform.position.x + m_next.renderer.bounds.extents.x > halfWidth)
         {
-            m_next.transform.position = new Vector3(hRadian - m_next.renderer.bounds.extents.x,
+            m_next.transform.position = new Vector3(halfWidth - m_next.renderer.bounds.extents.x,
                                                     m_next.transform.position.y,
                                                     m_next.transform.position.z);
         }
