@@ -34,15 +34,15 @@ public class GetDBUserName : FsmStateAction
 
         if (G.AClient.IsUserInfo())
         {
-            string nm = G.AClient.GetUserVal(UserKey.NAME);
+            string name = G.AClient.GetUserVal(UserKey.NAME);
             // Characters outside validchars each become "?", e.g. "Tom Lee" gives "Tom?Lee".
-            nm = CheckName(nm);
+            name = CheckName(name);
             // An empty or null name falls back to the input prompt text.
-            if (nm == null || nm.Length == 0)
+            if (name == null || name.Length == 0)
             {
-                nm = "Input your name";
+                name = "Input your name";
             }
-            userName.Value = nm;
+            userName.Value = name;
             userId.Value = G.AClient.GetUserID().ToString();
 
         }
@@ -54,20 +54,20 @@ public class GetDBUserName : FsmStateAction
     /// Returns an empty string for null or empty input. The output always has the same length as
     /// the input.
     /// </summary>
-    private string CheckName(string n)
+    private string CheckName(string name)
     {
         // 無効な文字は全て ？ に変更する
 
         string res = string.Empty;
 
-        if (n != null && n.Length > 0)
+        if (name != null && name.Length > 0)
         {
-            for (int i = 0; i < n.Length; ++i)
+            for (int i = 0; i < name.Length; ++i)
             {
-                string tmp = new string(n[i], 1);
-                if (validchars.Contains(tmp))
+                string letter = new string(name[i], 1);
+                if (validchars.Contains(letter))
                 {
-                    res = res + tmp;
+                    res = res + letter;
                 }
                 else
                 {
