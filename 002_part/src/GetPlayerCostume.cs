@@ -26,28 +26,28 @@ public class GetPlayerCostume : FsmStateAction
         FsmEvent nextState = null;
 
         // The first match wins. Later calls return at once once nextState is set.
-        System.Action<string, FsmEvent> act = (pn, ev) =>
+        System.Action<string, FsmEvent> matchCostume = (costume, ev) =>
         {
             if (nextState != null)
             {
                 return;
             }
 
-            if (G.dlcPlayerCostume == pn)
+            if (G.dlcPlayerCostume == costume)
             {
                 nextState = ev;
 
-                S.Log(GetType() + ": " + pn);
+                S.Log(GetType() + ": " + costume);
             }
         };
 
         // A null dlcPlayerCostume means the normal costume. It is tested first, so it is never
         // overridden.
-        act(null, normalEvent);
-        act(dlc_reservedProduct.dlc_ninja.ToString(), ninjaEvent);
-        act(dlc_reservedProduct.dlc_gothiclady.ToString(), gothicEvent);
-        act(dlc_reservedProduct.dlc_otaku.ToString(), otakuEvent);
-        act(dlc_reservedProduct.dlc_mummy.ToString(), mummyEvent);
+        matchCostume(null, normalEvent);
+        matchCostume(dlc_reservedProduct.dlc_ninja.ToString(), ninjaEvent);
+        matchCostume(dlc_reservedProduct.dlc_gothiclady.ToString(), gothicEvent);
+        matchCostume(dlc_reservedProduct.dlc_otaku.ToString(), otakuEvent);
+        matchCostume(dlc_reservedProduct.dlc_mummy.ToString(), mummyEvent);
 
         // This assumes one of the five checks matched, since nextState.Name is read directly.
         S.Log(GetType() + ": " + nextState.Name);
