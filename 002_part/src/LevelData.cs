@@ -96,9 +96,9 @@ public class LevelData : MonoBehaviour
 		//	スタートオブジェクト
 		if ( partEnum == LevelCmn.partEnum.PLATFORM ) {
 			List<LevelCmn.percentage> buffList		= new List<LevelCmn.percentage>();
-			foreach ( var i in courseData.m_startingObjs_Platform ) {
+			foreach ( var startingObj in courseData.m_startingObjs_Platform ) {
 				var p		= new LevelCmn.percentage();
-				p.prefab.prefab	= i;
+				p.prefab.prefab	= startingObj;
 				p.percent	= 1.0f;
 				buffList.Add( p );
 			}
