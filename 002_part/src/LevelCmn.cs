@@ -28,14 +28,14 @@ public class LevelCmn : MonoBehaviour {
 		/// <summary>
 		/// Initializes a new instance of the <see cref="LevelCmn+percentage"/> class.
 		/// </summary>
-		/// <param name='a'>
+		/// <param name='org'>
 		/// コピー元.
 		/// </param>
-		public percentage ( percentage a )
+		public percentage ( percentage org )
 		{
-			prefab	= a.prefab.Clone();
-			prefabNo=a.prefabNo;
-			percent	= a.percent;
+			prefab	= org.prefab.Clone();
+			prefabNo=org.prefabNo;
+			percent	= org.percent;
 		}
 	}	// end of class percentage
 
