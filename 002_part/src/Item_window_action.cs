@@ -166,14 +166,14 @@ public class Item_window_action : MonoBehaviour
 		}
 		// The prize is drawn only after the spin, and the panel holds it on screen for 1.5 s
 		// before it is granted.
-		SkillGift g	= GetSkillGiftByRatio();
-		UpdateDisplay( 0.5f, g );
+		SkillGift gift	= GetSkillGiftByRatio();
+		UpdateDisplay( 0.5f, gift );
 
 		// アニメーションの後、アイテムパネルを隠す.
 
 		yield return new WaitForSeconds( 1.5f );
 
-		Bestow( g );
+		Bestow( gift );
 
 		// Waiting on HideFlow keeps the child panel visible until the slide-out has finished.
 		yield return StartCoroutine( HideFlow() );
@@ -297,11 +297,11 @@ public class Item_window_action : MonoBehaviour
 	/// <summary>
 	/// 当選したスキルを獲得する.
 	/// </summary>
-	/// <param name="g">当選したスキル.</param>
-	private void Bestow( SkillGift g )
+	/// <param name="gift">当選したスキル.</param>
+	private void Bestow( SkillGift gift )
 	{
 		// SkillGift values with no case here, NONE among them, grant nothing.
-		switch( g )
+		switch( gift )
 		{
 			case SkillGift.CONTINUE:
 				// コンティニュースキルは使用回数が増える以外の効果はなし.
