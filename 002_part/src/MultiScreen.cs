@@ -53,21 +53,21 @@ public class MultiScreen {
 
 	static Vector3 Adjust_RightCenter(Vector3 org){
 		float deltaX_ref = ca.RefScreen_TopRight().x - org.x;
-		float deltaX = (float)BugFix.V.ScreenWidth / 2f - deltaX_ref * ratio_w;
+		float deltaX = BugFix.V.ScreenWidth / 2f - deltaX_ref * ratio_w;
 		return new Vector3(deltaX, org.y, org.z);
 	}
 
 	static Vector3 Adjust_LeftCenter(Vector3 org){
 		float deltaX_ref = org.x - ca.RefScreen_TopLeft().x;
-		float deltaX = - (float)BugFix.V.ScreenWidth / 2f + deltaX_ref * ratio_w;
+		float deltaX = - BugFix.V.ScreenWidth / 2f + deltaX_ref * ratio_w;
 		return new Vector3(deltaX, org.y, org.z);
 	}
 
 	static Vector3 Adjust_BotRight(Vector3 org){
 		float deltaX_ref = Mathf.Abs(ca.RefScreen_BotRight().x - org.x);
 		float deltaY_ref = Mathf.Abs(ca.RefScreen_BotRight().y - org.y);
-		float deltaX = (float)BugFix.V.ScreenWidth / 2f - deltaX_ref * ratio;
-		float deltaY = - (float)BugFix.V.ScreenHight / 2f + deltaY_ref * ratio;
+		float deltaX = BugFix.V.ScreenWidth / 2f - deltaX_ref * ratio;
+		float deltaY = - BugFix.V.ScreenHight / 2f + deltaY_ref * ratio;
 		return new Vector3(deltaX, deltaY, org.z);
 	}
 	static Vector3 Adjust_Center(Vector3 org){
@@ -78,7 +78,7 @@ public class MultiScreen {
 	}
 	static Vector3 Adjust_BotCenter(Vector3 org){
 		float cur_delta_y = org.y - -240f;
-		float deltaY = cur_delta_y * ratio_h - (float)BugFix.V.ScreenHight / 2f;
+		float deltaY = cur_delta_y * ratio_h - BugFix.V.ScreenHight / 2f;
 		return new Vector3(org.x * ratio, deltaY, org.z);
 	}
 	static Vector3 Adjust_TopCenter(Vector3 org){
@@ -88,7 +88,7 @@ public class MultiScreen {
 		// real top edge. For example, y 200 on a 720 high screen at ratio 1.5 gives 360 - 60 =
 		// 300.
 		float delta_y = 240f - org.y;
-		float y = (float)BugFix.V.ScreenHight / 2f - delta_y * ratio;
+		float y = BugFix.V.ScreenHight / 2f - delta_y * ratio;
 
 		return new Vector3(x, y, org.z);
 	}
@@ -96,8 +96,8 @@ public class MultiScreen {
 	static Vector3 Adjust_BotLeft(Vector3 org){
 		float deltaX_ref = org.x - ca.RefScreen_BotLeft().x;
 		float deltaY_ref = org.y - ca.RefScreen_BotLeft().y;
-		float deltaX = - (float)BugFix.V.ScreenWidth / 2f + deltaX_ref * ratio;
-		float deltaY = - (float)BugFix.V.ScreenHight / 2f + deltaY_ref * ratio;
+		float deltaX = - BugFix.V.ScreenWidth / 2f + deltaX_ref * ratio;
+		float deltaY = - BugFix.V.ScreenHight / 2f + deltaY_ref * ratio;
 		return new Vector3(deltaX, deltaY, org.z);
 	}
 
@@ -105,16 +105,16 @@ public class MultiScreen {
 		S.Log("Adjust_TopRight");
 		float deltaX_ref = ca.RefScreen_TopRight().x - org.x;
 		float deltaY_ref = ca.RefScreen_TopRight().y - org.y;
-		float deltaX = (float)BugFix.V.ScreenWidth / 2f - deltaX_ref * ratio;
-		float deltaY = (float)BugFix.V.ScreenHight / 2f - deltaY_ref * ratio;
+		float deltaX = BugFix.V.ScreenWidth / 2f - deltaX_ref * ratio;
+		float deltaY = BugFix.V.ScreenHight / 2f - deltaY_ref * ratio;
 		return new Vector3(deltaX, deltaY, org.z);
 	}
 
 	static Vector3 Adjust_TopLeft(Vector3 org){
 		float deltaX_ref = Mathf.Abs(ca.RefScreen_TopLeft().x - org.x);
 		float deltaY_ref = Mathf.Abs(ca.RefScreen_TopLeft().y - org.y);
-		float deltaX = -(float)BugFix.V.ScreenWidth / 2f + deltaX_ref * ratio;
-		float deltaY = (float)BugFix.V.ScreenHight / 2f - deltaY_ref * ratio;
+		float deltaX = -BugFix.V.ScreenWidth / 2f + deltaX_ref * ratio;
+		float deltaY = BugFix.V.ScreenHight / 2f - deltaY_ref * ratio;
 
 		return new Vector3(deltaX, deltaY, org.z);
 	}
