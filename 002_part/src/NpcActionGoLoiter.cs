@@ -69,10 +69,10 @@ public class NpcActionGoLoiter : MonoBehaviour {
 
 
 	void SetTarget() {
-		float a = m_areaObject.renderer.bounds.extents.x;
-		float b = m_areaObject.renderer.bounds.extents.z;
-		float x = Random.Range(-a, a);
-		float z = Random.Range(-b, b);
+		float extentX = m_areaObject.renderer.bounds.extents.x;
+		float extentZ = m_areaObject.renderer.bounds.extents.z;
+		float x = Random.Range(-extentX, extentX);
+		float z = Random.Range(-extentZ, extentZ);
 
 		m_target.transform.localPosition = new Vector3(x, 0f, z);
 	}
