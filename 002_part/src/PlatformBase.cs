@@ -85,11 +85,11 @@ public class PlatformBase : MonoBehaviour {
 		return obj;
 	}
 
-	GameObject CreateAnchorObject(anchorData m_anchor) {
+	GameObject CreateAnchorObject(anchorData anchor) {
 		GameObject obj = new GameObject();
-		obj.transform.position = this.transform.TransformPoint(m_anchor.pos);
+		obj.transform.position = this.transform.TransformPoint(anchor.pos);
 		obj.transform.rotation = this.transform.rotation;
-		obj.transform.Rotate(m_anchor.angles);
+		obj.transform.Rotate(anchor.angles);
 		
 		return obj;
 	}
