@@ -60,8 +60,8 @@ public class PlatformManager : MonoBehaviour {
 		m_watchPlayer = this.GetComponent<PlatformWatchPlayer>();
 		// One piece more than fits the watched length; e.g. forward 100 plus backward 50 over 42
 		// gives 3, plus 1 is 4.
-		float totalRUnningLength = m_watchPlayer.m_ForwardLen + m_watchPlayer.m_BackwardLen;
-		int numberOfPlatforms = (int)(totalRUnningLength / m_defaultPlatformLen) + 1;
+		float totalRunningLength = m_watchPlayer.m_ForwardLen + m_watchPlayer.m_BackwardLen;
+		int numberOfPlatforms = (int)(totalRunningLength / m_defaultPlatformLen) + 1;
 
 		dbg_numberOfPlatforms = numberOfPlatforms;
 		G.V.PlatformStage.Prepare(numberOfPlatforms);
@@ -126,7 +126,7 @@ public class PlatformManager : MonoBehaviour {
 
 
 
-				Action<LevelCmn.partEnum> f = (part) => {
+				Action<LevelCmn.partEnum> placePart = (part) => {
 					LevelCmn.dataSet data = m_levelData.m_dataList[(int)part];
 
 					// Starting objects are matched by position i; a negative index leaves that
@@ -141,17 +141,17 @@ public class PlatformManager : MonoBehaviour {
 					}
 				};
 	
-				f(LevelCmn.partEnum.ITEM);
-				f(LevelCmn.partEnum.NPC);
-				f(LevelCmn.partEnum.GROUND_R);
-				f(LevelCmn.partEnum.GROUND_L);
-				f(LevelCmn.partEnum.GROUND_ITEM_R);
-				f(LevelCmn.partEnum.GROUND_ITEM_L);
+				placePart(LevelCmn.partEnum.ITEM);
+				placePart(LevelCmn.partEnum.NPC);
+				placePart(LevelCmn.partEnum.GROUND_R);
+				placePart(LevelCmn.partEnum.GROUND_L);
+				placePart(LevelCmn.partEnum.GROUND_ITEM_R);
+				placePart(LevelCmn.partEnum.GROUND_ITEM_L);
 
 			}
 		}
 
-		if ((bool)m_levelData.m_backgroundObj) {
+		if (m_levelData.m_backgroundObj) {
 			Extensions.ActivateAll(m_levelData.m_backgroundObj);
 		}
 
@@ -204,7 +204,7 @@ public class PlatformManager : MonoBehaviour {
 		next.GetPlatformBase().CalcBounds();
 
 		
-		Action<LevelCmn.partEnum> f = (part) => {
+		Action<LevelCmn.partEnum> placePart = (part) => {
 			LevelCmn.dataSet data = m_levelData.m_dataList[(int)part];
 			
 			if (data.prefabs.Length != 0) {
@@ -219,15 +219,15 @@ public class PlatformManager : MonoBehaviour {
 		};
 
 		if (!G.V.PlayerCmn.m_cheatDefines.m_deleteNPC) {
-			f(LevelCmn.partEnum.NPC);
+			placePart(LevelCmn.partEnum.NPC);
 		}
 
 		if (!G.V.PlayerCmn.m_cheatDefines.m_deleteITEM) {
-			f(LevelCmn.partEnum.ITEM);
-			f(LevelCmn.partEnum.GROUND_R);
-			f(LevelCmn.partEnum.GROUND_L);
-			f(LevelCmn.partEnum.GROUND_ITEM_R);
-			f(LevelCmn.partEnum.GROUND_ITEM_L);
+			placePart(LevelCmn.partEnum.ITEM);
+			placePart(LevelCmn.partEnum.GROUND_R);
+			placePart(LevelCmn.partEnum.GROUND_L);
+			placePart(LevelCmn.partEnum.GROUND_ITEM_R);
+			placePart(LevelCmn.partEnum.GROUND_ITEM_L);
 		}
 
 
@@ -256,13 +256,13 @@ public class PlatformManager : MonoBehaviour {
 
 		dbg_next = next.gameObject;
 		dbg_past = past.gameObject;
-		GameObject obj_next = past.GetPlatformBase().CreateHeadParent();
+		GameObject past_head = past.GetPlatformBase().CreateHeadParent();
 		// Because next is parented under its tail anchor object, placing that object at past's
 		// head carries the piece with it.
-		GameObject obj_past = next.GetPlatformBase().CreateTailParent();
+		GameObject next_tail = next.GetPlatformBase().CreateTailParent();
 
-		obj_past.transform.position = obj_next.transform.position;
-		obj_past.transform.rotation = obj_next.transform.rotation;
+		next_tail.transform.position = past_head.transform.position;
+		next_tail.transform.rotation = past_head.transform.rotation;
 		
 		// Both pieces go back to their earlier parents before the anchor objects are destroyed.
 		past.GetPlatformBase().DestroyHeadParent();
