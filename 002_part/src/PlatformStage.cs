@@ -56,8 +56,7 @@ public class PlatformStage : MonoBehaviour
     public PlatformStageSet GetObj(int num)
     {
         // The modulo assumes a non-negative num. With 20 objects, index 1003 maps to slot 3.
-        int numx = num % m_number_of_objs;
-        return m_StageSets[numx];
+        return m_StageSets[num % m_number_of_objs];
     }
 
     public PlatformStageSet GetNextStage()
@@ -123,13 +122,13 @@ public class PlatformStage : MonoBehaviour
             }
         }
 
-        bool flag = false;
+        bool found_player = false;
         // m_current runs oldest to newest. Stages before the player's stage add to the backward
         // length and stages after it add to the forward length. The split assumes movement along
         // +x.
         foreach (PlatformStageSet n in m_current)
         {
-            if (flag == false)
+            if (found_player == false)
             {
                 if (n.isInPlayer)
                 {
@@ -138,7 +137,7 @@ public class PlatformStage : MonoBehaviour
                     // This assigns rather than adds, so forward restarts at the remaining half of
                     // the player's stage, and later stages add on top of it.
                     len_forward = n.platform.GetPlatformBase().m_runningDistance - distance;
-                    flag = true;
+                    found_player = true;
                 }
                 else
                 {
@@ -161,14 +160,14 @@ public class PlatformStage : MonoBehaviour
     {
         if (m_current != null)
         {
-            foreach (PlatformStageSet apss in m_current)
+            foreach (PlatformStageSet pss in m_current)
             {
-                CheckInBoundsSub(apss.npc);
-                CheckInBoundsSub(apss.item);
-                CheckInBoundsSub(apss.groud_l);
-                CheckInBoundsSub(apss.groud_r);
-                CheckInBoundsSub(apss.groudItem_l);
-                CheckInBoundsSub(apss.groudItem_r);
+                CheckInBoundsSub(pss.npc);
+                CheckInBoundsSub(pss.item);
+                CheckInBoundsSub(pss.groud_l);
+                CheckInBoundsSub(pss.groud_r);
+                CheckInBoundsSub(pss.groudItem_l);
+                CheckInBoundsSub(pss.groudItem_r);
             }
         }
     }
@@ -185,11 +184,11 @@ public class PlatformStage : MonoBehaviour
         // Only the transform position is tested against the shared valid range, not the object's
         // extent. The state is toggled only when it differs, so objects that are already correct
         // are not activated or deactivated again.
-        bool chk = G.V.ItemValidRange.bounds.Contains(cb.transform.position);
-        if (cb.isActive != chk)
+        bool in_range = G.V.ItemValidRange.bounds.Contains(cb.transform.position);
+        if (cb.isActive != in_range)
         {
             //状態が異なる場合
-            if (chk)
+            if (in_range)
             {
                 cb.Activate();
             }
@@ -257,42 +256,42 @@ public class PlatformStageSet : MonoBehaviour
     /// The slot order is fixed: 0 platform, 1 npc, 2 item, 3 and 4 ground right and left, 5 and 6
     /// ground items right and left.
     /// </summary>
-    public CloneBase[] list = new CloneBase[7];
+    public CloneBase[] list = new CloneBase[(int)LevelCmn.partEnum.NUM];
 
     public CloneBase platform
     {
-        get { return list[0]; }
-        set { list[0] = value; }
+        get { return list[(int)LevelCmn.partEnum.PLATFORM]; }
+        set { list[(int)LevelCmn.partEnum.PLATFORM] = value; }
     }
     public CloneBase item
     {
-        get { return list[2]; }
-        set { list[2] = value; }
+        get { return list[(int)LevelCmn.partEnum.ITEM]; }
+        set { list[(int)LevelCmn.partEnum.ITEM] = value; }
     }
     public CloneBase npc
     {
-        get { return list[1]; }
-        set { list[1] = value; }
+        get { return list[(int)LevelCmn.partEnum.NPC]; }
+        set { list[(int)LevelCmn.partEnum.NPC] = value; }
     }
     public CloneBase groud_r
     {
-        get { return list[3]; }
-        set { list[3] = value; }
+        get { return list[(int)LevelCmn.partEnum.GROUND_R]; }
+        set { list[(int)LevelCmn.partEnum.GROUND_R] = value; }
     }
     public CloneBase groud_l
     {
-        get { return list[4]; }
-        set { list[4] = value; }
+        get { return list[(int)LevelCmn.partEnum.GROUND_L]; }
+        set { list[(int)LevelCmn.partEnum.GROUND_L] = value; }
     }
     public CloneBase groudItem_r
     {
-        get { return list[5]; }
-        set { list[5] = value; }
+        get { return list[(int)LevelCmn.partEnum.GROUND_ITEM_R]; }
+        set { list[(int)LevelCmn.partEnum.GROUND_ITEM_R] = value; }
     }
     public CloneBase groudItem_l
     {
-        get { return list[6]; }
-        set { list[6] = value; }
+        get { return list[(int)LevelCmn.partEnum.GROUND_ITEM_L]; }
+        set { list[(int)LevelCmn.partEnum.GROUND_ITEM_L] = value; }
     }
 }
 
