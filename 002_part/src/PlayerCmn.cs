@@ -239,8 +239,7 @@ public class PlayerCmn : MonoBehaviour {
 				if (!G.V.bDebugScreen) return CameraMode.NONE;
 
 				if (__forceCameraSetting == -1) {
-					int  tmp = PlayerPrefs.GetInt("Cheat_isforceCameraSetting");
-					__forceCameraSetting = tmp;
+					__forceCameraSetting = PlayerPrefs.GetInt("Cheat_isforceCameraSetting");
 				}
 				// A missing key reads as 0, and that 0 is cast to CameraMode unchanged.
 				return (CameraMode)__forceCameraSetting;
