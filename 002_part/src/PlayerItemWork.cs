@@ -28,12 +28,12 @@ public class PlayerItemWork : MonoBehaviour
 			// star gift directly and leaves idata null, so no item power is applied for it.
 			switch (item.name[0])
 			{
-			case 'C': idata = G.V.ItemCmn.m_idata[0]; break;
-			case 'F': idata = G.V.ItemCmn.m_idata[1]; break;
-			case 'M': idata = G.V.ItemCmn.m_idata[2]; break;
-			case 'H': idata = G.V.ItemCmn.m_idata[3]; break;
-			case 'T': idata = G.V.ItemCmn.m_idata[4]; break;
-			case 'P': idata = G.V.ItemCmn.m_idata[5]; break;
+			case 'C': idata = G.V.ItemCmn.m_idata[(int)itemEnum.CAPSULE]; break;
+			case 'F': idata = G.V.ItemCmn.m_idata[(int)itemEnum.FIRSTAIDKIT]; break;
+			case 'M': idata = G.V.ItemCmn.m_idata[(int)itemEnum.MILK]; break;
+			case 'H': idata = G.V.ItemCmn.m_idata[(int)itemEnum.MILKHALF]; break;
+			case 'T': idata = G.V.ItemCmn.m_idata[(int)itemEnum.TABLET]; break;
+			case 'P': idata = G.V.ItemCmn.m_idata[(int)itemEnum.TOILETPAPER]; break;
 			case 'S': G.V.StarGift.Hit(); break; // スターギフト
 			}
 		}catch(Exception ex)
@@ -162,7 +162,7 @@ public class PlayerItemWork : MonoBehaviour
 	/// </summary>
 	IEnumerator Flow_Get10Capusles()
 	{
-		ItemCmn.itemDataClass idata = G.V.ItemCmn.m_idata[0];
+		ItemCmn.itemDataClass idata = G.V.ItemCmn.m_idata[(int)itemEnum.CAPSULE];
 		for (int i=0; i<10; i++)
 		{
 			AffectItemPower_internal(idata);
@@ -173,6 +173,6 @@ public class PlayerItemWork : MonoBehaviour
 	[ContextMenu("Get FirstAidKit")]
 	void Get_FirstAidKit()
 	{
-		AffectItemPower_internal(G.V.ItemCmn.m_idata[1]);
+		AffectItemPower_internal(G.V.ItemCmn.m_idata[(int)itemEnum.FIRSTAIDKIT]);
 	}
 }
