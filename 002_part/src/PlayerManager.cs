@@ -37,10 +37,10 @@ public class PlayerManager : MonoBehaviour {
     /// While halted, Update returns at once and the character controller is disabled, so no
     /// movement, input or collision happens.
     /// </summary>
-    public void Halt(bool b) {
-        m_halt = b;
+    public void Halt(bool halt) {
+        m_halt = halt;
 
-        if (b) {
+        if (halt) {
             G.V.ExitMan.GetComponentInChildren<CharacterController>().enabled = false;
         } else {
             G.V.ExitMan.GetComponentInChildren<CharacterController>().enabled = true;
@@ -94,8 +94,7 @@ public class PlayerManager : MonoBehaviour {
         // player had been steering when the sideways input stopped.
         m_velocity_past = m_velocity;
 
-		float v = G.V.InputGame.GetLeftRight();
-        m_ssc.Update(v);
+        m_ssc.Update(G.V.InputGame.GetLeftRight());
 
         if (G.V.PlayerCmn.m_inputDefines.m_IsAutoRun) {
             m_velocity = Vector3.forward;
@@ -536,10 +535,7 @@ public class PlayerManager : MonoBehaviour {
 		private bool isDone;
 		private bool PlayerCmn_m_behaviorData_jump_enableTurn;
 		private bool PlayerCmn_m_behaviorData_slide_enableTurn;
-		/// <summary>
-		/// Index 4 is read and restored directly as a number, not through playerMotion.
-		/// </summary>
-		private float PlayerCmn_m_motionData_ad_4__speed;
+		private float PlayerCmn_m_motionData_ad_DASH_speed;
 		private int PlayerCmn_m_cheatDefines_m_undeadTime;
 
 		public void Reset() {
@@ -551,14 +547,14 @@ public class PlayerManager : MonoBehaviour {
 
 			PlayerCmn_m_behaviorData_jump_enableTurn = G.V.PlayerCmn.m_behaviorData.jump.enableTurn;
 			PlayerCmn_m_behaviorData_slide_enableTurn = G.V.PlayerCmn.m_behaviorData.slide.enableTurn;
-			PlayerCmn_m_motionData_ad_4__speed = G.V.PlayerCmn.m_motionData.ad [4].speed;
+			PlayerCmn_m_motionData_ad_DASH_speed = G.V.PlayerCmn.m_motionData.ad [(int)playerMotion.DASH].speed;
 			PlayerCmn_m_cheatDefines_m_undeadTime = G.V.PlayerCmn.m_cheatDefines.m_undeadTime;
 		}
 
 		void Restore() {
 			G.V.PlayerCmn.m_behaviorData.jump.enableTurn = PlayerCmn_m_behaviorData_jump_enableTurn;
 			G.V.PlayerCmn.m_behaviorData.slide.enableTurn = PlayerCmn_m_behaviorData_slide_enableTurn;
-			G.V.PlayerCmn.m_motionData.ad [4].speed = PlayerCmn_m_motionData_ad_4__speed;
+			G.V.PlayerCmn.m_motionData.ad [(int)playerMotion.DASH].speed = PlayerCmn_m_motionData_ad_DASH_speed;
 			G.V.PlayerCmn.m_cheatDefines.m_undeadTime = PlayerCmn_m_cheatDefines_m_undeadTime;
 		}
 	}
