@@ -110,15 +110,15 @@ public class ClientSvc : MonoBehaviour {
 		{
 			yield break;
 		}
-		Hashtable ht1 = PerseText(download.text);
+		Hashtable response = PerseText(download.text);
 		// A download error returns before this point and leaves m_userInfo holding whatever the
 		// last successful call stored.
-		if (ht1 != null && (string) ht1["RESULT"] == "OK")
+		if (response != null && (string) response["RESULT"] == "OK")
 		{
-			m_userInfo = (Hashtable) ht1["OUTPUT"];
-            if (ht1.Contains("ERROR"))
+			m_userInfo = (Hashtable) response["OUTPUT"];
+            if (response.Contains("ERROR"))
             {
-                m_latestErrorMessage = (string)ht1["ERROR"];
+                m_latestErrorMessage = (string)response["ERROR"];
             }
 		}
 		else
@@ -145,16 +145,16 @@ public class ClientSvc : MonoBehaviour {
             yield break;
         }
 
-        Hashtable ht1 = PerseText(download.text);
+        Hashtable response = PerseText(download.text);
         // PerseText returns null when the tags are missing or the Base64 is bad.
-        if (ht1 == null || ht1.Contains("ERROR"))
+        if (response == null || response.Contains("ERROR"))
         {
-            m_latestErrorMessage = ht1 == null ? "[CS101] Parse Error" : (string)ht1["ERROR"];
+            m_latestErrorMessage = response == null ? "[CS101] Parse Error" : (string)response["ERROR"];
             m_toplists = null;
         }
         else
         {
-            m_toplists = (Hashtable)ht1["OUTPUT"];
+            m_toplists = (Hashtable)response["OUTPUT"];
         }
     }
 
@@ -216,7 +216,7 @@ public class ClientSvc : MonoBehaviour {
         const string beginTag = "<TOILETDASH>";
         const string endTag = "</TOILETDASH>";
 
-        string base64;
+        string json;
         // If the begin tag is missing, IndexOf gives -1 and the start becomes the tag length minus
         // one; a missing end tag makes the length negative, and Substring then throws and null is
         // returned.
@@ -224,12 +224,12 @@ public class ClientSvc : MonoBehaviour {
         int endIndex = text.IndexOf(endTag);
         try
         {
-            string hoge = text.Substring(beginIndex, endIndex - beginIndex);
+            string encoded = text.Substring(beginIndex, endIndex - beginIndex);
 			 
-            byte[] bin_buf = Convert.FromBase64String(hoge);
+            byte[] bin_buf = Convert.FromBase64String(encoded);
             // The decoded bytes are read as ASCII, so any non-ASCII byte in the payload becomes
             // "?" before the JSON is parsed.
-            base64 = Encoding.ASCII.GetString(bin_buf);
+            json = Encoding.ASCII.GetString(bin_buf);
         }
         catch (SystemException)
         {
@@ -237,7 +237,7 @@ public class ClientSvc : MonoBehaviour {
         }
 
         // Decode
-        Hashtable obj = (Hashtable)MiniJSON.jsonDecode(base64);
+        Hashtable obj = (Hashtable)MiniJSON.jsonDecode(json);
         return obj;
     }
 
@@ -380,13 +380,13 @@ public class ClientSvc : MonoBehaviour {
             yield break;
         }
         Debug.Log(download.text);
-        Hashtable ht1 = PerseText(download.text);
-        if (ht1 != null && (string) ht1["RESULT"] == "OK") {
+        Hashtable response = PerseText(download.text);
+        if (response != null && (string) response["RESULT"] == "OK") {
 			
-            m_userInfo = (Hashtable)ht1["OUTPUT"];
-            if (ht1.Contains("ERROR"))
+            m_userInfo = (Hashtable)response["OUTPUT"];
+            if (response.Contains("ERROR"))
             {
-                m_latestErrorMessage = (string)ht1["ERROR"];
+                m_latestErrorMessage = (string)response["ERROR"];
             }
             Debug.Log("OK");
 
@@ -394,7 +394,7 @@ public class ClientSvc : MonoBehaviour {
         else
         {
             m_userInfo = null;
-            m_latestErrorMessage = ht1 == null ? "[CS301] Parse Error" : (string)ht1["ERROR"];
+            m_latestErrorMessage = response == null ? "[CS301] Parse Error" : (string)response["ERROR"];
             Debug.Log("NG");
         }
 	}
@@ -438,15 +438,15 @@ public class ClientSvc : MonoBehaviour {
             yield break;
         }
 
-        Hashtable ht1 = PerseText(download.text);
-        if (ht1 == null || ht1.Contains("ERROR"))
+        Hashtable response = PerseText(download.text);
+        if (response == null || response.Contains("ERROR"))
         {
-            m_latestErrorMessage = ht1 == null ? "[CS202] Parse Error" : (string)ht1["ERROR"];
+            m_latestErrorMessage = response == null ? "[CS202] Parse Error" : (string)response["ERROR"];
             m_positionList = null;
         }
         else
         {
-            m_positionList = (Hashtable)ht1["OUTPUT"];
+            m_positionList = (Hashtable)response["OUTPUT"];
         }
 
 	}
