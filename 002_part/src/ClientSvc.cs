@@ -237,8 +237,7 @@ public class ClientSvc : MonoBehaviour {
         }
 
         // Decode
-        Hashtable obj = (Hashtable)MiniJSON.jsonDecode(json);
-        return obj;
+        return (Hashtable)MiniJSON.jsonDecode(json);
     }
 
 	private void PrintJsonHash(Hashtable o)
@@ -299,8 +298,7 @@ public class ClientSvc : MonoBehaviour {
         }
         try
         {
-            string val = (string)m_userInfo[key];
-            return val;
+            return (string)m_userInfo[key];
         }
         catch
         {
@@ -488,7 +486,6 @@ public class ClientSvc : MonoBehaviour {
 		// Hashes the user id, the value and digest_key joined by semicolons; the server check
 		// depends on this exact order and separator.
 		string input = string.Format("{0};{1};{2}", G.UserInfoManager.GetUserID(), val, digest_key);
-	        string hash = ca.GetSha256Hash( input);
-        return hash;
+        return ca.GetSha256Hash( input);
     }
 }
