@@ -439,8 +439,7 @@ public IEnumerator UpdateBestScoreFlow(){
   //IDを取得する
 	public int GetUserID(){
         try{
-            int tmpuserid = int.Parse(G.UserInfoManager.GetUserID());
-            return tmpuserid;
+            return int.Parse(G.UserInfoManager.GetUserID());
         }
         catch
         {
@@ -458,18 +457,18 @@ public IEnumerator UpdateBestScoreFlow(){
 	/// range gives a negative remainder, lands outside the range, and falls back to 10.
 	/// </summary>
 	public UserKey GetNextKeyCourse(UserKey key){
-		int start = 10;
-		int end = 21; 
-        int numOfKey = end - (int)start + 1;
+		int start = (int)UserKey.HS_TRAIN_LEN;
+		int end = (int)UserKey.HS_ZOMBIE_TIME; 
+        int numOfKey = end - start + 1;
 
 		int retkey = 0;
 		int i = (int)key - start;
 		i ++;
 		i %= numOfKey; 
 
-		retkey = (int)start + i;
+		retkey = start + i;
 		if ( retkey >= start && retkey <= end ){}else{
-			retkey = (int)start;
+			retkey = start;
 		}
 		
 		return (UserKey)retkey;
