@@ -152,8 +152,6 @@ public class CloneManager : MonoBehaviour {
 			return m_list[index].Series_GetFirst();
 		}
 
-		int _index = index;
-
 		// The prefab data length is only checked and logged here; the pool lookup below goes ahead
 		// regardless.
 		LevelCmn.prefabElement[] src = G.V.CourseDataManager.m_CourseData.m_levelData.m_dataList[(int)part].prefabs;
@@ -163,7 +161,7 @@ public class CloneManager : MonoBehaviour {
 			Debug.LogError("index >= prefabs.Length");
 		}
 
-		GameObject cloneParentObj = m_list[_index].cloneParent.gameObject;
+		GameObject cloneParentObj = m_list[index].cloneParent.gameObject;
 		if (cloneParentObj.transform.GetChildCount() == 0) {
 			// no clone found
 			return null;
@@ -172,21 +170,19 @@ public class CloneManager : MonoBehaviour {
 		// The first child of the pool is taken; it stays a pool child until its caller reparents
 		// it.
 		GameObject clone = cloneParentObj.transform.GetChild(0).gameObject;
-		CloneBase ret =  clone.GetComponent<CloneBase>();
-
-		return ret;
+		return clone.GetComponent<CloneBase>();
 
 	}
 
 	public void CreateCloneALL(LevelCmn.dataSet data, int numOfStart) {
 		List<cloneSetClass> list = new List<cloneSetClass>();
 
-		int num0;
+		int numOfObjs;
 		// A count of zero falls back to the number of starting objects.
 		if (numOfStart == 0) {
-			num0 = data.startingObjsIndex.Length;
+			numOfObjs = data.startingObjsIndex.Length;
 		} else {
-			num0 = numOfStart;
+			numOfObjs = numOfStart;
 		}
 
 		if (data.prefabs != null) {
@@ -200,9 +196,9 @@ public class CloneManager : MonoBehaviour {
 				} else {
 					int percent = data.percents[i];
 					int num = 0;
-					// Copies scale with the prefab's percentage of num0, minimum one; e.g. 25
+					// Copies scale with the prefab's percentage of numOfObjs, minimum one; e.g. 25
 					// percent of 6 gives 1.5, truncated to 1.
-					num = (int)((float)percent * (float)num0 / 100f);
+					num = (int)((float)percent * numOfObjs / 100f);
 					if (num == 0) num = 1;
 
 					c.isSeries = false;
@@ -274,7 +270,7 @@ public class CloneManager : MonoBehaviour {
 		
 		for (int i=0; i<seriesData.seriesPrefabs.Length; i++) {
 			// A series gets exactly one copy of each piece, in order.
-			GameObject o = UnityEngine.Object.Instantiate(seriesData.seriesPrefabs[i] as GameObject) as GameObject;
+			GameObject o = UnityEngine.Object.Instantiate(seriesData.seriesPrefabs[i]) as GameObject;
 			o.transform.parent = cloneParent.transform;
 			o.name = "S)" + part.ToString() + "-" + cloneParent.name + "-" + i.ToString() + "-" + seriesData.seriesPrefabs[i].name;
 			CloneBase c = o.AddComponent<CloneBase>();
