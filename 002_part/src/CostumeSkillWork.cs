@@ -50,9 +50,9 @@ public class CostumeSkillWork : MonoBehaviour
 
 	static private void _setOtaku()
 	{//自由落下スピードアップ系
-		// The speed of motion entry 2 is overwritten with that of entry 3. This changes the shared
+		// The speed of the WEAKEN motion is overwritten with that of RUN. This changes the shared
 		// motion data in place.
-		G.V.PlayerCmn.m_motionData.ad[2].speed = G.V.PlayerCmn.m_motionData.ad[3].speed;
+		G.V.PlayerCmn.m_motionData.ad[(int)playerMotion.WEAKEN].speed = G.V.PlayerCmn.m_motionData.ad[(int)playerMotion.RUN].speed;
 	}
 
 	static private void _setMummy()
