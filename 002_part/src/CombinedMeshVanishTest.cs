@@ -19,9 +19,8 @@ public class CombinedMeshVanishTest : MonoBehaviour {
 		Transform[] t_list = obj.GetComponentsInChildren<Transform>();
 		list = new ArrayList();
 		foreach ( var t in t_list ){
-			var temp = t.GetComponent<DummyMeshFillter>();
 			// Only objects that carry DummyMeshFillter are vanished.
-			if( temp ){
+			if( t.GetComponent<DummyMeshFillter>() ){
 				list.Add( t.gameObject );
 			}
 		}

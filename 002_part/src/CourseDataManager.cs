@@ -38,8 +38,7 @@ public class CourseDataManager : MonoBehaviour
 	{
 		// This throws if no root object named CourseData exists. Inactive children are included.
 		GameObject	obj							= GameObject.Find( "/CourseData" );
-		CourseData[]	datas					= obj.GetComponentsInChildren<CourseData>( true );
-		return datas;
+		return obj.GetComponentsInChildren<CourseData>( true );
 	}
 
 }
