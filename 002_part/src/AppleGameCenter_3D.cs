@@ -22,11 +22,11 @@ public class AppleGameCenter_3D : MonoBehaviour
     }
 
 
-    internal void RegisterTime(string p, float p_2)
+    internal void RegisterTime(string courseName, float time)
     {
         if (m_gc)
         {
-            StartCoroutine(m_gc.RegisterLengthToRun(p, 0, p_2, true));
+            StartCoroutine(m_gc.RegisterLengthToRun(courseName, 0, time, true));
         }
     }
 }
