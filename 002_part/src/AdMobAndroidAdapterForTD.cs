@@ -49,8 +49,8 @@ public class AdMobAndroidAdapterForTD : MonoBehaviour
 		_bannerLive = false;
 	}
 
-    public void HideBanner(bool b)
+    public void HideBanner(bool hide)
     {
-        AdMobAndroid.hideBanner(b);
+        AdMobAndroid.hideBanner(hide);
     }
 }

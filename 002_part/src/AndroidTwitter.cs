@@ -32,7 +32,7 @@ public class AndroidTwitter : MonoBehaviour {
 	/// Hides the ad while posting and shows it again afterwards; the result screen and callback run
 	/// whether or not the post succeeded.
 	/// </summary>
-	public IEnumerator SendTwitter( TwitterWaiting tw, System.Action a, bool isGoalOrDead, string courseID, float value)
+	public IEnumerator SendTwitter( TwitterWaiting tw, System.Action cb, bool isGoalOrDead, string courseID, float value)
 	{
 		AdManager.HideAd();
 
@@ -50,7 +50,7 @@ public class AndroidTwitter : MonoBehaviour {
 			yield return StartCoroutine( tw.ShowSuccess());
 		}
 		tw.gameObject.active = false;
-		a.Invoke();
+		cb.Invoke();
 
 		AdManager.ShowAd();
 	}

@@ -18,9 +18,9 @@ public class AudioOnOff : MonoBehaviour {
 		m_as.Stop ();
 	}
 
-	public void SetBgmOnOff(bool b)
+	public void SetBgmOnOff(bool onOff)
 	{
-		m_as.enabled = b;
+		m_as.enabled = onOff;
 		m_bgmOnOff = m_as.enabled;
 		PlayerPrefs.SetInt("BGM", m_bgmOnOff ? 1:0);
 	}
