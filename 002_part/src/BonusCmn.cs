@@ -28,10 +28,9 @@ public class BonusCmn : MonoBehaviour {
 	public ca.enhancedObject GetClone()
 	{
 		int	selecter = Random.Range(0, m_item.Length);
-		var	id	=	m_item[selecter];
-		ca.enhancedObject	e	= id.reuseMgr.Get(true);
+		var	item	=	m_item[selecter];
 
-		return	e;
+		return	item.reuseMgr.Get(true);
 	}
 
 	/// <summary>
@@ -47,7 +46,7 @@ public class BonusCmn : MonoBehaviour {
 		return	false;
 	}
 
-	internal void DeactivateOutOfBounds(Bounds m_platformBounds)
+	internal void DeactivateOutOfBounds(Bounds platformBounds)
 	{
 		foreach (var i in m_item)
 		{
@@ -57,7 +56,7 @@ public class BonusCmn : MonoBehaviour {
 				// Only objects in use are checked; those outside the bounds return to their pool.
 				if(o.GetStatus()==ReuseInstance.statusEnum.USING)
 				{
-					if(m_platformBounds.Contains(o.GetTransform().position))
+					if(platformBounds.Contains(o.GetTransform().position))
 						continue;
 					i.reuseMgr.Abandon(o);
 					S.Log("DeactivateOutOfBounds "+o.GetObject().name);

@@ -70,10 +70,10 @@ public class BonusKiosk : MonoBehaviour
 
 		dbg_v = G.V.ExitMan.transform.position - transform.position;
 		// Only distance along z counts, the run direction.
-		float m_v = Mathf.Abs (dbg_v.z);
+		float distanceZ = Mathf.Abs (dbg_v.z);
 		if( BonusKioskItemStepEnum.READY == m_step)
 		{
-			if( m_v < m_kioskLady_warningRange)
+			if( distanceZ < m_kioskLady_warningRange)
 			{
 				ThrowItem();
 			}
