@@ -81,24 +81,24 @@ public class BlowEffect : MonoBehaviour {
 		
 		m_count = Random.Range(0.1f,m_bem.m_time);
 		
-		Transform t2;
+		Transform anim_parent;
 		
-		t2 = m_anim[anim_index].transform.parent;
+		anim_parent = m_anim[anim_index].transform.parent;
 		// Moved under the camera so it stays in view while it plays, then brought back.
-		t2.parent = G.V.GAME_CAMERA.transform;
-		t2.localPosition =
+		anim_parent.parent = G.V.GAME_CAMERA.transform;
+		anim_parent.localPosition =
 			new Vector3(
 				Random.Range( m_minX, m_maxX ),
 				Random.Range( m_minY, m_maxY ),
 				Random.Range( m_bem.m_minZ, m_bem.m_maxZ )
 			);
-		t2.LookAt( G.V.GAME_CAMERA.transform.position + m_bem.m_focus );
+		anim_parent.LookAt( G.V.GAME_CAMERA.transform.position + m_bem.m_focus );
 		m_anim[anim_index].Play();
 		
 		yield return new WaitForSeconds(m_count);
 		
-		t2.parent = transform;
-		t2.localPosition = Vector3.zero;
+		anim_parent.parent = transform;
+		anim_parent.localPosition = Vector3.zero;
 		
 		m_anim[anim_index].Stop();
 		
