@@ -36,9 +36,9 @@ public class AwardStar : MonoBehaviour {
 	{
 		int v = (int)star;
 		
-		// The casts rely on GOLD, SILVER and BRONZE being enum values 0 to 2 and the joke prize
-		// being 3; reordering the enum changes which object appears.
-		if ( v >= 0 && v < 3) {
+		// The casts rely on GOLD, SILVER and BRONZE being enum values 0 to 2, below the joke prize
+		// POOP; reordering the enum changes which object appears.
+		if ( v >= 0 && v < (int)AwardStarPrize.POOP) {
 			m_poop.gameObject.SetActiveRecursively( false);
 			m_star.gameObject.SetActiveRecursively(true);
 
@@ -57,7 +57,7 @@ public class AwardStar : MonoBehaviour {
 			// spread to other stars sharing the asset.
 			mr.materials[0].SetColor( "_Color", col);
 			
-		} else if ( v == 3) {
+		} else if ( v == (int)AwardStarPrize.POOP) {
 			m_poop.gameObject.SetActiveRecursively( true);
 			m_star.gameObject.SetActiveRecursively(false);
 		} else {
