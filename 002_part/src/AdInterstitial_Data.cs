@@ -37,7 +37,6 @@ public class AdInterstitial_Data : MonoBehaviour
         }
     }
 
-    // Listup
     Advertisement.Adress[] Listup(RuntimePlatform ptfm, Advertisement.Adress[] i_lst)
     {
         List<Advertisement.Adress> lst = new List<Advertisement.Adress>();
@@ -90,20 +89,20 @@ public class AdInterstitial_Data : MonoBehaviour
     public Advertisement.Adress GetNext()
     {
         m_index = PlayerPrefs.GetInt("AdvertisementIndex");
-        int v = m_index;
+        int index = m_index;
         ++m_index;
         PlayerPrefs.SetInt("AdvertisementIndex", m_index);
-        v %= m_list_use.Length;
-        return m_list_use[v];
+        index %= m_list_use.Length;
+        return m_list_use[index];
     }
 
     public Advertisement.Adress GetNext_icon()
     {
         m_index_icon = PlayerPrefs.GetInt("AdvertisementIndexIcon");
-        int v = m_index_icon;
+        int index = m_index_icon;
         m_index_icon++;
         PlayerPrefs.SetInt("AdvertisementIndexIcon", m_index_icon);
-        v %= m_list_icon_use.Length;
-        return m_list_icon_use[v];
+        index %= m_list_icon_use.Length;
+        return m_list_icon_use[index];
     }
 }

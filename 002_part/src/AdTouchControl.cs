@@ -27,9 +27,8 @@ public class AdTouchControl : MonoBehaviour
         m_vpos = new Vector2(m_pos.x / Screen.width, m_pos.y / Screen.height);
         Ray ray = m_camera.ViewportPointToRay(new Vector3(m_vpos.x, m_vpos.y, 0.0f));
         RaycastHit hit;
-        bool isHit = Physics.Raycast(ray, out hit);
 
-        if (isHit)
+        if (Physics.Raycast(ray, out hit))
         {
             if (m_sendTouchedMessage) hit.collider.gameObject.SendMessage("Touched", SendMessageOptions.DontRequireReceiver);
 
