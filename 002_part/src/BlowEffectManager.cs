@@ -54,7 +54,7 @@ public class BlowEffectManager : MonoBehaviour
         {
             // An entry with isUse off counts as zero lines, and the matching StartEffect call then
             // returns false.
-            return m_define[0].isUse ? m_define[ 0].numberLines : 0;
+            return m_define[(int)EFFECTMODE.RUN].isUse ? m_define[ (int)EFFECTMODE.RUN].numberLines : 0;
         }
     }
 
@@ -62,7 +62,7 @@ public class BlowEffectManager : MonoBehaviour
     {
         get
         {
-            return m_define[1].isUse ? m_define[1].numberLines : 0;
+            return m_define[(int)EFFECTMODE.DASH].isUse ? m_define[(int)EFFECTMODE.DASH].numberLines : 0;
         }
     }
 
@@ -70,7 +70,7 @@ public class BlowEffectManager : MonoBehaviour
     {
         get
         {
-            return m_define[2].isUse ? m_define[2].numberLines : 0;
+            return m_define[(int)EFFECTMODE.DEATH].isUse ? m_define[(int)EFFECTMODE.DEATH].numberLines : 0;
         }
     }
 
@@ -87,7 +87,7 @@ public class BlowEffectManager : MonoBehaviour
     {
         get
         {
-            return m_define[0].intervalTime;
+            return m_define[(int)EFFECTMODE.RUN].intervalTime;
         }
     }
 
@@ -95,7 +95,7 @@ public class BlowEffectManager : MonoBehaviour
     {
         get
         {
-            return m_define[1].intervalTime;
+            return m_define[(int)EFFECTMODE.DASH].intervalTime;
         }
     }
 
@@ -103,7 +103,7 @@ public class BlowEffectManager : MonoBehaviour
     {
         get
         {
-            return m_define[2].intervalTime;
+            return m_define[(int)EFFECTMODE.DEATH].intervalTime;
         }
     }
 
