@@ -13,15 +13,15 @@ public class SSScalePage : MonoBehaviour {
 		// A screen taller than 800:480 fits by width, otherwise by height; a 800x600 screen gives
 		// a scale of 1,1.
 		if(
-			((float)BugFix.V.ScreenHight)/((float)BugFix.V.ScreenWidth)
+			BugFix.V.ScreenHight/BugFix.V.ScreenWidth
 			>
-			((float)(designSize.y))/((float)(designSize.x))
+			designSize.y/designSize.x
 		){
-			x=((float)BugFix.V.ScreenWidth);
+			x=BugFix.V.ScreenWidth;
 			y=designSize.y*BugFix.V.ScreenWidth/designSize.x;
 		}
 		else{
-			y=((float)BugFix.V.ScreenHight);
+			y=BugFix.V.ScreenHight;
 			x=designSize.x*BugFix.V.ScreenHight/designSize.y;
 		}
 		
