@@ -36,7 +36,7 @@ public class SetDigitNumber : MonoBehaviour
             this.m_score = s_score;
         }
         // For score 4521 and digit 2: 4521 / 100 = 45, and 45 % 10 = 5.
-        this.dbg_dev = (int) Mathf.Pow(10f, (float) this.m_numDigit);
+        this.dbg_dev = (int) Mathf.Pow(10f, this.m_numDigit);
         this.dbg_digit = (this.m_score / this.dbg_dev) % 10;
         this.m_numberAsset.SetMaterialOffsetAndScale(base.GetComponent<Renderer>(), this.dbg_digit);
     }

@@ -16,6 +16,6 @@ public class SetRendererOnOff : HutongGames.PlayMaker.FsmStateAction
     public override void Reset()
     {
         // Defaults to the object that owns the FSM.
-        this.go = (HutongGames.PlayMaker.FsmGameObject) base.Fsm.Owner.gameObject;
+        this.go = base.Fsm.Owner.gameObject;
     }
 }

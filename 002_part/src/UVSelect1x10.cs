@@ -16,7 +16,7 @@ public class UVSelect1x10 : MonoBehaviour
         float h = 512 - 51 * (m_id + 1);
         // Strips are 51 px tall in a 512 px texture, counted from the top. Id 0 gives 461/512, id
         // 9 gives 2/512.
-        float top = (float)h / 512.0f;
+        float top = h / 512.0f;
 
         // UVを適用する。
         if (Application.isEditor)
