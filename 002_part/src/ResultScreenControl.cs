@@ -17,7 +17,7 @@ public class ResultScreenControl : MonoBehaviour
     {
         get
         {
-            if ((Object) G.UserInfoManager == (Object) null)
+            if (G.UserInfoManager == null)
             {
                 return 0;
             }
@@ -25,7 +25,7 @@ public class ResultScreenControl : MonoBehaviour
         }
         set
         {
-            if ((Object) G.UserInfoManager != (Object) null)
+            if (G.UserInfoManager != null)
             {
                 G.UserInfoManager.SetCourseBestLen(G.CurrentCourseID, value);
             }
@@ -82,21 +82,21 @@ public class ResultScreenControl : MonoBehaviour
                 G.AClient.UpdateBestScore();
             }
         }
-        Texture copyFromDefault = null;
+        Texture panelTexture = null;
         // The name match ignores case and the last match wins; with no match, the default texture
         // is used.
         foreach (deathPanelSet pset in this.m_resultScreenTextures)
         {
             if (pset.name.ToLower() == G.V.CauseOfDeath.ToLower())
             {
-                copyFromDefault = pset.tex;
+                panelTexture = pset.tex;
             }
         }
-        if (copyFromDefault == null)
+        if (panelTexture == null)
         {
-            copyFromDefault = this.m_resultScreenDefaultTexture;
+            panelTexture = this.m_resultScreenDefaultTexture;
         }
-        this.m_mat.SetTexture("_MainTex", copyFromDefault);
+        this.m_mat.SetTexture("_MainTex", panelTexture);
         // The FSM flag is set before the panel objects are activated.
         this.accessFSM();
         this.m_obj.SetActiveRecursively(true);
@@ -137,7 +137,7 @@ public class ResultScreenControl : MonoBehaviour
         // at the saved position.
         this.savedResultScreenCameraPosition = G.V.ResultScreenCamera1.transform.position;
         G.V.ResultScreenCamera1.transform.position += Vector3.up * 20f;
-        G.V.SNS.SendTwitterMsg(new System.Action(this.ReturnedFromTwitter), false, G.V.CourseDataManager.m_CourseData.m_id, G.V.RunningDistance);
+        G.V.SNS.SendTwitterMsg(this.ReturnedFromTwitter, false, G.V.CourseDataManager.m_CourseData.m_id, G.V.RunningDistance);
     }
 
     private void ReturnedFromTwitter()
