@@ -61,21 +61,21 @@ public class TrainControl : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		if (m_isOnTheRails) {
-			bool flag = false;
+			bool isOutOfRange = false;
 			// Going ahead moves +Z from z-20 to z+20 at the defaults; at 15 per second that takes
 			// about 2.7 seconds.
 			if ( m_isDirectionAhead ){
 				m_transform.position = new Vector3(m_transform.position.x, m_transform.position.y, m_transform.position.z + m_speedPerSec * Time.deltaTime);
 				if (m_transform.position.z > m_ExitManTransform.position.z + m_DisappearFromPlayer){
-					flag = true;
+					isOutOfRange = true;
 				}
 			} else {
 				m_transform.position = new Vector3(m_transform.position.x, m_transform.position.y, m_transform.position.z - ( m_speedPerSec * Time.deltaTime ));
 				if (m_transform.position.z < m_ExitManTransform.position.z - m_DisappearFromPlayer){
-					flag = true;
+					isOutOfRange = true;
 				}
 			}
-			if ( flag ) { 
+			if ( isOutOfRange ) { 
 				m_isOnTheRails = false;
 				m_waitTime = Random.Range( m_max_wait, m_min_wait );
 				Hide();
