@@ -17,7 +17,7 @@ public class SideSpeedControl {
     public float GetSpeed() {
         return m_speed;
     }
-    private float amp(float f) {
+    private float Sign(float f) {
         if (f < 0) {
             return -1;
         }
@@ -32,7 +32,7 @@ public class SideSpeedControl {
     /// the count is cleared and the start time is reset.
     /// </summary>
     public void Update(float dir) {
-        float _dir = amp(dir);
+        float _dir = Sign(dir);
         if (_dir == 0) {
             m_count = 0;
             m_time = Time.time;
