@@ -36,8 +36,8 @@ public class SNS : MonoBehaviour {
 	/// Always posts through the AndroidTwitter found among the children, so one must exist there.
 	/// </summary>
 	public void SendTwitterMsg( Action cb, bool isGoalOrDead, string courseID, float value) {
-		AndroidTwitter a = GetComponentInChildren<AndroidTwitter>();
-		StartCoroutine(a.SendTwitter(m_tw, cb, isGoalOrDead, courseID, value));
+		AndroidTwitter twitter = GetComponentInChildren<AndroidTwitter>();
+		StartCoroutine(twitter.SendTwitter(m_tw, cb, isGoalOrDead, courseID, value));
 		
 	}
 
