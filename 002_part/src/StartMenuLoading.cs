@@ -11,9 +11,8 @@ public class StartMenuLoading : MonoBehaviour {
 			yield return new WaitForSeconds( dbg_waitTime );
 		}
 
-		AsyncOperation async = null;
 		// Loads the scene picked by the tapped door.
-		async = Application.LoadLevelAsync( StartMenu.LoadSceneFile );
+		AsyncOperation async = Application.LoadLevelAsync( StartMenu.LoadSceneFile );
 		yield return async;
 	}
 }

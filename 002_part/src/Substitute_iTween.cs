@@ -120,8 +120,7 @@ public class Substitute_iTween : MonoBehaviour {
             normVec.Normalize();
             // Steps back from the end of the segment by the overshoot, e.g. segments 5 and 5 with
             // length 7 give 3 back from point 2.
-            Vector3 pos = m_path[next] - (normVec * overLen);
-            return pos;
+            return m_path[next] - (normVec * overLen);
         }
     }
 }
