@@ -43,10 +43,10 @@ public class StartMenuBackground : MonoBehaviour
 			m_index = 0;
 		}
 
-		Material backTex = m_list[m_index].m_back;
-		Material frontTex = m_list[m_index].m_front;
+		Material backMat = m_list[m_index].m_back;
+		Material frontMat = m_list[m_index].m_front;
 
-		Vector2 frontSize = new Vector2(frontTex.mainTexture.width,frontTex.mainTexture.height);
+		Vector2 frontSize = new Vector2(frontMat.mainTexture.width,frontMat.mainTexture.height);
 		// A nonzero custom width replaces the texture's size for the fit below.
 		if(m_list[m_index].m_CustomSize.x != 0 )
 			frontSize = new Vector2(m_list[m_index].m_CustomSize.x,m_list[m_index].m_CustomSize.y);
