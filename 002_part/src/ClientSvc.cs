@@ -103,7 +103,6 @@ public class ClientSvc : MonoBehaviour {
 
 	public IEnumerator StartGetUserInfo(int id)
 	{
-		WWWForm form = new WWWForm();
 		WWW download = new WWW(GetURL(urlmode.url2) + id);
 		yield return download;
 		if (download.error!=null)
